@@ -1,0 +1,76 @@
+using UnityEngine;
+
+
+public class ChenghaoPanel : MonoBehaviour {
+
+    public CommonMessageBox m_MessageBox;
+
+    public UILabel m_dangqian;
+    public UILabel m_jiacheng;
+    public UILabel m_dengji;
+    public UILabel m_dangqian1;
+    public UILabel m_jiacheng1;
+    public UILabel m_dengji1;
+    void OnGUI()
+    {
+        QDataGaodaLevel leveldata = QGameDataMgr.Get.FindLevelChenghao(Global.PlayerInfo.level);
+        int leve = leveldata.LV;
+        m_dangqian.text = leveldata.name;
+        m_jiacheng.text = leveldata.Addition.ToString() + "%";
+        m_dengji.text = leve.ToString();
+
+        QDataGaodaLevel leveldata2 = null;
+        int next = leve+1;
+        while (true)
+        {
+            leveldata2 = QGameDataMgr.Get.FindLevelChenghao(next);
+            if (leveldata2 == null)
+            {
+                break;
+            }
+            if (leveldata2.name != leveldata.name)
+            {
+                break;
+            }
+            next++;
+        }
+        if (leveldata2!=null)
+        {
+            m_dangqian1.text = leveldata2.name.ToString();
+            m_jiacheng1.text = leveldata2.Addition.ToString() + "%";
+            m_dengji1.text = leveldata2.LV.ToString();
+        }
+        else
+        {
+            m_dangqian1.text ="FULL";
+            m_jiacheng1.text ="FULL";
+            m_dengji1.text ="FULL";
+        }
+    }
+	// Use this for initialization
+	void Start () {
+    }
+    void CloseSetupPanel()
+    {
+        NGUITools.SetActive(gameObject, false);
+    }
+
+    void OnEventClick(GameObject sendObj)
+    {
+        switch (sendObj.name)
+        {
+            case "Close_Button":
+                {
+                    CloseSetupPanel();
+                }
+                break;
+            default:
+                {
+                    Debug.Log("not find res name : " + gameObject.name);
+                }
+                break;
+
+        }
+
+    }
+}

@@ -1,0 +1,8 @@
+/*
+ * Empty component with no behaviour; it only provides an attachable type.
+ */
+using UnityEngine;
+
+public class Engine : MonoBehaviour
+{
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using LitJson;
+
+public class GuestLoginEventHandler : MonoBehaviour {
+
+	public CommonMessageBox sysMsg;
+	
+	void OnEnable () {
+	}
+	
+	void OnClick () {
+		GuestGameData data;
+		string dataStr = DataSerializeMgr.GetString ("GuestGameData", string.Empty);
+		
+		if (string.IsNullOrEmpty (dataStr)) {
+			data = new GuestGameData ();
+			data.lastPlayed = System.DateTime.Now;
+		} else {
+			data = JsonMapper.ToObject<GuestGameData> (dataStr);
+		}
+		
+		if ( data.lastPlayed.Date != System.DateTime.Today.Date ) {
+			data.countPlayed = 0;
+		}
+		
+		if ( data.countPlayed >= 5 && sysMsg) {
+			sysMsg.SendMsg ("게스트 로그인은 하루 5회만 가능합니다.", CommonMessageBox.MessageType.Message_OK );
+			return ;
+		}
+		
+		data.countPlayed ++;
+		DataSerializeMgr.SetString ("GuestGameData", JsonMapper.ToJson (data) );
+		Application.LoadLevel ("MainGameScene");
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using System.Collections;
+
+public class LevelTemplate : LevelData {
+
+	public override IEnumerator DoScript () {
+
+        yield return Wait( 2f );
+
+        yield return Wait( 3f );
+
+        yield return StageEnd () ;
+	}
+}

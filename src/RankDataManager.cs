@@ -1,0 +1,167 @@
+using System;
+using UnityEngine;
+using LitJson;
+
+public class RankDataManager : JsonSerialization
+{
+    private static RankDataManager instance;
+
+    public RankInfo[] localRanks = new RankInfo[10];
+    public RankInfo[] regionRanks = new RankInfo[10];
+    public RankInfo[] worldRanks = new RankInfo[10];
+
+    private string local = "localRank_";
+    private string region = "regionRank_";
+    private string world = "worldRank_";
+
+    public RankDataManager()
+    {
+
+    }
+
+    public static RankDataManager Get
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new RankDataManager();
+                instance.init();
+            }
+            return instance;
+        }
+    }
+
+    public void init()
+    {
+        int i = 0;
+
+        for (i = 0; i < 10; i++)
+        {
+            initRankItem(local + i.ToString());
+            string data = PlayerPrefs.GetString(local + i.ToString());
+
+            JsonData storeItem = JsonMapper.ToObject(data);
+            localRanks[i] = new RankInfo(getInt(storeItem["role_id"]), storeItem["name"].ToString(), getInt(storeItem["ranking"]), getLong(storeItem["jifen"]),getLong(storeItem["time"]));
+            Debug.LogWarning(data);
+        }
+
+        for (i = 0; i < 10; i++)
+        {
+            initRankItem(region + i.ToString());
+            string data = PlayerPrefs.GetString(region + i.ToString());
+
+            JsonData storeItem = JsonMapper.ToObject(data);
+            regionRanks[i] = new RankInfo(getInt(storeItem["role_id"]), storeItem["name"].ToString(), getInt(storeItem["ranking"]), getLong(storeItem["jifen"]), getLong(storeItem["time"]));
+            Debug.LogWarning(data);
+        }
+
+        for (i = 0; i < 10; i++)
+        {
+            initRankItem(world + i.ToString());
+            string data = PlayerPrefs.GetString(world + i.ToString());
+
+            JsonData storeItem = JsonMapper.ToObject(data);
+            worldRanks[i] = new RankInfo(getInt(storeItem["role_id"]), storeItem["name"].ToString(), getInt(storeItem["ranking"]), getLong(storeItem["jifen"]), getLong(storeItem["time"]));
+            Debug.LogWarning(data);
+        }
+    }
+
+    private void initRankItem(String key)
+    {
+        if (string.IsNullOrEmpty(PlayerPrefs.GetString(key)))
+        {
+            PlayerPrefs.SetString(key, "{\"role_id\":0,\"name\":\"\",\"ranking\":0,\"jifen\":0,\"time\":0}");
+        }
+    }
+
+    public void addLocalRank(string nickname, long store)
+    {
+        RankInfo info = new RankInfo(0, nickname, 1, store,Server.time);
+        for (int i = 0; i < 10; i++)
+        {
+            if (localRanks[i] == null || i == 9)
+            {
+                localRanks[i] = info;
+            }
+        }
+        Sort(localRanks, "jifen");
+
+        for (int i = 0; i < 10; i++)
+        {
+            if (localRanks[i] == info)
+            {
+                PlayerPrefs.SetString(local + i.ToString(),info.ToString());
+                break;
+            }
+        }
+    }
+
+    public void addRegion(string nickname, long store)
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            if (regionRanks[i].role_id == Convert.ToInt32(Global.PlayerInfo.UserID))
+            {
+                regionRanks[i].name = nickname;
+                regionRanks[i].jifen = store;
+                break;
+            }
+        }
+        Sort(regionRanks, "jifen");
+    }
+
+    public void addWorld(string nickname, long store)
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            if (worldRanks[i].role_id == Convert.ToInt32(Global.PlayerInfo.UserID))
+            {
+                worldRanks[i].name = nickname;
+                worldRanks[i].jifen = store;
+                break;
+            }
+        }
+        Sort(worldRanks, "jifen");
+    }
+
+    public void RankTopWorldBack(RankInfo[] infos)
+    {
+        if (infos == null || infos.Length == 0)
+        {
+            return;
+        }
+        for (int i = 0; i < infos.Length; i++)
+        {
+            worldRanks[i] = infos[i];
+        }
+    }
+
+    public void RankTopRegionBack(RankInfo[] infos)
+    {
+        if (infos == null || infos.Length == 0)
+        {
+            return;
+        }
+        for (int i = 0; i < infos.Length; i++)
+        {
+            regionRanks[i] = infos[i];
+        }
+    }
+
+    private void Sort(RankInfo[] list,string key)
+    {
+        for (int i = list.Length; i > 0; i--)//趟数
+        {
+            for (int j = 0; j < i - 1; j++)//每趟比较次数
+            {
+                if (list[j].jifen < list[j + 1].jifen)
+                {
+                    RankInfo temp = list[j];
+                    list[j] = list[j + 1];
+                    list[j + 1] = temp;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class SysMessage : MonoBehaviour {
+    private UILabel labelMsg = null;
+	
+	void Awake()
+	{
+		if(labelMsg == null)
+		{
+	        Transform TLB = this.gameObject.transform.FindChild("LabelMsg");
+			
+			if(null != TLB)
+			{			
+				labelMsg = TLB.GetComponent<UILabel>();
+			}
+		}
+	}
+	
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	
+	
+    public void ErrorMassage(string message)
+    {
+		int msgid;
+		if(int.TryParse(message, out msgid))
+		{
+		    QDataSysMessage msgData = QGameDataMgr.Get.FindSysMessage(msgid);
+		    if (msgData != null)
+		        message = msgData.Context;
+		}
+		
+		if(labelMsg == null)
+		{
+			Transform TLB = this.gameObject.transform.FindChild("LabelMsg");
+
+			if(null != TLB)			
+				labelMsg = TLB.GetComponent<UILabel>();
+		}
+	
+		if(null != labelMsg)
+		{
+			labelMsg.text = message;
+			this.gameObject.SetActiveRecursively(true);
+		}
+    }
+}
