@@ -131,6 +131,11 @@ public class BuyItemManager
                 break;
         }
 
+        info.IsLocked = proInfo.IsLocked;
+        info.Weapon.Id = proInfo.WeaponId;
+        info.Ability.Id = proInfo.AbilityId;
+        info.Bomb.Id = proInfo.BombId;
+
         int index = proInfo.Idx - 1;
         byte[] playerInfoByte = ProtoManager.Instance.ToBytes<proShipInfo>(proInfo);
         String playerInfoString = ProtoManager.Instance.BytesToString(playerInfoByte);
@@ -152,6 +157,8 @@ public class BuyItemManager
         proInfo.Idx = info.Idx;
         proInfo.IsLocked = false;
         proInfo.LevelId = id;
+        info.IsLocked = false;
+        info.LevelId = id;
 
         int index = proInfo.Idx - 1;
         byte[] playerInfoByte = ProtoManager.Instance.ToBytes<proSubShipInfo>(proInfo);
@@ -171,6 +178,7 @@ public class BuyItemManager
         proInfo.Idx = info.Idx;
         proInfo.IsLocked = false;
         proInfo.LevelId = info.LevelId;
+        info.IsLocked = false;
 
         int index = proInfo.Idx - 1;
         byte[] playerInfoByte = ProtoManager.Instance.ToBytes<proSubShipInfo>(proInfo);
@@ -192,6 +200,7 @@ public class BuyItemManager
 		proInfo.WeaponId = info.Weapon.Id;
 		proInfo.AbilityId = info.Ability.Id;
 		proInfo.BombId = info.Bomb.Id;
+		info.IsLocked = false;
 
 		int index = proInfo.Idx - 1;
 		byte[] playerInfoByte = ProtoManager.Instance.ToBytes<proShipInfo>(proInfo);
@@ -227,7 +236,7 @@ public class BuyItemManager
 
             Global.PlayerInfo.Inventory.SetStoreItem(inv.Detail.ValueType, inv.Quantity);
 
-            if (inv.Detail.ValueType == STOREITEM_VALUETYPE.Score)
+            if (inv.Detail.ValueType == STOREITEM_VALUETYPE.ScoreBonus)
             {
                 PlayerPrefs.SetString("ItemScoreBonus", inv.Quantity.ToString());
             }
@@ -252,7 +261,7 @@ public class BuyItemManager
                 PlayerPrefs.SetString("ItemBomb", inv.Quantity.ToString());
             }
         }
-        else if (item.ReturnType == STORE_RETURN_TYPE.StoreItem)
+        else if (item.ReturnType == STORE_RETURN_TYPE.StorageItem)
         {
             ItemInfo inv = Global.PlayerInfo.Inventory.FindStoreItem(item.StoreItemID);
             if (inv == null)
@@ -265,7 +274,7 @@ public class BuyItemManager
             
             Global.PlayerInfo.Inventory.SetStoreItem(inv.Detail.ValueType, inv.Quantity);
 
-            if (inv.Detail.ValueType == STOREITEM_VALUETYPE.Score)
+            if (inv.Detail.ValueType == STOREITEM_VALUETYPE.ScoreBonus)
             {
                 PlayerPrefs.SetString("ItemScoreBonus", inv.Quantity.ToString());
             }

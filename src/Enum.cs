@@ -243,6 +243,7 @@ public enum CommunityEventState
 
     OnAllGiftGet,
     OnAllDeleteParteInvite,
+    Null,
 }
 
 public struct EnemySweepData
@@ -327,4 +328,114 @@ public enum BuySDKType
     Continue_Game, // 续关
 
     Max ,
+}
+
+
+public enum MAIN_PLANE_TYPE
+{
+    Saver1,
+    Saver2,
+    Shooter1,
+    SkyWing1,
+    SkyWing2,
+    Huntress1,
+    Guntress1,
+    Guntress2,
+}
+
+public enum SUB_TYPE
+{
+    None,
+    Trooper,
+}
+
+// ids of the main / sub planes sold for real money (MainShipInfo.Idx / SubShipInfo.Idx)
+public enum MAINPLANEIDX
+{
+    MAINPLANEIDX_OPRTHUNDER = 4,
+    MAINPLANEIDX_B2SPIRIT = 5,
+    MAINPLANEIDX_F117 = 6,
+}
+
+public enum SUBPLANEIDX
+{
+    SUBPLANEIDX_BOMB = 3,
+    SUBPLANEIDX_LANCE = 4,
+}
+
+public enum BUY_TYPE
+{
+    Core = 0,
+    Crystal = 1,
+    Money = 2,
+}
+
+// store ids (QDataStore.StoreID) of the core and star packs sold for real money
+public enum PRODUCTID
+{
+    PRODUCTID_GOLD0_A = 1,
+    PRODUCTID_GOLD1_A = 2,
+    PRODUCTID_CASH0_A = 3,
+    PRODUCTID_CASH1_A = 4,
+}
+
+// store ids (QDataStore.StoreID) of the battle items sold for real money
+public enum ITEMTYPE
+{
+    ITEMTYPE_ATTACKLUCKY = 11,
+    ITEMTYPE_FORFAIT = 12,
+    ITEMTYPE_ADDSCORE = 13,
+    ITEMTYPE_BULLETRELOAD = 14,
+    ITEMTYPE_LIFERELOAD = 15,
+}
+
+public enum INGAME_ITEM_ID
+{
+    Core = 0,
+    SuperShot = 1,
+    DoubleCore = 2,
+    DoubleScore = 3,
+    Shield = 4,
+    ChargeBP = 5,
+    SupportBombing = 6,
+    LifeUp = 7,
+    PowerUp = 8,
+    ScoreBronze = 9,
+    ScoreSilver = 10,
+    ScoreGold = 11,
+}
+
+// index into QDataLootItem.LootData
+public enum LootItemType
+{
+    DoubleCore = 0,
+    DoubleScore = 1,
+    Shield = 2,
+    BPCharger = 3,
+    CallBombard = 4,
+    LifeUp = 5,
+    PowerUp = 6,
+}
+
+public enum KAKAO_SEND_MESSAGE
+{
+    Star,
+    SendStar,
+    InviteParty,
+    Boast,
+    DissolutionParty,
+    LeaveParty,
+}
+
+public enum Gift_Message_Flag
+{
+    Gift = 0,
+    Party_invite = 1,
+}
+
+public enum NoticeShowType
+{
+    EveryTime = 0,
+    OnceADay = 1,
+    OnlyOne = 2,
 }

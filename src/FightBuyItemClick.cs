@@ -150,6 +150,7 @@ public class FightBuyItemClick : MonoBehaviour {
                             {
                                 fee = 60;
                             }
+                            Global.ShopBuyMsg.BuyItemIndex = btn.RealIndex;
                             yidongManager.Instance.buy(fee);
                         }
                     }

@@ -35,6 +35,7 @@ public class GameInfoFactory
     private static GameInfo createStageGame()
     {
         GameInfo gameInfo = new GameInfo();
+        gameInfo.CurrentMainShipIdx = Global.PlayerInfo.CurrentMainShip.Idx;
 		return gameInfo;
     }
 }

@@ -2,6 +2,16 @@ using System;
 
 public class GroupInfo
 {
+	private static GroupInfo instance;
+	public static GroupInfo Instance
+	{
+		get
+		{
+			if (instance == null) instance = new GroupInfo();
+			return instance;
+		}
+	}
+
 	public DateTime		GroupPanalty;
 	public GroupData groupData;
 

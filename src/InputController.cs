@@ -168,10 +168,7 @@ public class InputController : MonoBehaviour
         // instead of chaining.
         if (time - lastTap < 0.2f)
         {
-            if (playerBombInfo.IsFull && playerBehavior)
-            {
-                playerBehavior.gameObject.SendMessage("OnImotal");
-            }
+            OnBomb();
             lastTap = 0;
         }
         else

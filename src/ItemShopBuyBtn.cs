@@ -155,6 +155,7 @@ public class ItemShopBuyBtn : MonoBehaviour {
 						price = 270;
 					}
 					
+					Global.ShopBuyMsg.BuyItemIndex = itemInfo.RealIndex;
 					yidongManager.Instance.buy(price);
 				}
 			}

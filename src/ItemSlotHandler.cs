@@ -24,7 +24,7 @@ public class ItemSlotHandler : MonoBehaviour
     {
         foreach (var item in Enum.GetValues(typeof(STOREITEM_VALUETYPE)))
         {
-            if ((STOREITEM_VALUETYPE)item == STOREITEM_VALUETYPE.BossStunner || (STOREITEM_VALUETYPE)item == STOREITEM_VALUETYPE.RiskSensor)
+            if ((STOREITEM_VALUETYPE)item == STOREITEM_VALUETYPE.BossStunner || (STOREITEM_VALUETYPE)item == STOREITEM_VALUETYPE.RiskSensor || !ItemSlots.ContainsKey((STOREITEM_VALUETYPE)item))
                 continue;
 
             if (!Global.PlayerInfo.GameInfo.IsActive((STOREITEM_VALUETYPE)item))

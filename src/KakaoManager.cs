@@ -405,6 +405,8 @@ public class KakaoManager
     }
     void UpdatePlayerInfo()
     {
+        Global.PlayerInfo.UserID = LocalUserID.Get.m_szUserID = m_KakaoUserInfo.user_id;
+        Global.PlayerInfo.UserName = m_KakaoUserInfo.nickname;
         Global.PlayerInfo.ProfileImageUrl = m_KakaoUserInfo.profile_image_url;
         Global.PlayerInfo.KakaoToken = m_KakaoUserInfo.accessToken;
         QUseNetworkHelper.Get.LoadPlayerPhoto();

@@ -37,7 +37,7 @@ public class LoginSendEventHandler : MonoBehaviour {
             UILabel label = temp.GetComponent<UILabel>();
             if (label != null) {
                 REQ_AUTH req_auth = new REQ_AUTH();
-                req_auth.userid = LocalUserID.Get.m_szUserID = Global.PlayerInfo.UserID;
+                req_auth.userid = LocalUserID.Get.m_szUserID = Global.PlayerInfo.UserID = label.text;
 				
                 LocalUserID.Get.SaveInfo();
                 

@@ -2,6 +2,12 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
+// marks the request fields that go into the request hash; Hide keeps a field's value out of the sent request
+[AttributeUsage(AttributeTargets.Field)]
+public class QHashAttribute : Attribute
+{
+    public bool Hide { get; set; }
+}
 
 #region 기능 관련
 
@@ -461,6 +467,167 @@ public class RES_FINISH
     public int ItemBomb;
     public int ItemHyperBooster;
     public string HashCode;
+}
+
+[System.Serializable]
+public class REQ_INIT
+{
+    public string userid;
+    public string accesstoken;
+}
+
+[System.Serializable]
+public class RES_INIT
+{
+}
+
+[System.Serializable]
+public class REQ_START
+{
+    public string userid;
+    public string accesstoken;
+    public int main;
+    public int sub;
+}
+
+[System.Serializable]
+public class REQ_LIST_MSG
+{
+    public string userid;
+    public string accesstoken;
+}
+
+[System.Serializable]
+public class REQ_INVITE
+{
+    public string userid;
+    public string accesstoken;
+    public string friendid;
+}
+
+[System.Serializable]
+public class REQ_SEND_STAR
+{
+    public string userid;
+    public string accesstoken;
+    public string friendid;
+    public bool proud;
+}
+
+[System.Serializable]
+public class REQ_OPTION
+{
+    public string userid;
+    public string accesstoken;
+    public bool acceptmsg;
+    public bool acceptgroup;
+}
+
+[System.Serializable]
+public class REQ_GROUP_INFO
+{
+    public string userid;
+    public string accesstoken;
+}
+
+[System.Serializable]
+public class RES_GROUP_INFO
+{
+    public string GroupID;
+    public string Name;
+    public string Comment;
+    public DateTime CreateDate;
+    public int EndDate;
+    public long HighScore;
+    public int BossKillCount;
+    public int KillCount;
+    public long WeekHighScore;
+    public int WinScore;
+    public int KeepWin;
+    public int PlayCount;
+    public long Score;
+    public int MemberPlayCount;
+    public long MemberScore;
+    public long MemberScore01;
+    public long MemberScore02;
+    public long MemberScore03;
+    public long MemberScore04;
+    public long MemberScore05;
+    public string Member01;
+    public string Member02;
+    public string Member03;
+    public string Member04;
+    public string Member05;
+    public int Flight01;
+    public int Flight02;
+    public int Flight03;
+    public int Flight04;
+    public int Flight05;
+    public long EnemyScore;
+    public string EnemyName;
+    public bool Applied;
+}
+
+[System.Serializable]
+public class REQ_LEAVE
+{
+    public string userid;
+    public string accesstoken;
+}
+
+[System.Serializable]
+public class REQ_PAYMENT
+{
+    public string userid;
+    public string accesstoken;
+    public string store_item_id;
+    public string client_ver;
+    public string email;
+    public string signature;
+    public string signdata;
+}
+
+[System.Serializable]
+public class RES_UNLOCK_MAIN
+{
+}
+
+[System.Serializable]
+public class RES_UNLOCK_SUB
+{
+}
+
+[System.Serializable]
+public class MainFlightInfo
+{
+}
+
+[System.Serializable]
+public class SubFlightInfo
+{
+}
+
+[System.Serializable]
+public class NoticeInfo
+{
+    public int ID;
+    public NoticeShowType Show;
+    public DateTime StartTime;
+    public DateTime EndTime;
+    public string Message;
+}
+
+[System.Serializable]
+public class SystemNoticeInfo
+{
+    public string message;
+}
+
+[System.Serializable]
+public class MsgData
+{
+    public string MsgID;
+    public int MsgType;
 }
 
 #endregion 기능 관련

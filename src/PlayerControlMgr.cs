@@ -118,6 +118,8 @@ public class PlayerControlMgr : MonoBehaviour {
 		foreach(BuffInfo oldBuf in oldBuffInfo)
 		{
 			BuffInfo b = BuffInfo.AddBuff(PlayerShip,oldBuf.buffType);
+			b.duration = oldBuf.duration;
+			b.percentage = oldBuf.percentage;
 		}
 		SubWeaponEquip subEquip = PlayerShip.GetComponent<SubWeaponEquip>();
 		subEquip.mainShipInfo = Global.PlayerInfo.Inventory.FindMainShip(ids[planes[planeIndex]]);

@@ -36,6 +36,17 @@ public class PlayerInfo
     private long m_LastLoginDataForLong;
     private int m_TimeToUpdateGameTicket;
 
+    private static PlayerInfo instance;
+    public static PlayerInfo Instance
+    {
+        get
+        {
+            if (instance == null)
+                instance = new PlayerInfo();
+            return instance;
+        }
+    }
+
     public PlayerInfo()
     {
         Reset();
@@ -76,6 +87,7 @@ public class PlayerInfo
         FriendInfo = new FriendInfo();
         RankDataList = new List<RankData>();
         GameTicket = new GameTicket();
+        MsgList = new List<MsgData>();
 
         StarReceiveState = true;
     }
@@ -173,12 +185,12 @@ public class PlayerInfo
                 _RankWorldAward = 0;
             }
 
-            return _RankWorldAward;
+            return long.Parse(PlayerPrefs.GetString("RankWorldAward"));
         }
         set
         {
             _RankWorldAward = value;
-            PlayerPrefs.SetString("RankWorldAward", Server.time.ToString());
+            PlayerPrefs.SetString("RankWorldAward", value.ToString());
         }
     }
     public long RankProvinceAward
@@ -191,12 +203,12 @@ public class PlayerInfo
                 _RankProvinceAward = 0;
             }
 
-            return _RankProvinceAward;
+            return long.Parse(PlayerPrefs.GetString("RankProvinceAward"));
         }
         set
         {
             _RankProvinceAward = value;
-            PlayerPrefs.SetString("RankProvinceAward", DateTime.Now.Ticks.ToString());
+            PlayerPrefs.SetString("RankProvinceAward", value.ToString());
         }
     }
     public string ProfileImageUrl { get; set; }
@@ -388,6 +400,9 @@ public class PlayerInfo
             }
 
             mainShipIdx = value.Idx;
+            if (!value.IsLocked)
+                lastmainShipIdx = mainShipIdx;
+            PlayerPrefs.SetString("mainShipIdx", mainShipIdx.ToString());
         }
     }
 
@@ -434,6 +449,9 @@ public class PlayerInfo
             {
                 subShipIdx = 0;
             }
+            if (value == null || !value.IsLocked)
+                lastsubShipIdx = subShipIdx;
+            PlayerPrefs.SetString("subShipIdx", subShipIdx.ToString());
         }
     }
 
@@ -669,13 +687,13 @@ public class PlayerInfo
         {
             PlayerPrefs.SetString("mainShipIdx", "1");
         }
-        mainShipIdx = int.Parse(PlayerPrefs.GetString("mainShipIdx"));
+        mainShipIdx = lastmainShipIdx = int.Parse(PlayerPrefs.GetString("mainShipIdx"));
 
         if (string.IsNullOrEmpty(PlayerPrefs.GetString("subShipIdx")))
         {
-            PlayerPrefs.SetString("subShipIdx", "1");
+            PlayerPrefs.SetString("subShipIdx", "0");
         }
-        subShipIdx = int.Parse(PlayerPrefs.GetString("subShipIdx"));
+        subShipIdx = lastsubShipIdx = int.Parse(PlayerPrefs.GetString("subShipIdx"));
 
         if (string.IsNullOrEmpty(PlayerPrefs.GetString("HighScore")))
         {
@@ -709,7 +727,7 @@ public class PlayerInfo
                         Bomb = new BombInfo() { Id = 100101 }
                     };
 
-                    PBMessageNRes.proShipInfo protogtc = new PBMessageNRes.proShipInfo();
+                    proShipInfo protogtc = new proShipInfo();
                     protogtc.Idx = main.Idx;
                     protogtc.Id = main.Id;
                     protogtc.IsLocked = main.IsLocked;
@@ -717,7 +735,7 @@ public class PlayerInfo
                     protogtc.AbilityId = main.Ability.Id;
                     protogtc.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
 
@@ -734,7 +752,7 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 100201 },
                         Bomb = new BombInfo() { Id = 100201 }
                     };
-                    PBMessageNRes.proShipInfo protogtc = new PBMessageNRes.proShipInfo();
+                    proShipInfo protogtc = new proShipInfo();
                     protogtc.Idx = main.Idx;
                     protogtc.Id = main.Id;
                     protogtc.IsLocked = main.IsLocked;
@@ -742,7 +760,7 @@ public class PlayerInfo
                     protogtc.AbilityId = main.Ability.Id;
                     protogtc.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
@@ -758,7 +776,7 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 101101 },
                         Bomb = new BombInfo() { Id = 101101 }
                     };
-                    PBMessageNRes.proShipInfo protogtc = new PBMessageNRes.proShipInfo();
+                    proShipInfo protogtc = new proShipInfo();
                     protogtc.Idx = main.Idx;
                     protogtc.Id = main.Id;
                     protogtc.IsLocked = main.IsLocked;
@@ -766,7 +784,7 @@ public class PlayerInfo
                     protogtc.AbilityId = main.Ability.Id;
                     protogtc.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
@@ -782,7 +800,7 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 110101 },
                         Bomb = new BombInfo() { Id = 110101 }
                     };
-                    PBMessageNRes.proShipInfo protogtc = new PBMessageNRes.proShipInfo();
+                    proShipInfo protogtc = new proShipInfo();
                     protogtc.Idx = main.Idx;
                     protogtc.Id = main.Id;
                     protogtc.IsLocked = main.IsLocked;
@@ -790,7 +808,7 @@ public class PlayerInfo
                     protogtc.AbilityId = main.Ability.Id;
                     protogtc.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
@@ -807,7 +825,7 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 110201 },
                         Bomb = new BombInfo() { Id = 110201 }
                     };
-                    PBMessageNRes.proShipInfo protogtc = new PBMessageNRes.proShipInfo();
+                    proShipInfo protogtc = new proShipInfo();
                     protogtc.Idx = main.Idx;
                     protogtc.Id = main.Id;
                     protogtc.IsLocked = main.IsLocked;
@@ -815,7 +833,7 @@ public class PlayerInfo
                     protogtc.AbilityId = main.Ability.Id;
                     protogtc.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
@@ -831,7 +849,7 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 111101 },
                         Bomb = new BombInfo() { Id = 111101 }
                     };
-                    PBMessageNRes.proShipInfo protogtc = new PBMessageNRes.proShipInfo();
+                    proShipInfo protogtc = new proShipInfo();
                     protogtc.Idx = main.Idx;
                     protogtc.Id = main.Id;
                     protogtc.IsLocked = main.IsLocked;
@@ -839,7 +857,7 @@ public class PlayerInfo
                     protogtc.AbilityId = main.Ability.Id;
                     protogtc.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
@@ -850,7 +868,7 @@ public class PlayerInfo
                 
                 string str = PlayerPrefs.GetString("MainShipInfo" + i);
                 byte[]tmpBytes = ProtoManager.Instance.StringToBytes(str);
-                PBMessageNRes.proShipInfo msg = ProtoManager.Instance.ToObj<PBMessageNRes.proShipInfo>(tmpBytes);
+                proShipInfo msg = ProtoManager.Instance.ToObj<proShipInfo>(tmpBytes);
                 MainShipInfo main = new MainShipInfo()
                 {
                     Idx = msg.Idx,
@@ -879,13 +897,13 @@ public class PlayerInfo
                         LevelId = 10101,
                         IsLocked = true,
                     };
-                    PBMessageNRes.proSubShipInfo protogtc = new PBMessageNRes.proSubShipInfo();
+                    proSubShipInfo protogtc = new proSubShipInfo();
                     protogtc.Idx = sub.Idx;
                     protogtc.Id = sub.Id;
                     protogtc.LevelId = sub.LevelId;
                     protogtc.IsLocked = sub.IsLocked;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proSubShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("SubShipInfo" + i, str);
                     Inventory.Add(sub);
@@ -899,13 +917,13 @@ public class PlayerInfo
                         LevelId = 10201,
                         IsLocked = true,
                     };
-                    PBMessageNRes.proSubShipInfo protogtc = new PBMessageNRes.proSubShipInfo();
+                    proSubShipInfo protogtc = new proSubShipInfo();
                     protogtc.Idx = sub.Idx;
                     protogtc.Id = sub.Id;
                     protogtc.LevelId = sub.LevelId;
                     protogtc.IsLocked = sub.IsLocked;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proSubShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("SubShipInfo" + i, str);
                     Inventory.Add(sub);
@@ -919,13 +937,13 @@ public class PlayerInfo
                         LevelId = 12101,
                         IsLocked = true,
                     };
-                    PBMessageNRes.proSubShipInfo protogtc = new PBMessageNRes.proSubShipInfo();
+                    proSubShipInfo protogtc = new proSubShipInfo();
                     protogtc.Idx = sub.Idx;
                     protogtc.Id = sub.Id;
                     protogtc.LevelId = sub.LevelId;
                     protogtc.IsLocked = sub.IsLocked;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proSubShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("SubShipInfo" + i, str);
                     Inventory.Add(sub);
@@ -939,13 +957,13 @@ public class PlayerInfo
                         LevelId = 12201,
                         IsLocked = true,
                     };
-                    PBMessageNRes.proSubShipInfo protogtc = new PBMessageNRes.proSubShipInfo();
+                    proSubShipInfo protogtc = new proSubShipInfo();
                     protogtc.Idx = sub.Idx;
                     protogtc.Id = sub.Id;
                     protogtc.LevelId = sub.LevelId;
                     protogtc.IsLocked = sub.IsLocked;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proSubShipInfo>(protogtc);
+                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(protogtc);
                     string str = ProtoManager.Instance.BytesToString(protogtcBytes);
                     PlayerPrefs.SetString("SubShipInfo" + i, str);
                     Inventory.Add(sub);
@@ -955,7 +973,7 @@ public class PlayerInfo
             {
                 string str = PlayerPrefs.GetString("SubShipInfo" + i);
                 byte[] tmpBytes = ProtoManager.Instance.StringToBytes(str);
-                PBMessageNRes.proSubShipInfo msg = ProtoManager.Instance.ToObj<PBMessageNRes.proSubShipInfo>(tmpBytes);
+                proSubShipInfo msg = ProtoManager.Instance.ToObj<proSubShipInfo>(tmpBytes);
                 SubShipInfo sub = new SubShipInfo()
                 {
                     Idx = msg.Idx,
@@ -970,7 +988,6 @@ public class PlayerInfo
 
         MsgCount = 0;
         CheckInCount = 3;
-        CheckInReward = false;
         AcceptableMsg = false;
         AcceptableGroup = false;
         FriendInfo.FriendlyPoint = 7;
@@ -1076,6 +1093,7 @@ public class PlayerInfo
             PlayerPrefs.SetString("m_LastLoginDataForLong", "0");
         }
         LastLoginDataForLong = long.Parse(PlayerPrefs.GetString("m_LastLoginDataForLong"));
+        CheckInReward = new DateTime(LastLoginDataForLong).Date != DateTime.Today;
         if (string.IsNullOrEmpty(PlayerPrefs.GetString("TimeToUpdateGameTicket")))
         {
             PlayerPrefs.SetString("TimeToUpdateGameTicket", "3600");
@@ -1177,8 +1195,8 @@ public class PlayerInfo
     {
         if (string.IsNullOrEmpty(PlayerPrefs.GetString("ChengJiuInfo")) == true)
         {
-            PBMessageNRes.proChengJiuInfo protogtc = new PBMessageNRes.proChengJiuInfo();
-            byte[] protogtcBytes = ProtoManager.Instance.ToBytes<PBMessageNRes.proChengJiuInfo>(protogtc);
+            proChengJiuInfo protogtc = new proChengJiuInfo();
+            byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proChengJiuInfo>(protogtc);
             string str = ProtoManager.Instance.BytesToString(protogtcBytes);
             PlayerPrefs.SetString("ChengJiuInfo", str);
         }

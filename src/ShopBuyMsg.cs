@@ -4,6 +4,16 @@ public class ShopBuyMsg
 {
 	string[] skuProductKey = new string[6];
 
+	private static ShopBuyMsg instance;
+	public static ShopBuyMsg Instance
+	{
+		get
+		{
+			if (instance == null) instance = new ShopBuyMsg();
+			return instance;
+		}
+	}
+
 	public ShopBuyMsg()
 	{
 		if(UnityEngine.Application.platform == RuntimePlatform.WindowsEditor || UnityEngine.Application.platform == RuntimePlatform.IPhonePlayer)

@@ -27,7 +27,7 @@ public class SubTargetFollowObject : MonoBehaviour {
 		GameObject player = GameObject.FindWithTag("Player");		
 		if(null != followObject && null != player)
 			{
-			if(followObject.GetSidePosition() == FollowObject.Side.LEFT)
+			if(followObject.GetSidePosition() == FollowObject.eSidePosition.Left)
 			{				
 				returnObject = player.transform.Find("childLeft").gameObject;				
 			}

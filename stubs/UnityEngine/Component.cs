@@ -1,0 +1,60 @@
+// Part of the plain stand-in of the Unity engine: Component and Behaviour.
+using System;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject go;
+        internal bool awoken, live, started;
+        public GameObject gameObject { get { return go; } }
+        public Transform transform { get { return go == null ? null : go.tr; } }
+        public override string name { get { return go == null ? "" : go.name; } set { if (go != null) go.name = value; } }
+        public string tag { get { return go.tag; } set { go.tag = value; } }
+        public bool CompareTag(string tag) { return go.CompareTag(tag); }
+
+        public Component GetComponent(Type type) { return go.GetComponent(type); }
+        public T GetComponent<T>() { return go.GetComponent<T>(); }
+        public Component GetComponent(string type) { return go.GetComponent(type); }
+        public Component[] GetComponents(Type type) { return go.GetComponents(type); }
+        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+        public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
+        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+        public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return go.GetComponentsInChildren(type, includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+        public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
+        public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
+        public T[] GetComponentsInParent<T>() { return go.GetComponentsInParent<T>(); }
+        public T[] GetComponentsInParent<T>(bool includeInactive) { return go.GetComponentsInParent<T>(includeInactive); }
+
+        public Renderer renderer { get { return go.renderer; } }
+        public Collider collider { get { return go.collider; } }
+        public Camera camera { get { return go.camera; } }
+        public AudioSource audio { get { return go.audio; } }
+        public Animation animation { get { return go.animation; } }
+        public ParticleSystem particleSystem { get { return go.particleSystem; } }
+        public GUITexture guiTexture { get { return go.guiTexture; } }
+
+        public void SendMessage(string methodName) { go.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
+        public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
+        public void BroadcastMessage(string methodName, object parameter) { go.BroadcastMessage(methodName, parameter); }
+        public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { go.BroadcastMessage(methodName, parameter, options); }
+        public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
+        public void SendMessageUpwards(string methodName, object value) { go.SendMessageUpwards(methodName, value); }
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) { go.SendMessageUpwards(methodName, options); }
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { go.SendMessageUpwards(methodName, value, options); }
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool on = true;
+        public bool enabled { get { return on; } set { if (on == value) return; on = value; Engine.Sync(this); } }
+        public bool isActiveAndEnabled { get { return live; } }
+    }
+}
