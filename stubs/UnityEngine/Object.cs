@@ -37,7 +37,7 @@ namespace UnityEngine
         }
         public static Object FindObjectOfType(Type type) { foreach (Object o in Engine.FindAll(type, true)) return o; return null; }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object[] FindObjectsOfType(Type type) { return Engine.FindAll(type, false).ToArray(); }
+        public static Object[] FindObjectsOfType(Type type) { List<Object> l = Engine.FindAll(type, false); Object[] a = (Object[])Array.CreateInstance(type, l.Count); l.CopyTo(a); return a; }
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindAll(typeof(T), false).ConvertAll(o => (T)o).ToArray(); }
     }
 

@@ -25,7 +25,7 @@ public abstract class TestBase
 			types.Add(game.GetType("Singleton`1").MakeGenericType(typeof(QPrefabMgr)));
 			foreach (Type t in types)
 			{
-				if (t.ContainsGenericParameters) continue;
+				if (t.ContainsGenericParameters || typeof(TestBase).IsAssignableFrom(t)) continue;
 				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly) initial[f] = f.GetValue(null);
