@@ -95,15 +95,15 @@ public class CommonBottomStarText : MonoBehaviour
 			int updateCount = 0;
 			int remainTime = 0;
 			TimeSpan remainDate = DateTime.Now - updateTime;
-			// Each full 300 seconds past the deadline adds one more ticket on top of the base one.
-			// Example: 700 seconds late with CurrentCount 2 gives updateCount 2, and the new count
-			// is min(2+2+1, 5) = 5.
-			if(remainDate.TotalSeconds < (5*60) && remainDate.TotalSeconds > 0){
+			// Each full interval (3600 seconds, as the next deadline below) past the deadline adds one
+			// more ticket on top of the base one. Example: 7300 seconds late with CurrentCount 2 gives
+			// updateCount 2, and the new count is min(2+2+1, 5) = 5.
+			if(remainDate.TotalSeconds < 3600 && remainDate.TotalSeconds > 0){
 				remainTime = (int)remainDate.TotalSeconds;
 			}
-			else if(remainDate.TotalSeconds > (5*60)){
-				updateCount = (int)remainDate.TotalSeconds/(5*60);
-				remainTime = (int)remainDate.TotalSeconds - updateCount*(5*60);
+			else if(remainDate.TotalSeconds > 3600){
+				updateCount = (int)remainDate.TotalSeconds/3600;
+				remainTime = (int)remainDate.TotalSeconds - updateCount*3600;
 			}
 
 			int tempVAle = Mathf.Min(CurrentCount + updateCount+1, 5);

@@ -114,6 +114,15 @@ public class CommunityEventHandler : MonoBehaviour {
 	
 	
 	void OnAllDeleteParteInvite() {
-		
+		foreach (MsgData msg in Global.PlayerInfo.MsgList.ToArray()) {
+			if (msg.MsgType != (int)Gift_Message_Flag.Party_invite) continue;
+
+			REQ_ACCEPT_MSG requestData = new REQ_ACCEPT_MSG();
+			requestData.msgid = msg.MsgID;
+			requestData.userid = Global.PlayerInfo.UserID;
+			requestData.accesstoken = Global.AccountInfo.AccessToken;
+			requestData.accept = false;
+			QUseNetworkHelper.Get.SendAcceptMsg(requestData);
+		}
 	}
 }

@@ -40,7 +40,7 @@ public class EnemyShipAppearance : MonoBehaviour
         }
     }
 
-    void AfterSpawned()
+    void OnSpawned()
     {
         var anim = transform.GetChild(0).GetComponent<Animation>();
         if (anim)

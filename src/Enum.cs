@@ -389,20 +389,21 @@ public enum ITEMTYPE
     ITEMTYPE_LIFERELOAD = 15,
 }
 
+// the ID of the item's row in InGameItem (ItemBehavior.InGameDataId)
 public enum INGAME_ITEM_ID
 {
-    Core = 0,
-    SuperShot = 1,
-    DoubleCore = 2,
-    DoubleScore = 3,
-    Shield = 4,
-    ChargeBP = 5,
-    SupportBombing = 6,
-    LifeUp = 7,
-    PowerUp = 8,
-    ScoreBronze = 9,
-    ScoreSilver = 10,
-    ScoreGold = 11,
+    Core = 1,
+    SuperShot = 6,
+    DoubleCore = 7,
+    DoubleScore = 8,
+    Shield = 9,
+    ChargeBP = 10,
+    SupportBombing = 11,
+    LifeUp = 12,
+    PowerUp = 13,
+    ScoreBronze = 14,
+    ScoreSilver = 15,
+    ScoreGold = 16,
 }
 
 // index into QDataLootItem.LootData

@@ -37,7 +37,7 @@ public class EventHandlerBuyItem : MonoBehaviour
 		{
 			// Step is incremented before SetJuQing is called, so SetJuQing receives 12, not 11.
 			XinShouManager.Instance.Step++;
-			JuQingManager.Instance.SetJuQing( XinShouManager.Instance.Step, new JuQingManager.CallBackToNextStep(XinShouManager.Instance.OnStep11));
+			JuQingManager.Instance.SetJuQing( XinShouManager.Instance.Step, new JuQingManager.CallBackToNextStep(XinShouManager.Instance.OnStep12));
 			Destroy (GameObject.Find ("XinShou"));
 		}
 

@@ -1,6 +1,7 @@
 /*
- * Start builds a combined line-notice string, then walks through the queued event notices one at a
- * time. CurrentNoticeMessage is the cursor into Global.AccountInfo.EventNotice. Each Show*Popup
+ * Awake builds a combined line-notice string for the AnnouncementPanel ticker, then Start walks
+ * through the queued event notices one at a time. CurrentNoticeMessage is the cursor into
+ * Global.AccountInfo.EventNotice. Each Show*Popup
  * method advances it, then either shows a popup, whose closer calls ShowNextPopup again, or calls
  * ShowNextPopup directly to skip that notice. Once the notices run out or are switched off,
  * ShowNextPopup picks one follow-up in priority order: XinShouManager step 0 or 1, then the
@@ -23,10 +24,15 @@ public class EventNoticeChecker : MonoBehaviour {
 	int CurrentNoticeMessage;
 	string LineMessage = string.Empty;
 
+	// the ticker text is ready before the bottom menu's Start looks at it
+	void Awake ()
+	{
+		GenLineNotice();
+	}
+
 	// Use this for initialization
 	void Start () 
 	{
-		GenLineNotice();
 		ShowNextPopup();
 	}
 	
@@ -276,5 +282,8 @@ public class EventNoticeChecker : MonoBehaviour {
 				LineMessage += "     ";
 			}
 		}
+		// the bottom menu's AnnouncementPanel runs them as one line
+		if (LineMessage.Length > 0)
+			AnnouncementPanel.messages = new SystemNoticeInfo[] { new SystemNoticeInfo { message = LineMessage } };
 	}
 }

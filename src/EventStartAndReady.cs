@@ -90,25 +90,6 @@ public class EventStartAndReady : MonoBehaviour
             }
             return;
         }
-        else
-        {
-            --player.GameTicket.Quantity;
-            ++player.TotalPlayCount;
-
-
-            // 자석 아이템 판별 코드
-            int tempMagneticShield;
-            tempMagneticShield = int.Parse(PlayerPrefs.GetString("ItemMagneticShield"));
-            if (tempMagneticShield > 0)
-            {
-                tempMagneticShield--;
-                QUseNetworkHelper.IsMagneticRange = true;
-            }
-            // 남은 개수 저장
-            PlayerPrefs.SetString("ItemMagneticShield", tempMagneticShield.ToString());
-            Global.PlayerInfo.Inventory.SetStoreItem(STOREITEM_VALUETYPE.MagneticRange, tempMagneticShield);
-            // -- end
-        }
         //메인 기체 유효 검사 :  lock감지 여부
         if (player.CurrentMainShip.IsLocked)
         {
@@ -141,6 +122,25 @@ public class EventStartAndReady : MonoBehaviour
                 return;
             }
             req.sub = Global.PlayerInfo.CurrentSub.Idx;
+        }
+        // the ticket and the magnet are spent only once the start goes through
+        {
+            --player.GameTicket.Quantity;
+            ++player.TotalPlayCount;
+
+
+            // 자석 아이템 판별 코드
+            int tempMagneticShield;
+            tempMagneticShield = int.Parse(PlayerPrefs.GetString("ItemMagneticShield"));
+            if (tempMagneticShield > 0)
+            {
+                tempMagneticShield--;
+                QUseNetworkHelper.IsMagneticRange = true;
+            }
+            // 남은 개수 저장
+            PlayerPrefs.SetString("ItemMagneticShield", tempMagneticShield.ToString());
+            Global.PlayerInfo.Inventory.SetStoreItem(STOREITEM_VALUETYPE.MagneticRange, tempMagneticShield);
+            // -- end
         }
         QUseNetworkHelper.Get.SendStart(req);
     }

@@ -55,5 +55,12 @@ public class Event_ClassUpgrade : MonoBehaviour {
     {
         HangarUIManager.Get.MainUpgradePanelOnOff(false);
         HangarUIManager.Get.SubUpgradePanelOnOff(false);
+
+        if (6 == XinShouManager.Instance.Step)
+        {
+            ++XinShouManager.Instance.Step;
+            JuQingManager.Instance.SetJuQing(XinShouManager.Instance.Step, new JuQingManager.CallBackToNextStep(XinShouManager.Instance.OnStep7));
+            Destroy(GameObject.Find("XinShou"));
+        }
     }
 }

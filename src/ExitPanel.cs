@@ -4,8 +4,8 @@ using FIT.SoundManagement;
 public class ExitPanel : MonoBehaviour {
 
     
-	// Use this for initialization
-	void Start () {
+	// pauses each time the panel opens
+	void OnEnable () {
         
         Time.timeScale = 0.0f;
         if (null != Global.PlayerInfo.GameInfo && 

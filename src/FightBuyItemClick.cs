@@ -81,7 +81,7 @@ public class FightBuyItemClick : MonoBehaviour {
                     {
                         if (item != null)
                         {
-                            ItemInfo inv = playInfo.Inventory.FindStoreItem(btn.RealIndex);
+                            ItemInfo inv = playInfo.Inventory.FindStoreItem(item.StoreItemID);
                             if (inv != null && inv.Quantity >= 99)
                             {
                                 dm = QGameDataMgr.Get.FindMessage(19);

@@ -21,6 +21,7 @@ public class GuestLoginEventHandler : MonoBehaviour {
 		
 		if ( data.lastPlayed.Date != System.DateTime.Today.Date ) {
 			data.countPlayed = 0;
+			data.lastPlayed = System.DateTime.Now;
 		}
 		
 		if ( data.countPlayed >= 5 && sysMsg) {

@@ -68,8 +68,8 @@ public class GuidedBullet : BulletBase
     {
         updateTime += Time.smoothDeltaTime;
         // The one-time branch runs when guid is still false and the timer passes guidStartTime. On
-        // every other frame the else branch seeks again whenever the timer passes
-        // newTargetFindTime, resets the timer, and adds accelSpeed per second to m_speed.
+        // every other frame the else branch, once guided, seeks again whenever the timer passes
+        // newTargetFindTime and resets the timer, and adds accelSpeed per second to m_speed.
         if (guid == false && updateTime > guidStartTime)
         {
             updateTime = 0;
@@ -78,7 +78,7 @@ public class GuidedBullet : BulletBase
         }
         else
         {
-            if (updateTime > newTargetFindTime)
+            if (guid && updateTime > newTargetFindTime)
             {
                 SeekTarget();
                 updateTime = 0;

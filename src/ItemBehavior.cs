@@ -373,7 +373,7 @@ public class ItemBehavior : MonoBehaviour
     {
         PlayerBombInfo playerBuff = target.GetComponent<PlayerBombInfo>();
 
-        int increseBuff = (int)(playerBuff.maxBombPoint * (IngameItemData.PercentValue * 0.01f) );
+        int increseBuff = playerBuff.maxBombPoint * IngameItemData.PercentValue / 100;
 
         playerBuff.Increase(increseBuff);
 

@@ -31,7 +31,7 @@ public class ItemGoodsBuy : MonoBehaviour {
 
 	public void SetGoodsID( int id )
 	{
-		if (goods_storeID != 0) {
+		if (id != 0) {
 			goods_storeID = id;		
 		}
 	}

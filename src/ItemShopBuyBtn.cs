@@ -74,7 +74,7 @@ public class ItemShopBuyBtn : MonoBehaviour {
 			{
 				if(StoreData != null)
 				{
-					ItemInfo iteminfo = buyuser.Inventory.FindStoreItem(itemInfo.RealIndex);
+					ItemInfo iteminfo = buyuser.Inventory.FindStoreItem(StoreData.StoreItemID);
 					if(iteminfo != null)
 					{
 						if(iteminfo.Quantity >= 99)
@@ -86,6 +86,13 @@ public class ItemShopBuyBtn : MonoBehaviour {
 							
 							return;		
 						}
+					}
+
+					if((StoreData.PriceType == BUY_TYPE.Core && StoreData.Price > buyuser.Core) || (StoreData.PriceType == BUY_TYPE.Crystal && StoreData.Price > buyuser.Crystal))
+					{
+						msg = QGameDataMgr.Get.FindMessage(StoreData.PriceType == BUY_TYPE.Core ? 12 : 13);
+						MessageBox.SendMsg(msg.Context, CommonMessageBox.MessageType.Message_OK_NO, RecvFuncShop);
+						return;
 					}
 
 					if(StoreData.BaseQuantity > 1)

@@ -5,8 +5,10 @@ public class PauseDialog : MonoBehaviour {
 	
 	// Use this for initialization
     public static bool isGloActive = false;
+	bool started;
 	void Start () {
 		gameObject.SetActiveRecursively(false);
+		started = true;
 	}
 	
 	// Update is called once per frame
@@ -20,6 +22,11 @@ public class PauseDialog : MonoBehaviour {
 		Vector3 v = transform.localPosition;
 		v.x = 0;
 		transform.localPosition = v;
+		if (!started)
+			return;
+		Time.timeScale = 0.0f;
+		if (null != Global.PlayerInfo.GameInfo.OnPause)
+			Global.PlayerInfo.GameInfo.OnPause(true);
 	}
 	
 	void OnDisable()

@@ -88,6 +88,7 @@ public class PlayerInfo
         RankDataList = new List<RankData>();
         GameTicket = new GameTicket();
         MsgList = new List<MsgData>();
+        ScoreDataList = new List<ScoreData>();
 
         StarReceiveState = true;
     }
@@ -1094,6 +1095,8 @@ public class PlayerInfo
         }
         LastLoginDataForLong = long.Parse(PlayerPrefs.GetString("m_LastLoginDataForLong"));
         CheckInReward = new DateTime(LastLoginDataForLong).Date != DateTime.Today;
+        // the login's event notices are shown at the first lobby entry (EventNoticeChecker)
+        EventNotice = true;
         if (string.IsNullOrEmpty(PlayerPrefs.GetString("TimeToUpdateGameTicket")))
         {
             PlayerPrefs.SetString("TimeToUpdateGameTicket", "3600");

@@ -29,6 +29,8 @@ public class QBgmMgr : MonoBehaviour
     }
 
     private QSoundObj m_soundObj;
+    // the last BGM while it fades out
+    private QSoundObj m_fadeOutObj;
 
     private AudioClip m_lastPlayClip;
 
@@ -36,6 +38,8 @@ public class QBgmMgr : MonoBehaviour
     {
         if(m_soundObj != null)
             m_soundObj.Update();
+        if (m_fadeOutObj != null)
+            m_fadeOutObj.Update();
     }
 
     public void PlayGameBGM()
@@ -79,6 +83,7 @@ public class QBgmMgr : MonoBehaviour
         if (tempSoundObj != null)
         {
             tempSoundObj.Stop(true);
+            m_fadeOutObj = tempSoundObj;
         }
 
         return true;

@@ -171,6 +171,8 @@ public class QUseNetworkHelper : MonoBehaviour
     {
         Global.PlayerInfo.GameInfo = GameInfoFactory.Create();
         Global.PlayerInfo.GameInfo.StartCode = Guid.NewGuid().ToString("N");
+        Global.PlayerInfo.GameInfo.ActiveItem(STOREITEM_VALUETYPE.MagneticRange, IsMagneticRange);
+        IsMagneticRange = false;
 
         GameObject loadingObject = GameObject.Find("UILoadingView");
         UILoadingView loading = loadingObject != null ? loadingObject.GetComponent<UILoadingView>() : null;
@@ -332,8 +334,9 @@ public class QUseNetworkHelper : MonoBehaviour
 
     public void SendInvite(REQ_INVITE req)
     {
+        // a friend already invited is refused until the friend list is loaded again
         FriendData friend = Global.PlayerInfo.GetFriendData(req.friendid);
-        if (null == friend)
+        if (null == friend || friend.bSendInvite)
             return;
         friend.bSendInvite = true;
         ++Global.PlayerInfo.InviteCount;

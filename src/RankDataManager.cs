@@ -80,7 +80,7 @@ public class RankDataManager : JsonSerialization
         RankInfo info = new RankInfo(0, nickname, 1, store,Server.time);
         for (int i = 0; i < 10; i++)
         {
-            if (localRanks[i] == null || i == 9)
+            if (localRanks[i] == null || (i == 9 && localRanks[i].jifen < store))
             {
                 localRanks[i] = info;
             }
@@ -89,11 +89,7 @@ public class RankDataManager : JsonSerialization
 
         for (int i = 0; i < 10; i++)
         {
-            if (localRanks[i] == info)
-            {
-                PlayerPrefs.SetString(local + i.ToString(),info.ToString());
-                break;
-            }
+            PlayerPrefs.SetString(local + i.ToString(), localRanks[i].ToString());
         }
     }
 
@@ -134,6 +130,10 @@ public class RankDataManager : JsonSerialization
         for (int i = 0; i < infos.Length; i++)
         {
             worldRanks[i] = infos[i];
+            if (infos[i].role_id.ToString() == Global.PlayerInfo.UserID)
+            {
+                Global.PlayerInfo.RankWorld = infos[i].ranking;
+            }
         }
     }
 
@@ -146,6 +146,10 @@ public class RankDataManager : JsonSerialization
         for (int i = 0; i < infos.Length; i++)
         {
             regionRanks[i] = infos[i];
+            if (infos[i].role_id.ToString() == Global.PlayerInfo.UserID)
+            {
+                Global.PlayerInfo.RankProvince = infos[i].ranking;
+            }
         }
     }
 

@@ -3,6 +3,7 @@ using UnityEngine;
 public class RankPanel : MonoBehaviour
 {
     public GameObject m_infoThisweekRank;
+    public RankTabInfo m_infoThisweekList;
     public RecordTabInfo m_infoPlayerRecord;
     [SerializeField] private UILabel chenghao;
     [SerializeField] private UILabel level;
@@ -17,6 +18,11 @@ public class RankPanel : MonoBehaviour
     {
         //record
         m_infoPlayerRecord.Init(RankRecordHelper.Get.PlayerRecordUpdate);
+        //this week
+        if (null != m_infoThisweekList)
+        {
+            m_infoThisweekList.Init(RankScoreMgr.Get.SortByThisweek, OnItemUpdateByThisweek);
+        }
         
     }//Awake()
 
@@ -46,7 +52,15 @@ public class RankPanel : MonoBehaviour
     //----------------------
     //이번 주랭킹
     private bool OnItemUpdateByThisweek(int index, GameObject itemObj)
-    {      
+    {
+        UserScoreInfo info = RankScoreMgr.Get.GetAt(index);
+        ThisweekRankItemScript script = itemObj.GetComponent<ThisweekRankItemScript>();
+        if (null == info || null == script)
+        {
+            return false;
+        }
+
+        script.ChangeInfo(info);
         return true;
     }//OnItemUpdateByThisweek()
 
@@ -109,11 +123,15 @@ public class RankPanel : MonoBehaviour
 
         NGUITools.SetActive(m_infoThisweekRank, false);
         m_infoPlayerRecord.Hide();
+        if (null != m_infoThisweekList)
+        {
+            m_infoThisweekList.Hide();
+        }
         switch (m_currentTabName)
         {
             case "Checkbox_ThisweekRank":
                 {
-                    m_activeTabInfo = null;
+                    m_activeTabInfo = m_infoThisweekList;
                     NGUITools.SetActive(m_infoThisweekRank, true);
                 } break;
             case "Checkbox_PlayerRecord":

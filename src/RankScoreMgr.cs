@@ -77,11 +77,8 @@ public class RankScoreMgr
                 info.FriendInfo.FriendDataList.Add(friend);
             }//for i
 
-            //점수정보 맨 처음값은 현재 자신의 것
+            //점수정보 맨 처음값은 현재 자신의 것 (the player's own scores stay as saved)
             ScoreData firstScore = info.ScoreDataList[0];
-            Global.PlayerInfo.HighScore = firstScore.HighScore;
-            Global.PlayerInfo.RecentScore = firstScore.RecentScore;
-            Global.PlayerInfo.LastRecentScore = firstScore.LastRecentScore;
             info.ScoreDataList.Remove(firstScore);
 
 

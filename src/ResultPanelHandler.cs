@@ -115,7 +115,8 @@ public class ResultPanelHandler : MonoBehaviour
 		Global.LobbyPanelType = TopMenuEvent.TopMenuPanelType.Panel_Ranking;
 		
 		
-		UILoadingView cv = GameObject.Find ("UILoadingView").GetComponent<UILoadingView> ();
+		GameObject loading = GameObject.Find ("UILoadingView");
+		UILoadingView cv = loading != null ? loading.GetComponent<UILoadingView> () : null;
 		if(cv!=null)
 		{
 			cv.LoadingPop("RenewalLobbyScene");
@@ -135,7 +136,8 @@ public class ResultPanelHandler : MonoBehaviour
 	private void OnReady ()
 	{
 		Global.LobbyPanelType = TopMenuEvent.TopMenuPanelType.Panel_Hanger;
-		UILoadingView cv =GameObject.Find ("UILoadingView").GetComponent<UILoadingView> ();
+		GameObject loading = GameObject.Find ("UILoadingView");
+		UILoadingView cv = loading != null ? loading.GetComponent<UILoadingView> () : null;
 		if(cv!=null)
 		{
 			cv.LoadingPop("RenewalLobbyScene");

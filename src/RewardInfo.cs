@@ -65,7 +65,10 @@ public class RewardInfo : MonoBehaviour
 
             //use percent
             if (0 < lootZemRate && rand < lootZemRate)
+            {
+                DropZem(pos);
                 continue;
+            }
 
             //use percent
             if (0 < lootItemRate && rand < lootItemRate)

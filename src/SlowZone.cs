@@ -47,7 +47,7 @@ public class SlowZone : MonoBehaviour {
     {
         if (playerBehavior)
         {
-            playerBehavior.SetSlow(false);
+            playerBehavior.SetSlow(true);
         }
 
         SetChildActive(false);

@@ -17,10 +17,15 @@ public class newContinuePanel : MonoBehaviour {
 			lblTime.text = "复活倒计时" + (15 - (Server.time - conTime)) + "秒";
 		} else {
 			lblTime.text = string.Empty;
+			if (conTime > 0) {
+				conTime = 0;
+				RequestFinish ();
+			}
 		}
 	}
 
 	public void Show() {
+		conTime = Server.time;
 		gameObject.SetActiveRecursively (true);
 	}
 

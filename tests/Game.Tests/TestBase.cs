@@ -16,28 +16,29 @@ public abstract class TestBase
 	protected TestBase()
 	{
 		UnityHost.Reset();
-		UnityHost.LogToConsole = false;
-		Assembly game = typeof(Global).Assembly;
 		if (initial == null)
 		{
 			initial = new Dictionary<FieldInfo, object>();
-			List<Type> types = new List<Type>(game.GetTypes());
-			types.Add(game.GetType("Singleton`1").MakeGenericType(typeof(QPrefabMgr)));
+			HashSet<Type> types = new HashSet<Type>(typeof(Global).Assembly.GetTypes());
+			types.UnionWith(typeof(WebMediator).Assembly.GetTypes());
+			types.Add(typeof(Global).Assembly.GetType("Singleton`1").MakeGenericType(typeof(QPrefabMgr)));
 			foreach (Type t in types)
 			{
-				if (t.ContainsGenericParameters || typeof(TestBase).IsAssignableFrom(t)) continue;
+				if (t.ContainsGenericParameters || t.Namespace == "UnityEngine" || typeof(TestBase).IsAssignableFrom(t)) continue;
 				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsLiteral && !f.IsInitOnly) initial[f] = f.GetValue(null);
+					if (!f.IsLiteral) initial[f] = f.GetValue(null);
 			}
 		}
 		foreach (KeyValuePair<FieldInfo, object> kv in initial)
 		{
 			object v = kv.Value;
-			// an empty collection is given back as a new empty one, so what a test added does not stay
-			if (v is ICollection && ((ICollection)v).Count == 0 && !(v is Array)) v = Activator.CreateInstance(v.GetType());
-			kv.Key.SetValue(null, v);
+			// a collection that was empty at first is emptied again, so what a test added does not stay
+			bool empty = v is ICollection && ((ICollection)v).Count == 0 && !(v is Array);
+			if (kv.Key.IsInitOnly) { if (empty && v is IList) ((IList)v).Clear(); else if (empty && v is IDictionary) ((IDictionary)v).Clear(); continue; }
+			kv.Key.SetValue(null, empty ? Activator.CreateInstance(v.GetType()) : v);
 		}
+		UnityHost.LogToConsole = false;
 	}
 
 	// A scene object with the given components, optionally under a parent.

@@ -1,0 +1,269 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class LoginTests : TestBase
+{
+	// The common message box as the scene holds it: under a "CommonPanel" tagged object, buttons answering the box.
+	static CommonMessageBox MessageBox(GameObject parent)
+	{
+		GameObject panel = Make("CommonPanel", parent);
+		panel.tag = "CommonPanel";
+		GameObject go = Make("CommonMessageBox", panel);
+		GameObject mb = Make("MBMessageBox", go);
+		Label<UILabel>("Message", mb);
+		foreach (string b in new string[] { "MBOkButton", "MBCancleButton", "OkButton" })
+		{
+			CommonMessageBoxBtn btn = (CommonMessageBoxBtn)Make(b, mb, typeof(CommonMessageBoxBtn)).GetComponent(typeof(CommonMessageBoxBtn));
+			btn.parentControl = go;
+			btn.IsOk = b != "MBCancleButton";
+		}
+		Label<UILabel>("Message", Make("EmptyMessageBox", go));
+		Label<UILabel>("Label", Make("Input", go, typeof(UIInput)));
+		go.AddComponent<CommonMessageBox>();
+		go.SetActive(false);
+		return go.GetComponent<CommonMessageBox>();
+	}
+
+	static string BoxText(CommonMessageBox box)
+	{
+		return box.transform.FindChild("MBMessageBox").FindChild("Message").GetComponent<UILabel>().text;
+	}
+
+	static void Tap(GameObject parent, string child)
+	{
+		Assert.True(UICamera.Click(Global.UtilFunction.GetChild(parent, child)));
+	}
+
+	static GameObject Button(string name, GameObject parent, GameObject target, string function, params Type[] before)
+	{
+		GameObject go = Make(name, parent, before);
+		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
+		msg.target = target;
+		msg.functionName = function;
+		return msg.gameObject;
+	}
+
+	[Fact]
+	public void J01_TermsTickedBothClosesAndConnects()
+	{
+		GameObject cam = Make("UICamera", null, typeof(UICamera));
+		CommonMessageBox box = MessageBox(cam);
+		TermsAndConditionsLabel text = Make("Text", cam, typeof(UILabel), typeof(TermsAndConditionsLabel)).GetComponent<TermsAndConditionsLabel>();
+		text.textAsset = (TextAsset)Resources.Load("Data/Message", typeof(TextAsset));
+		GameObject panel = Make("TermsAndConditionsPanel", cam);
+		TermsAndConditionsPanel terms = panel.AddComponent<TermsAndConditionsPanel>();
+		for (int i = 0; i < 2; i++)
+			Button("Checkbox" + i, panel, panel, "OnEventCheck", typeof(UICheckbox));
+		Button("CloseBtn", panel, panel, "OnEventClose");
+		panel.SetActive(false);
+		UnityHost.Frame();
+		Assert.Equal(text.textAsset.text, text.GetComponent<UILabel>().text);
+
+		terms.Open();
+		Assert.True(panel.activeSelf);
+		Tap(panel, "CloseBtn");
+		Assert.Equal(QGameDataMgr.Get.FindMessage(36).Context, BoxText(box));
+		Tap(box.gameObject, "MBOkButton");
+		Assert.True(UnityHost.QuitRequested);
+
+		Tap(panel, "Checkbox0");
+		Assert.True(panel.activeSelf);
+		Tap(panel, "Checkbox1");
+		Assert.False(panel.activeSelf);
+		Assert.True(DataSerializeMgr.GetBool("TermsAndConditions", false));
+		Assert.False(string.IsNullOrEmpty(Global.AccountInfo.AccessToken));
+		Assert.Equal("RenewalLobbyScene", Application.loadedLevelName);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void J02_PcLoginLoadsSaveAndLobby()
+	{
+		DataSerializeMgr.SetString("LocalUserID", "10003");
+		PlayerPrefs.SetString("Core", "77");
+		GameObject cam = Make("UICamera", null, typeof(UICamera));
+		GameObject btn = Make("LoginBtn", cam, typeof(UIButton));
+		LoginSendEventHandler login = btn.AddComponent<LoginSendEventHandler>();
+		login.InputObj = Make("Input", cam);
+		UILabel id = Label<UILabel>("UILabel", login.InputObj);
+		login.infoMsg = Label<UILabel>("Info", cam);
+		UnityHost.Frame();
+		Assert.Equal("10003", id.text);
+
+		id.text = "10002";
+		UICamera.Click(btn);
+		Assert.NotNull(cam.transform.FindChild("loading"));
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PanelAlphaHelper>());
+		UnityHost.Advance(0.3f);
+		Assert.Equal("RenewalLobbyScene", Application.loadedLevelName);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<PanelAlphaHelper>());
+		Assert.Equal("10002", PlayerPrefs.GetString("LocalUserID"));
+		Assert.Equal("Bob", Global.PlayerInfo.UserName);
+		Assert.Equal(4, Global.PlayerInfo.FriendInfo.FriendDataList.Count);
+		Assert.Equal(77, Global.PlayerInfo.Core);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void J03_KakaoLoginFillsFriendAndInviteLists()
+	{
+		KakaoSignIn.Reset();
+		KakaoSignIn.User = "k1|Kim|http://img/k1";
+		KakaoSignIn.Tokens = "acc|ref";
+		KakaoSignIn.Friends.Add("k2|Lee|u2|false");
+		KakaoSignIn.Friends.Add("k3|Park|u3|false");
+		KakaoSignIn.AppFriends.Add("k2|Lee|u2|false");
+		KakaoManager.Get.Init();
+		PlayerInfo p = Global.PlayerInfo;
+		Assert.Equal("k1", p.UserID);
+		Assert.Equal("Kim", p.UserName);
+		Assert.Equal("acc", p.KakaoToken);
+		Assert.Equal("ref", KakaoManager.Get.m_KakaoUserInfo.refreshToken);
+		Assert.Equal("k1", PlayerPrefs.GetString("LocalUserID"));
+		Assert.True(p.DownloadPhoto);
+		Assert.Equal("k2", Assert.Single(p.FriendInfo.FriendDataList).FriendID);
+		Assert.Equal("Park", Assert.Single(p.FriendInfo.InviteFriendDataList).szName);
+		NoExceptions();
+	}
+
+	// Stored from an earlier day at the limit: today counts afresh, five plays, the sixth refused.
+	[Fact]
+	public void J04_GuestLoginCountsPlaysPerDay()
+	{
+		DataSerializeMgr.SetString("GuestGameData", "{\"lastPlayed\":\"" + DateTime.Today.AddDays(-1).ToString("s") + "\",\"countPlayed\":5}");
+		UnityHost.OnSceneLoad = name => Make("GameController", null, typeof(GameController));
+		CommonMessageBox box = null;
+		for (int i = 1; i <= 6; i++)
+		{
+			GameObject cam = Make("UICamera", null, typeof(UICamera));
+			box = MessageBox(cam);
+			GameObject btn = Make("GuestBtn", cam);
+			btn.AddComponent<GuestLoginEventHandler>().sysMsg = box;
+			UICamera.Click(btn);
+			Assert.Equal(Math.Min(i, 5), Application.loadedLevel);
+		}
+		Assert.Equal("MainGameScene", Application.loadedLevelName);
+		Assert.True(box.gameObject.activeSelf);
+		Assert.Contains("5", BoxText(box));
+		Assert.Equal(1, Global.PlayerInfo.GameInfo.CurrentMainShip.Idx);
+		NoExceptions();
+	}
+
+	static GameObject Popup(string name, GameObject parent, Type popup, params Type[] buttons)
+	{
+		GameObject go = Make(name, parent);
+		Label<UILabel>("LabelTitle", go);
+		Label<UILabel>("LabelMessage", go);
+		foreach (Type b in buttons)
+			Make(b.Name, go, b);
+		go.AddComponent(popup);
+		go.SetActive(false);
+		return go;
+	}
+
+	static string Text(GameObject popup, string label)
+	{
+		return popup.transform.FindChild(label).GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void J05_VersionAndMaintenancePopups()
+	{
+		string title = QGameDataMgr.Get.FindUIText(eUIText.MSG_NoticeText2).Context;
+		GameObject cam = Make("UICamera", null, typeof(UICamera));
+		CommonMessageBox box = MessageBox(cam);
+		GameObject server = Popup("ServerVersion", cam, typeof(ServerVersionUpdatePopup), typeof(ServerVersionUpdatePopupCloser));
+		server.GetComponent<ServerVersionUpdatePopup>().SendMsg("update the server");
+		Assert.True(server.activeSelf);
+		Assert.Equal(title, Text(server, "LabelTitle"));
+		Assert.Equal("update the server", Text(server, "LabelMessage"));
+		Tap(server, "ServerVersionUpdatePopupCloser");
+		Assert.False(server.activeSelf);
+
+		GameObject check = Popup("ServerCheck", cam, typeof(ServerCheckNotice), typeof(ServerCheckPopupCloser));
+		check.GetComponent<ServerCheckNotice>().ShowPopup();
+		Assert.True(check.activeSelf);
+		Tap(check, "ServerCheckPopupCloser");
+		Assert.False(check.activeSelf);
+
+		// an older client: the login answer shows the update popup; Ok only hides it, Cancel goes on
+		GameObject client = Popup("ClientVersion", cam, typeof(ClientVersionUpdatePopup), typeof(ClientVersionUpdatePopupOk), typeof(ClientVersionUpdatePopupCancel));
+		Make("QUseNetworkHelper", null, typeof(QUseNetworkHelper)).GetComponent<QUseNetworkHelper>().m_ClientVersionPopup = client.GetComponent<ClientVersionUpdatePopup>();
+		REQ_AUTH req = new REQ_AUTH();
+		req.userid = "10001";
+		req.clientversion = "0.9";
+		QUseNetworkHelper.Get.SendAuth(req);
+		Assert.True(client.activeSelf);
+		Assert.Equal(title, Text(client, "LabelTitle"));
+		Tap(client, "ClientVersionUpdatePopupOk");
+		Assert.False(client.activeSelf);
+		Assert.Equal("", Application.loadedLevelName);
+
+		NoticeInfo notice = new NoticeInfo();
+		notice.Message = "maintenance at noon";
+		Global.AccountInfo.NormalNotice.Add(notice);
+		QUseNetworkHelper.Get.SendAuth(req);
+		Tap(client, "ClientVersionUpdatePopupCancel");
+		Assert.False(client.activeSelf);
+		Assert.Equal("maintenance at noon", BoxText(box));
+		Tap(box.gameObject, "OkButton");
+		Assert.Equal("RenewalLobbyScene", Application.loadedLevelName);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void J16_WebPagesOpenBuiltUrls()
+	{
+		Global.PlayerInfo.KakaoToken = "tok";
+		Global.PlayerInfo.UserID = "u1";
+		Global.AccountInfo.Gamecode = "G7";
+		Global.AccountInfo.WMAuth = "auth";
+		Global.AccountInfo.WMGuid = "guid";
+		GameObject cam = Make("UICamera", null, typeof(UICamera), typeof(Camera));
+		cam.tag = "UICamera";
+		GameObject browser = Make("CouponWebBrowser", cam, typeof(CouponBrowser));
+		browser.SetActive(false);
+		Make("CouponBtn", cam, typeof(CouponBtn));
+		Make("CouponClose", browser, typeof(CouponBrowserCloseBtn));
+		GameObject web = Make("WebCyronex", cam);
+		Make("WebLeftTop", web).transform.localPosition = new Vector3(-0.5f, 0.5f, 0);
+		Make("WebRightBottom", web).transform.localPosition = new Vector3(0.5f, -0.5f, 0);
+		web.AddComponent<WebCyronex>();
+		GameObject popup = Make("CyronexNoticePopup", cam, typeof(CyronexNoticePopup));
+		popup.GetComponent<CyronexNoticePopup>().WebCyronexObject = web;
+		Make("Closer", popup, typeof(CyronexNoticePopupCloser)).GetComponent<CyronexNoticePopupCloser>().WebCyronexObject = web;
+		popup.SetActive(false);
+		Make("CyronexBtn", cam, typeof(EventHandlerCyronex)).GetComponent<EventHandlerCyronex>().m_cyronexPanel = popup;
+		UnityHost.Frame();
+
+		Tap(cam, "CouponBtn");
+		Assert.True(browser.activeSelf);
+		Assert.Equal("http://m.coupon.example:8088/m/coupon/airhunter/form?key=dG9r", WebMediator.Url);
+		Assert.True(WebMediator.IsVisible());
+		UnityHost.Frame();
+		Tap(browser, "CouponClose");
+		Assert.False(browser.activeSelf);
+		Assert.False(WebMediator.IsVisible());
+		Assert.Equal("about:blank", WebMediator.Url);
+
+		Tap(cam, "CyronexBtn");
+		Assert.True(popup.activeSelf);
+		Assert.Equal("http://m.gameportal.example/?gameCode=G7&requestType=1&authToken=auth&userNo=guid&appID=u1&deviceID="
+			+ AOSSubSystemManager.Get.GetMacAddress() + "&osID=20&platformCode=7&nick=u1", WebMediator.Url);
+		Assert.True(WebMediator.IsVisible());
+		Assert.True(WebMediator.Left > 0 && WebMediator.Left == WebMediator.Right);
+		Tap(popup, "Closer");
+		Assert.False(popup.activeSelf);
+		Assert.False(WebMediator.IsVisible());
+		Assert.Equal("about:blank", WebMediator.Url);
+
+		WebNotification notice = Make("WebNotification", null, typeof(WebNotification)).GetComponent<WebNotification>();
+		notice.OpenUrl = "http://notice.example/";
+		UnityHost.Frame();
+		Assert.Equal("http://notice.example/", WebMediator.Url);
+		Assert.Equal(Screen.height / 2 + 12, WebMediator.Top);
+		Assert.True(WebMediator.IsVisible());
+		NoExceptions();
+	}
+}
