@@ -5,25 +5,6 @@ using Xunit;
 
 public class CommunityTests : TestBase
 {
-	// The lobby's UI camera with the common panel and its message box, as the scene holds them.
-	static GameObject MsgBox()
-	{
-		GameObject common = Make("CommonPanel", Make("UI", null, typeof(UICamera)));
-		common.tag = "CommonPanel";
-		GameObject box = Make("CommonMessageBox", common, typeof(CommonMessageBox));
-		GameObject mb = Make("MBMessageBox", box);
-		Label<UILabel>("Message", mb);
-		foreach (string n in new[] { "MBOkButton", "MBCancleButton", "OkButton" })
-		{
-			CommonMessageBoxBtn btn = Make(n, mb, typeof(BoxCollider)).AddComponent<CommonMessageBoxBtn>();
-			btn.IsOk = n != "MBCancleButton";
-			btn.parentControl = box;
-		}
-		Label<UILabel>("Message", Make("EmptyMessageBox", box));
-		Make("Input", box, typeof(UIInput));
-		return box;
-	}
-
 	static CommunityEventHandler Button(string name, GameObject parent, CommunityEventState state)
 	{
 		CommunityEventHandler h = Make(name, parent, typeof(BoxCollider)).AddComponent<CommunityEventHandler>();
@@ -47,7 +28,7 @@ public class CommunityTests : TestBase
 		Make("Kakao", null, typeof(QKakaoDummyMgr)).GetComponent<QKakaoDummyMgr>().SendFriendInfo();
 		player.MsgList.AddRange(new[] { Msg("g1", Gift_Message_Flag.Gift), Msg("g2", Gift_Message_Flag.Gift), Msg("g3", Gift_Message_Flag.Gift),
 			Msg("G100", Gift_Message_Flag.Party_invite), Msg("G200", Gift_Message_Flag.Party_invite), Msg("G300", Gift_Message_Flag.Party_invite) });
-		GameObject box = MsgBox();
+		CommonMessageBox box = MessageBox(Make("UI", null, typeof(UICamera)));
 		// the panel's root takes a row's tap (OnRecvClickEvent), its GiftGrid lists the messages (OnAwake)
 		GameObject root = Make("CommunityPanelPrefab", box.transform.parent.parent.gameObject, typeof(ComunityPanel), typeof(CommunityEventReceiver));
 		GameObject grid = Make("GiftGrid", root, typeof(UIGrid));
@@ -97,8 +78,8 @@ public class CommunityTests : TestBase
 		for (int i = 0; i < 2; ++i)
 		{
 			UICamera.Click(invite.gameObject);
-			Assert.Equal("Invite Bob to your party?", box.transform.FindChild("MBMessageBox/Message").GetComponent<UILabel>().text);
-			UICamera.Click(box.transform.FindChild("MBMessageBox/MBOkButton").gameObject);
+			Assert.Equal("Invite Bob to your party?", Shown(box));
+			TapOk(box);
 			Assert.True(invite.friendData.bSendInvite);
 			Assert.Equal(1, player.InviteCount);
 		}

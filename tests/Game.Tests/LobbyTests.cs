@@ -17,32 +17,6 @@ public class LobbyTests : TestBase
 		return Make("Camera", Make("UI Root"), typeof(UICamera));
 	}
 
-	// the shared message box of the CommonPanel, open at the scene's start until its first time-out; every button
-	// answers the box itself, as the prefab sets parentControl
-	static CommonMessageBox MsgBox(GameObject ui)
-	{
-		GameObject panel = Make("CommonPanel", ui);
-		panel.tag = "CommonPanel";
-		GameObject box = Make("CommonMessageBox", panel, typeof(CommonMessageBox));
-		GameObject mb = Make("MBMessageBox", box);
-		Label<UILabel>("Message", mb);
-		foreach (string n in new[] { "MBOkButton", "MBCancleButton", "OkButton" })
-		{
-			CommonMessageBoxBtn b = Make(n, mb, typeof(CommonMessageBoxBtn)).GetComponent<CommonMessageBoxBtn>();
-			b.parentControl = box;
-			b.IsOk = n != "MBCancleButton";
-		}
-		Label<UILabel>("Message", Make("EmptyMessageBox", box));
-		Label<UILabel>("Label", Make("Input", box)).transform.parent.gameObject.AddComponent<UIInput>();
-		return box.GetComponent<CommonMessageBox>();
-	}
-
-	static string Shown(CommonMessageBox box, string layout)
-	{
-		Transform t = box.transform.FindChild(layout);
-		return t.gameObject.activeInHierarchy ? t.FindChild("Message").GetComponent<UILabel>().text : null;
-	}
-
 	static EventStartAndReady StartButton(GameObject parent, CommonMessageBox box)
 	{
 		GameObject go = Make("StartButton", parent, typeof(BoxCollider), typeof(UISprite), typeof(UIButton), typeof(UIButtonSound), typeof(EventStartAndReady));
@@ -237,7 +211,7 @@ public class LobbyTests : TestBase
 	public void J09_MessageBoxAnswersItsCallback()
 	{
 		GameObject ui = Ui();
-		CommonMessageBox box = MsgBox(ui);
+		CommonMessageBox box = MessageBox(ui);
 		GameObject mb = box.transform.FindChild("MBMessageBox").gameObject;
 		string answers = "";
 		UnityHost.Frame();
@@ -339,7 +313,7 @@ public class LobbyTests : TestBase
 		GameObject loading = Make("UILoadingView", ui, typeof(BoxCollider), typeof(UILoadingView));
 		loading.GetComponent<UILoadingView>().LoadingLabel = Label<UILabel>("LoadingLabel", loading);
 		loading.GetComponent<UILoadingView>().TipMessageLabel = Label<UILabel>("TipLabel", loading);
-		EventStartAndReady start = StartButton(ui, MsgBox(ui));
+		EventStartAndReady start = StartButton(ui, MessageBox(ui));
 		UnityHost.Frame();
 		int tickets = Global.PlayerInfo.GameTicket.Quantity;
 		Assert.Equal(tickets.ToString(), start.Label_Star.text);
@@ -360,7 +334,7 @@ public class LobbyTests : TestBase
 	{
 		Global.PlayerInfo.OnInit(new RES_INIT());
 		GameObject ui = Ui();
-		CommonMessageBox box = MsgBox(ui);
+		CommonMessageBox box = MessageBox(ui);
 		EventStartAndReady start = StartButton(ui, box);
 		CommonBottomMenu menu = Bottom(ui);
 		ItemShopPanel shop = menu.BuyStorePanel.GetComponent<ItemShopPanel>();
@@ -370,7 +344,7 @@ public class LobbyTests : TestBase
 		Global.PlayerInfo.GameTicket.Quantity = 0;
 		UICamera.Click(start.gameObject);
 		Assert.Equal(QGameDataMgr.Get.FindMessage(14).Context, Shown(box, "MBMessageBox"));
-		UICamera.Click(box.transform.FindChild("MBMessageBox/MBOkButton").gameObject);
+		TapOk(box);
 		Assert.False(box.gameObject.activeSelf);
 		Assert.True(menu.BuyStorePanel.activeSelf);
 		Assert.True(shop.myTabStore.transform.FindChild("StarBuy").GetComponent<UICheckbox>().isChecked);
@@ -396,7 +370,7 @@ public class LobbyTests : TestBase
 		QBgmMgr.Get.Play(clip);
 		GameObject ui = Ui();
 		SetupPanel setup = Make("SetupPanel", ui, typeof(SetupPanel)).GetComponent<SetupPanel>();
-		setup.m_MessageBox = MsgBox(ui);
+		setup.m_MessageBox = MessageBox(ui);
 		foreach (string n in new[] { "Label _AppIdValue", "Label_EmailValue", "Label_VersionValue" })
 			Label<UILabel>(n, setup.gameObject);
 		foreach (string n in new[] { "Sound_Bgm_checkbox", "Sound_Effect_checkbox", "Speed_checkbox0", "Speed_checkbox1", "Speed_checkbox2" })
@@ -430,7 +404,7 @@ public class LobbyTests : TestBase
 		NGUITools.SetActive(setup.gameObject, true);
 		UICamera.Click(setup.transform.FindChild("Logout_Button").gameObject);
 		Assert.Equal(QGameDataMgr.Get.FindMessage((int)eMessage.MSG_LogOut).Context, Shown(setup.m_MessageBox, "MBMessageBox"));
-		UICamera.Click(setup.m_MessageBox.transform.FindChild("MBMessageBox/MBOkButton").gameObject);
+		TapOk(setup.m_MessageBox);
 		Assert.Equal("LoginScene", Application.loadedLevelName);
 		Assert.Empty(Global.PlayerInfo.Inventory.MainShipList);
 		NoExceptions();

@@ -4,32 +4,6 @@ using Xunit;
 
 public class LoginTests : TestBase
 {
-	// The common message box as the scene holds it: under a "CommonPanel" tagged object, buttons answering the box.
-	static CommonMessageBox MessageBox(GameObject parent)
-	{
-		GameObject panel = Make("CommonPanel", parent);
-		panel.tag = "CommonPanel";
-		GameObject go = Make("CommonMessageBox", panel);
-		GameObject mb = Make("MBMessageBox", go);
-		Label<UILabel>("Message", mb);
-		foreach (string b in new string[] { "MBOkButton", "MBCancleButton", "OkButton" })
-		{
-			CommonMessageBoxBtn btn = (CommonMessageBoxBtn)Make(b, mb, typeof(CommonMessageBoxBtn)).GetComponent(typeof(CommonMessageBoxBtn));
-			btn.parentControl = go;
-			btn.IsOk = b != "MBCancleButton";
-		}
-		Label<UILabel>("Message", Make("EmptyMessageBox", go));
-		Label<UILabel>("Label", Make("Input", go, typeof(UIInput)));
-		go.AddComponent<CommonMessageBox>();
-		go.SetActive(false);
-		return go.GetComponent<CommonMessageBox>();
-	}
-
-	static string BoxText(CommonMessageBox box)
-	{
-		return box.transform.FindChild("MBMessageBox").FindChild("Message").GetComponent<UILabel>().text;
-	}
-
 	static void Tap(GameObject parent, string child)
 	{
 		Assert.True(UICamera.Click(Global.UtilFunction.GetChild(parent, child)));
@@ -63,7 +37,7 @@ public class LoginTests : TestBase
 		terms.Open();
 		Assert.True(panel.activeSelf);
 		Tap(panel, "CloseBtn");
-		Assert.Equal(QGameDataMgr.Get.FindMessage(36).Context, BoxText(box));
+		Assert.Equal(QGameDataMgr.Get.FindMessage(36).Context, Shown(box));
 		Tap(box.gameObject, "MBOkButton");
 		Assert.True(UnityHost.QuitRequested);
 
@@ -145,7 +119,7 @@ public class LoginTests : TestBase
 		}
 		Assert.Equal("MainGameScene", Application.loadedLevelName);
 		Assert.True(box.gameObject.activeSelf);
-		Assert.Contains("5", BoxText(box));
+		Assert.Contains("5", Shown(box));
 		Assert.Equal(1, Global.PlayerInfo.GameInfo.CurrentMainShip.Idx);
 		NoExceptions();
 	}
@@ -206,7 +180,7 @@ public class LoginTests : TestBase
 		QUseNetworkHelper.Get.SendAuth(req);
 		Tap(client, "ClientVersionUpdatePopupCancel");
 		Assert.False(client.activeSelf);
-		Assert.Equal("maintenance at noon", BoxText(box));
+		Assert.Equal("maintenance at noon", Shown(box));
 		Tap(box.gameObject, "OkButton");
 		Assert.Equal("RenewalLobbyScene", Application.loadedLevelName);
 		NoExceptions();

@@ -5,25 +5,6 @@ using Xunit;
 
 public class RankTests : TestBase
 {
-	// The lobby's UI camera with the common panel and its message box, as the scene holds them.
-	static GameObject MsgBox()
-	{
-		GameObject common = Make("CommonPanel", Make("UI", null, typeof(UICamera)));
-		common.tag = "CommonPanel";
-		GameObject box = Make("CommonMessageBox", common, typeof(CommonMessageBox));
-		GameObject mb = Make("MBMessageBox", box);
-		Label<UILabel>("Message", mb);
-		foreach (string n in new[] { "MBOkButton", "MBCancleButton", "OkButton" })
-		{
-			CommonMessageBoxBtn btn = Make(n, mb, typeof(BoxCollider)).AddComponent<CommonMessageBoxBtn>();
-			btn.IsOk = n != "MBCancleButton";
-			btn.parentControl = box;
-		}
-		Label<UILabel>("Message", Make("EmptyMessageBox", box));
-		Make("Input", box, typeof(UIInput));
-		return box;
-	}
-
 	static GameObject Grid(string name, GameObject parent, out GameObject panel)
 	{
 		panel = Make(name, parent, typeof(UIPanel), typeof(UIDraggablePanel));
@@ -120,7 +101,7 @@ public class RankTests : TestBase
 		player.RecentScore = 500;
 		player.UpdateScoreData(new List<ScoreData> { Score("10002", 900), Score("10003", 100), Score("10004", 700) });
 		player.GetScoreData("10004").HighScore = 1200;
-		GameObject box = MsgBox();
+		CommonMessageBox box = MessageBox(Make("UI", null, typeof(UICamera)));
 		RankPanel panel = Panel();
 
 		UICamera.Click(GameObject.Find("Checkbox_ThisweekRank"));
@@ -137,16 +118,16 @@ public class RankTests : TestBase
 
 		GameObject star = rows[0].transform.FindChild("Button_StarSend").gameObject;
 		UICamera.Click(star);
-		Assert.True(box.activeSelf);
-		UICamera.Click(box.transform.FindChild("MBMessageBox/MBOkButton").gameObject);
+		Assert.True(box.gameObject.activeSelf);
+		TapOk(box);
 		Assert.Equal(3600, player.GetScoreData("10002").NextSendSecond);
 		Assert.Equal("sent", rows[0].transform.FindChild("Button_Star_BG").GetComponent<UISprite>().spriteName);
 		UICamera.Click(star);
-		Assert.False(box.activeSelf);
+		Assert.False(box.gameObject.activeSelf);
 
 		// the player's own star button switches receiving stars
 		UICamera.Click(rows[2].transform.FindChild("Button_StarSend").gameObject);
-		UICamera.Click(box.transform.FindChild("MBMessageBox/MBOkButton").gameObject);
+		TapOk(box);
 		Assert.True(player.AcceptableMsg);
 		Assert.Equal("on", rows[2].transform.FindChild("Button_Star_BG").GetComponent<UISprite>().spriteName);
 		NoExceptions();

@@ -57,16 +57,6 @@ public class ResultTests : TestBase
 		return finish;
 	}
 
-	static CommonMessageBox MessageBox()
-	{
-		GameObject go = Make("CommonMessageBox");
-		GameObject mb = Make("MBMessageBox", go);
-		Make("MBOkButton", mb); Make("MBCancleButton", mb); Make("OkButton", mb); Label<UILabel>("Message", mb);
-		Label<UILabel>("Message", Make("EmptyMessageBox", go));
-		Make("Input", go, typeof(UIInput));
-		return go.AddComponent<CommonMessageBox>();
-	}
-
 	[Fact]
 	public void J37_HudFollowsGameInfo()
 	{
@@ -208,7 +198,7 @@ public class ResultTests : TestBase
 		Global.PlayerInfo.exp = 350;
 		ResultPanelHandler result = ResultPanel();
 		GameObject rp = result.gameObject;
-		result.messageBox = MessageBox().gameObject;
+		result.messageBox = MessageBox(null).gameObject;
 		UIInput input = Make("NameInput", rp, typeof(UIInput)).GetComponent<UIInput>();
 		input.eventReceiver = rp;
 		GameObject restart = Button("Restart", rp, rp, "OnReStart");

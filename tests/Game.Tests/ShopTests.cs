@@ -4,36 +4,16 @@ using Xunit;
 
 public class ShopTests : TestBase
 {
-	// the lobby's UI root (UICamera) with the shared message box under the CommonPanel, as the scene holds them
+	// the lobby's UI root (UICamera) with the shared message box
 	static GameObject UiRoot(out CommonMessageBox box)
 	{
 		GameObject root = Make("UI Root", null, typeof(UICamera));
-		GameObject panel = Make("CommonPanel", root);
-		panel.tag = "CommonPanel";
-		GameObject go = Make("CommonMessageBox", panel);
-		GameObject mb = Make("MBMessageBox", go);
-		Label<UILabel>("Message", mb);
-		Label<UILabel>("Message", Make("EmptyMessageBox", go));
-		foreach (string b in new[] { "MBOkButton", "MBCancleButton", "OkButton" })
-		{
-			CommonMessageBoxBtn btn = Make(b, mb, typeof(CommonMessageBoxBtn)).GetComponent<CommonMessageBoxBtn>();
-			btn.parentControl = go;
-			btn.IsOk = b != "MBCancleButton";
-		}
-		Label<UILabel>("Label", Make("Input", go, typeof(UIInput)));
-		box = go.AddComponent<CommonMessageBox>();
+		box = MessageBox(root);
 		return root;
-	}
-
-	static string Shown(CommonMessageBox box)
-	{
-		Transform t = box.transform.FindChild(box.MsgType == CommonMessageBox.MessageType.Message_NON ? "EmptyMessageBox" : "MBMessageBox");
-		return NGUITools.GetActive(t.gameObject) ? t.FindChild("Message").GetComponent<UILabel>().text : null;
 	}
 
 	static string Msg(int id) { return QGameDataMgr.Get.FindMessage(id).Context; }
 
-	static void TapOk(CommonMessageBox box) { UICamera.Click(box.transform.FindChild("MBMessageBox").FindChild("MBOkButton").gameObject); }
 
 	// the lobby's bottom menu (a button per shop kind) and its store panel: kind tabs, three grids, Buy button, core view
 	static ItemShopPanel Shop(GameObject root)

@@ -55,6 +55,39 @@ public abstract class TestBase
 		return (T)Make(name, parent, typeof(T)).GetComponent(typeof(T));
 	}
 
+	// The shared message box as the scene holds it: under a "CommonPanel" tagged object, each button answering the box.
+	protected static CommonMessageBox MessageBox(GameObject parent)
+	{
+		GameObject panel = Make("CommonPanel", parent);
+		panel.tag = "CommonPanel";
+		GameObject go = Make("CommonMessageBox", panel);
+		GameObject mb = Make("MBMessageBox", go);
+		Label<UILabel>("Message", mb);
+		foreach (string b in new[] { "MBOkButton", "MBCancleButton", "OkButton" })
+		{
+			CommonMessageBoxBtn btn = Make(b, mb, typeof(CommonMessageBoxBtn)).GetComponent<CommonMessageBoxBtn>();
+			btn.parentControl = go;
+			btn.IsOk = b != "MBCancleButton";
+		}
+		Label<UILabel>("Message", Make("EmptyMessageBox", go));
+		Label<UILabel>("Label", Make("Input", go)).transform.parent.gameObject.AddComponent<UIInput>();
+		return go.AddComponent<CommonMessageBox>();
+	}
+
+	// The text of the box's layout (the button box or the button-less one) while it shows, else null.
+	protected static string Shown(CommonMessageBox box)
+	{
+		return Shown(box, box.MsgType == CommonMessageBox.MessageType.Message_NON ? "EmptyMessageBox" : "MBMessageBox");
+	}
+
+	protected static string Shown(CommonMessageBox box, string layout)
+	{
+		Transform t = box.transform.FindChild(layout);
+		return t.gameObject.activeInHierarchy ? t.FindChild("Message").GetComponent<UILabel>().text : null;
+	}
+
+	protected static void TapOk(CommonMessageBox box) { UICamera.Click(box.transform.FindChild("MBMessageBox/MBOkButton").gameObject); }
+
 	protected static void NoExceptions()
 	{
 		Assert.Empty(UnityHost.Exceptions);
