@@ -31,6 +31,7 @@ public class GuestLoginEventHandler : MonoBehaviour {
 		
 		data.countPlayed ++;
 		DataSerializeMgr.SetString ("GuestGameData", JsonMapper.ToJson (data) );
+		Global.PlayerInfo.GameInfo = null;	// the game scene makes a new guest game
 		Application.LoadLevel ("MainGameScene");
 	}
 }

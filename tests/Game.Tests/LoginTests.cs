@@ -116,6 +116,9 @@ public class LoginTests : TestBase
 			btn.AddComponent<GuestLoginEventHandler>().sysMsg = box;
 			UICamera.Click(btn);
 			Assert.Equal(Math.Min(i, 5), Application.loadedLevel);
+			// each guest game starts from a new score
+			Assert.Equal(i <= 5 ? 0 : 100, Global.PlayerInfo.GameInfo.CurrentScore);
+			Global.PlayerInfo.GameInfo.CurrentScore = 100;
 		}
 		Assert.Equal("MainGameScene", Application.loadedLevelName);
 		Assert.True(box.gameObject.activeSelf);
