@@ -108,7 +108,7 @@ public class HangarUIManager : MonoBehaviour
         if (m_ViewType == UI_PLANETYPE.SUBPLANE)
         {
             SubShipInfo sub = player.CurrentSub;
-            if (null == sub || !sub.IsLocked || !CanPay(sub.Detail.BuyType, sub.Detail.Price))
+            if (null == sub || !sub.IsLocked || !QUseNetworkHelper.CanPay(sub.Detail.BuyType, sub.Detail.Price))
                 return;
             if (BuyItemManager.Instance.BuySubPlane(sub.Id))
                 MoneyUtils.unlockSub(sub.Idx, sub.Detail.Price, OnUnlockSub, new RES_UNLOCK_SUB(), "Sub" + sub.Idx + "xRMB" + sub.Detail.Price);
@@ -118,29 +118,13 @@ public class HangarUIManager : MonoBehaviour
         else
         {
             MainShipInfo main = player.CurrentMainShip;
-            if (!main.IsLocked || !CanPay(main.Detail.BuyType, main.Detail.UnLockPrice))
+            if (!main.IsLocked || !QUseNetworkHelper.CanPay(main.Detail.BuyType, main.Detail.UnLockPrice))
                 return;
             if (BuyItemManager.Instance.BuyMainPlane(main.Id))
                 MoneyUtils.unlockMain(main.Idx, main.Detail.UnLockPrice, OnUnlockMain, new RES_UNLOCK_MAIN(), "Main" + main.Idx + "xRMB" + main.Detail.UnLockPrice);
             else
                 OnUnlockMain(true, null);
         }
-    }
-
-    bool CanPay(BUY_TYPE type, int price)
-    {
-        int msg = 0;
-        if (type == BUY_TYPE.Core && price > Global.PlayerInfo.Core)
-            msg = 12;
-        else if (type == BUY_TYPE.Crystal && price > Global.PlayerInfo.Crystal)
-            msg = 13;
-        if (msg == 0)
-            return true;
-
-        QDataMessage data = QGameDataMgr.Get.FindMessage(msg);
-        if (null != data && null != CommonMessageBox.Get)
-            CommonMessageBox.Get.SendMsg(data.Context, CommonMessageBox.MessageType.Message_NON, null);
-        return false;
     }
 
     void OnUnlockMain(bool isSuccess, RES_UNLOCK_MAIN res)

@@ -71,13 +71,8 @@ public class ListItem_Upgrade : MonoBehaviour
         if (next == 0)
             return;
 
-        if (price > Global.PlayerInfo.Core)
-        {
-            QDataMessage msg = QGameDataMgr.Get.FindMessage(12);
-            if (null != msg && null != CommonMessageBox.Get)
-                CommonMessageBox.Get.SendMsg(msg.Context, CommonMessageBox.MessageType.Message_NON, null);
+        if (!QUseNetworkHelper.CanPay(BUY_TYPE.Core, price))
             return;
-        }
 
         if (m_Parts == UI_UPGRADE_PARTS.eSub)
             BuyItemManager.Instance.UpgradeSub(next);

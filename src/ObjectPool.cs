@@ -3,16 +3,8 @@
  */
 public class ObjectPool
 {
-    private static ObjectPool instance;
     public static ObjectPool Instance
     {
-        get
-        {
-            if (instance == null)
-            {
-                instance = new ObjectPool();
-            }
-            return instance;
-        }
+        get { return Singleton<ObjectPool>.Instance; }
     }
 }

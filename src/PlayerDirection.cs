@@ -3,16 +3,8 @@
  */
 public class PlayerDirection
 {
-    private static PlayerDirection instance;
     public static PlayerDirection Get
     {
-        get
-        {
-            if (instance == null)
-            {
-                instance = new PlayerDirection();
-            }
-            return instance;
-        }
+        get { return Singleton<PlayerDirection>.Instance; }
     }
 }

@@ -162,8 +162,8 @@ public class QUseNetworkHelper : MonoBehaviour
     {
         if (count == 0)
             return;
-        int quantity = int.Parse(DataSerializeMgr.GetString(key, "0")) + count;
-        PlayerPrefs.SetString(key, quantity.ToString());
+        int quantity = DataSerializeMgr.GetInt(key, 0) + count;
+        DataSerializeMgr.SetInt(key, quantity);
         Global.PlayerInfo.Inventory.SetStoreItem(type, quantity);
     }
 
@@ -218,22 +218,29 @@ public class QUseNetworkHelper : MonoBehaviour
         if (null == item)
             return;
 
-        int msg = 0;
-        if (item.PriceType == BUY_TYPE.Core && item.Price > Global.PlayerInfo.Core)
-            msg = 12;
-        else if (item.PriceType == BUY_TYPE.Crystal && item.Price > Global.PlayerInfo.Crystal)
-            msg = 13;
-        if (msg != 0)
-        {
-            QDataMessage data = QGameDataMgr.Get.FindMessage(msg);
-            if (null != data && null != CommonMessageBox.Get)
-                CommonMessageBox.Get.SendMsg(data.Context, CommonMessageBox.MessageType.Message_NON, null);
+        if (!CanPay(item.PriceType, item.Price))
             return;
-        }
 
         BuyItemManager.Instance.BuyItem(id);
         BuyItemManager.Instance.GetItem(id);
         BottomUIUpdate();
+    }
+
+    // whether the player has the core or crystals for the price; if not, says so (message 12 or 13)
+    public static bool CanPay(BUY_TYPE type, int price)
+    {
+        int msg = 0;
+        if (type == BUY_TYPE.Core && price > Global.PlayerInfo.Core)
+            msg = 12;
+        else if (type == BUY_TYPE.Crystal && price > Global.PlayerInfo.Crystal)
+            msg = 13;
+        if (msg == 0)
+            return true;
+
+        QDataMessage data = QGameDataMgr.Get.FindMessage(msg);
+        if (null != data && null != CommonMessageBox.Get)
+            CommonMessageBox.Get.SendMsg(data.Context, CommonMessageBox.MessageType.Message_NON, null);
+        return false;
     }
 
     // a paid billing entry (Google billing or carrier pay) grants its crystals

@@ -3,16 +3,8 @@
  */
 public class SpawnTutorialEnemyMgr
 {
-    private static SpawnTutorialEnemyMgr instance;
     public static SpawnTutorialEnemyMgr Get
     {
-        get
-        {
-            if (instance == null)
-            {
-                instance = new SpawnTutorialEnemyMgr();
-            }
-            return instance;
-        }
+        get { return Singleton<SpawnTutorialEnemyMgr>.Instance; }
     }
 }

@@ -6,17 +6,9 @@ using UnityEngine;
 
 public class WorldBound
 {
-    private static WorldBound instance;
     public static WorldBound Instance
     {
-        get
-        {
-            if (instance == null)
-            {
-                instance = new WorldBound();
-            }
-            return instance;
-        }
+        get { return Singleton<WorldBound>.Instance; }
     }
 
     private readonly Vector2 ScreenSize = new Vector2(720, 1080);

@@ -32,17 +32,9 @@ public static class NGUITools
 		return go;
 	}
 
-	public static T FindInParents<T>(GameObject go) where T : Component
-	{
-		for (Transform t = go != null ? go.transform : null; t != null; t = t.parent)
-		{
-			T c = t.GetComponent<T>();
-			if (c != null) return c;
-		}
-		return null;
-	}
+	public static T FindInParents<T>(GameObject go) where T : Component { return go != null ? go.GetComponentInParent<T>() : null; }
 
-	public static void DestroyImmediate(Object obj) { if (obj != null) Object.DestroyImmediate(obj); }
+	public static void DestroyImmediate(Object obj) { Object.DestroyImmediate(obj); }
 }
 
 public static class NGUIMath

@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public static void RegisterPrefab(string path, Object prefab)
         {
-            GameObject g = prefab as GameObject ?? (prefab is Component ? ((Component)prefab).gameObject : null);
+            GameObject g = Engine.GameObjectOf(prefab);
             if (g != null && g.transform.parent == null && !g.asset) { g.asset = true; Engine.SyncTree(g); }
             Engine.prefabs[path] = prefab;
         }
@@ -65,6 +65,7 @@ namespace UnityEngine
         internal static bool endPhase;
 
         internal static List<GameObject> Scene() { return objects.FindAll(g => g.activeInHierarchy); }
+        internal static GameObject GameObjectOf(Object o) { return o as GameObject ?? (o is Component ? ((Component)o).go : null); }
 
         internal static List<Object> FindAll(Type type, bool first)
         {
@@ -126,7 +127,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Live()
         {
             List<MonoBehaviour> l = new List<MonoBehaviour>();
-            foreach (GameObject g in objects.ToArray()) if (g.activeInHierarchy) foreach (Component c in g.comps) if (c.live && c is MonoBehaviour) l.Add((MonoBehaviour)c);
+            foreach (GameObject g in objects) if (g.activeInHierarchy) foreach (Component c in g.comps) if (c.live && c is MonoBehaviour) l.Add((MonoBehaviour)c);
             return l;
         }
 
@@ -230,7 +231,7 @@ namespace UnityEngine
         {
             if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original.destroyed) throw new MissingReferenceException("The object of type '" + original.GetType().Name + "' has been destroyed but you are still trying to access it.");
-            GameObject src = original as GameObject ?? (original is Component ? ((Component)original).go : null);
+            GameObject src = GameObjectOf(original);
             if (src == null) { Object a = original.CloneAsset(); a.name = original.name + "(Clone)"; return a; }
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(src, map);

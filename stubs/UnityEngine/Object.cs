@@ -32,7 +32,7 @@ namespace UnityEngine
         public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject g = obj as GameObject ?? (obj is Component ? ((Component)obj).gameObject : null);
+            GameObject g = Engine.GameObjectOf(obj);
             if (g != null) g.transform.root.gameObject.keep = true;
         }
         public static Object FindObjectOfType(Type type) { foreach (Object o in Engine.FindAll(type, true)) return o; return null; }

@@ -111,8 +111,7 @@ public class CommunityTests : TestBase
 		RankChangeHandler handler = change.AddComponent<RankChangeHandler>();
 		Label<UILabel>("Message", Make("IngameBoastMessagePanel", null, typeof(BoastMessageHandler)));
 		GameObject window = Make("BoastWindow");
-		UIButtonMessage send = Make("Send", window, typeof(BoxCollider)).AddComponent<UIButtonMessage>();
-		send.target = change; send.functionName = "OnBoast";
+		UIButtonMessage send = Button("Send", window, change, "OnBoast").GetComponent<UIButtonMessage>();
 		Make("Close", window, typeof(BoxCollider), typeof(CloseBoastUI));
 		window.SetActive(false);
 		Make("BoastButton", null, typeof(BoxCollider)).AddComponent<BoastEventHandler>().BoastObject = window;

@@ -4,14 +4,6 @@ using Xunit;
 
 public class HangarTests : TestBase
 {
-	static GameObject Button(string name, GameObject parent, GameObject target, string function)
-	{
-		GameObject b = Make(name, parent, typeof(BoxCollider), typeof(UIButton), typeof(UIButtonMessage));
-		b.GetComponent<UIButtonMessage>().target = target;
-		b.GetComponent<UIButtonMessage>().functionName = function;
-		return b;
-	}
-
 	static UILabel Row(GameObject list, ListItem_Upgrade.UI_UPGRADE_PARTS part)
 	{
 		ListItem_Upgrade row = Make(part.ToString(), list, typeof(ListItem_Upgrade)).GetComponent<ListItem_Upgrade>();
@@ -30,15 +22,15 @@ public class HangarTests : TestBase
 		m.m_Texture = Make("Texture", go);
 		m.m_MainPlaneGrid = Make("MainGrid", go);
 		m.m_SubPlaneGrid = Make("SubGrid", go);
-		for (int i = 1; i <= 6; i++) Button(i.ToString(), m.m_MainPlaneGrid, go, "OnMainPlaneSelect");
-		for (int i = 1; i <= 4; i++) Button(i.ToString(), m.m_SubPlaneGrid, go, "OnSubPlaneSelect");
+		for (int i = 1; i <= 6; i++) Button(i.ToString(), m.m_MainPlaneGrid, go, "OnMainPlaneSelect", typeof(UIButton));
+		for (int i = 1; i <= 4; i++) Button(i.ToString(), m.m_SubPlaneGrid, go, "OnSubPlaneSelect", typeof(UIButton));
 		m.m_PlaneShow = Make("PlaneShow", go, typeof(HangarPlaneShow)).GetComponent<HangarPlaneShow>();
 		m.m_PlaneShow.MainPlaneTextureSprite = Label<UISprite>("Main", m.m_PlaneShow.gameObject);
 		m.m_PlaneShow.SubPlaneTextureSpriteL = Label<UISprite>("SubL", m.m_PlaneShow.gameObject);
 		m.m_PlaneShow.SubPlaneTextureSpriteR = Label<UISprite>("SubR", m.m_PlaneShow.gameObject);
 		m.m_BuyAndUpgrade = Make("BuyAndUpgrade", go, typeof(Event_BuyAndUpgrade)).GetComponent<Event_BuyAndUpgrade>();
-		m.m_BuyAndUpgrade.PanelMainButton_Buy = Button("Buy", m.m_BuyAndUpgrade.gameObject, go, "OnBuyClick");
-		m.m_BuyAndUpgrade.PanelMainButton_Upgrade = Button("Upgrade", m.m_BuyAndUpgrade.gameObject, go, "OnUpgradeClick");
+		m.m_BuyAndUpgrade.PanelMainButton_Buy = Button("Buy", m.m_BuyAndUpgrade.gameObject, go, "OnBuyClick", typeof(UIButton));
+		m.m_BuyAndUpgrade.PanelMainButton_Upgrade = Button("Upgrade", m.m_BuyAndUpgrade.gameObject, go, "OnUpgradeClick", typeof(UIButton));
 		m.UpgradePanel = Make("UpgradePanel", go, typeof(PartsUpgradePanel));
 		PartsUpgradePanel up = m.UpgradePanel.GetComponent<PartsUpgradePanel>();
 		up.m_UpgradeList = Make("List", m.UpgradePanel);

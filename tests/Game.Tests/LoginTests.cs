@@ -9,15 +9,6 @@ public class LoginTests : TestBase
 		Assert.True(UICamera.Click(Global.UtilFunction.GetChild(parent, child)));
 	}
 
-	static GameObject Button(string name, GameObject parent, GameObject target, string function, params Type[] before)
-	{
-		GameObject go = Make(name, parent, before);
-		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
-		msg.target = target;
-		msg.functionName = function;
-		return msg.gameObject;
-	}
-
 	[Fact]
 	public void J01_TermsTickedBothClosesAndConnects()
 	{

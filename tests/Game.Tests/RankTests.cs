@@ -177,8 +177,7 @@ public class RankTests : TestBase
 			foreach (string f in new[] { "m_rank", "m_name", "m_code" }) Set(items[i], f, Label<UILabel>(f, row));
 		}
 		Set(panel, "items", items);
-		UIButtonMessage award = Make("GetedAward_Button", go, typeof(BoxCollider)).AddComponent<UIButtonMessage>();
-		award.target = go; award.functionName = "OnEventClick";
+		UIButtonMessage award = Button("GetedAward_Button", go, go, "OnEventClick").GetComponent<UIButtonMessage>();
 		Set(panel, "sendObj", award);
 		foreach (string n in new[] { "Checkbox_Local", "Checkbox_Region", "Checkbox_World" })
 		{

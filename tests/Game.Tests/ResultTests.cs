@@ -36,14 +36,6 @@ public class ResultTests : TestBase
 		return h;
 	}
 
-	static GameObject Button(string name, GameObject parent, GameObject target, string function)
-	{
-		GameObject b = Make(name, parent, typeof(BoxCollider), typeof(UIButtonMessage));
-		b.GetComponent<UIButtonMessage>().target = target;
-		b.GetComponent<UIButtonMessage>().functionName = function;
-		return b;
-	}
-
 	// the continue panel's give-up button, after a run of the given score
 	static GameObject FinishButton(GameInfo game, long score)
 	{

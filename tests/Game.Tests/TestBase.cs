@@ -55,6 +55,17 @@ public abstract class TestBase
 		return (T)Make(name, parent, typeof(T)).GetComponent(typeof(T));
 	}
 
+	// A button as the scene holds it: a collider, the given components, and a UIButtonMessage that calls function on target.
+	protected static GameObject Button(string name, GameObject parent, GameObject target, string function, params Type[] comps)
+	{
+		GameObject go = Make(name, parent, typeof(BoxCollider));
+		foreach (Type t in comps) go.AddComponent(t);
+		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
+		msg.target = target;
+		msg.functionName = function;
+		return go;
+	}
+
 	// The shared message box as the scene holds it: under a "CommonPanel" tagged object, each button answering the box.
 	protected static CommonMessageBox MessageBox(GameObject parent)
 	{
