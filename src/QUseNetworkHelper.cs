@@ -173,6 +173,9 @@ public class QUseNetworkHelper : MonoBehaviour
         Global.PlayerInfo.GameInfo.StartCode = Guid.NewGuid().ToString("N");
         Global.PlayerInfo.GameInfo.ActiveItem(STOREITEM_VALUETYPE.MagneticRange, IsMagneticRange);
         IsMagneticRange = false;
+        // the items that the game spends itself (HyperBoosterPanel, ItemSlotHandler) are on while the player holds them
+        Global.PlayerInfo.GameInfo.ActiveItem(STOREITEM_VALUETYPE.HyperBooster, DataSerializeMgr.GetInt("ItemHyperBooster", 0) > 0);
+        Global.PlayerInfo.GameInfo.ActiveItem(STOREITEM_VALUETYPE.BossStunner, DataSerializeMgr.GetInt("ItemBossBomb", 0) > 0);
 
         GameObject loadingObject = GameObject.Find("UILoadingView");
         UILoadingView loading = loadingObject != null ? loadingObject.GetComponent<UILoadingView>() : null;

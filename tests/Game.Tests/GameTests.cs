@@ -121,13 +121,11 @@ public class GameTests : TestBase
 		Assert.False(BuffInfo.HasBuff(Player(), BuffInfo.Buff_Type.Magnetic));
 
 		QUseNetworkHelper.IsMagneticRange = true;	// a magnet spent on the start
+		PlayerPrefs.SetString("ItemHyperBooster", "2");	// held items that the game spends itself are on from the start
+		PlayerPrefs.SetString("ItemBossBomb", "1");
 		LoadGame(true, 3);
 		info = Global.PlayerInfo.GameInfo;
-		info.ActiveItem(STOREITEM_VALUETYPE.SaveShield, true);	// nothing in the game turns these on yet
-		info.ActiveItem(STOREITEM_VALUETYPE.HyperBooster, true);
-		info.ActiveItem(STOREITEM_VALUETYPE.BossStunner, true);
-		PlayerPrefs.SetString("ItemHyperBooster", "2");
-		PlayerPrefs.SetString("ItemBossBomb", "1");
+		info.ActiveItem(STOREITEM_VALUETYPE.SaveShield, true);	// nothing in the game turns this one on yet
 		HyperBoosterPanel booster = Make("HyperBoosterPanel", null, typeof(HyperBoosterPanel)).GetComponent<HyperBoosterPanel>();
 		booster.infoMsg = Label<UILabel>("Info", booster.gameObject);
 		GameObject slots = Make("ItemSlots");
