@@ -35,15 +35,7 @@ public class LobbyTests : TestBase
 		menu.CoreLabel = Label<UILabel>("CoreLabel", bottom);
 		menu.CrystalLabel = Label<UILabel>("CrystalLabel", bottom);
 		menu.StarText = Make("StarText", bottom, typeof(UILabel), typeof(CommonBottomStarText)).GetComponent<CommonBottomStarText>();
-		menu.BuyStorePanel = Make("BuyStorePanel", ui, typeof(ItemShopPanel));
-		ItemShopPanel shop = menu.BuyStorePanel.GetComponent<ItemShopPanel>();
-		shop.myTabStore = Make("TabStore", menu.BuyStorePanel);
-		foreach (string n in new[] { "CoreBuy", "CrystalBuy", "StarBuy" })
-			Make(n, shop.myTabStore, typeof(UICheckbox)).GetComponent<UICheckbox>().radioButtonRoot = shop.myTabStore.transform;
-		shop.CoreGrid = Make("CoreGrid", menu.BuyStorePanel);
-		shop.CrystalGrid = Make("CrystalGrid", menu.BuyStorePanel);
-		shop.StarGrid = Make("StarGrid", menu.BuyStorePanel);
-		shop.BuyButton = Make("BuyButton", menu.BuyStorePanel, typeof(ItemShopBuyBtn));
+		menu.BuyStorePanel = StorePanel(ui).gameObject;
 		menu.OptionPanel = Make("OptionPanel", ui);
 		menu.RankPanel = Make("RankPanel", ui);
 		foreach (GameObject p in new[] { menu.BuyStorePanel, menu.OptionPanel, menu.RankPanel }) p.SetActive(false);

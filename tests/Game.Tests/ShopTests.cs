@@ -24,15 +24,8 @@ public class ShopTests : TestBase
 		menu.StarText = Make("StarText", bottom, typeof(UILabel), typeof(CommonBottomStarText)).GetComponent<CommonBottomStarText>();
 		foreach (CommonBottomMenu.EventType e in new[] { CommonBottomMenu.EventType.Event_CoreBuy, CommonBottomMenu.EventType.Event_CrystalBuy, CommonBottomMenu.EventType.Event_StarBuy })
 			Make(e.ToString(), bottom, typeof(CommonBottomEventHandler)).GetComponent<CommonBottomEventHandler>().eventType = e;
-		ItemShopPanel shop = Make("ItemShopPanel", root, typeof(ItemShopPanel)).GetComponent<ItemShopPanel>();
+		ItemShopPanel shop = StorePanel(root);
 		menu.BuyStorePanel = shop.gameObject;
-		shop.myTabStore = Make("TabStore", shop.gameObject);
-		foreach (string t in new[] { "CoreBuy", "CrystalBuy", "StarBuy" })
-			Make(t, shop.myTabStore, typeof(UICheckbox)).GetComponent<UICheckbox>().radioButtonRoot = shop.myTabStore.transform;
-		shop.CoreGrid = Make("CoreGrid", shop.gameObject);
-		shop.CrystalGrid = Make("CrystalGrid", shop.gameObject);
-		shop.StarGrid = Make("StarGrid", shop.gameObject);
-		shop.BuyButton = Make("BuyButton", shop.gameObject, typeof(ItemShopBuyBtn));
 		Label<UILabel>("Label", Make("StoreCoreView", shop.gameObject, typeof(StoreCoreView)));
 		return shop;
 	}

@@ -99,6 +99,20 @@ public abstract class TestBase
 
 	protected static void TapOk(CommonMessageBox box) { UICamera.Click(box.transform.FindChild("MBMessageBox/MBOkButton").gameObject); }
 
+	// The lobby's store panel: kind tabs in one radio group, a grid per kind and the Buy button.
+	protected static ItemShopPanel StorePanel(GameObject parent)
+	{
+		ItemShopPanel shop = Make("ItemShopPanel", parent, typeof(ItemShopPanel)).GetComponent<ItemShopPanel>();
+		shop.myTabStore = Make("TabStore", shop.gameObject);
+		foreach (string t in new[] { "CoreBuy", "CrystalBuy", "StarBuy" })
+			Make(t, shop.myTabStore, typeof(UICheckbox)).GetComponent<UICheckbox>().radioButtonRoot = shop.myTabStore.transform;
+		shop.CoreGrid = Make("CoreGrid", shop.gameObject);
+		shop.CrystalGrid = Make("CrystalGrid", shop.gameObject);
+		shop.StarGrid = Make("StarGrid", shop.gameObject);
+		shop.BuyButton = Make("BuyButton", shop.gameObject, typeof(ItemShopBuyBtn));
+		return shop;
+	}
+
 	protected static void NoExceptions()
 	{
 		Assert.Empty(UnityHost.Exceptions);
