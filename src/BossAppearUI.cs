@@ -6,6 +6,13 @@ public class BossAppearUI : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        Global.PlayerInfo.GameInfo.OnBossAppeared += OnBossAppeared;
+    }
+
+    void OnBossAppeared()
+    {
+        BossAttackBehavior boss = (BossAttackBehavior)FindObjectOfType(typeof(BossAttackBehavior));
+        Init(boss.stage, boss.bossName, boss.bossLevel);
     }
 
     // Update is called once per frame

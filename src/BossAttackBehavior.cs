@@ -1,11 +1,16 @@
 /*
- * A boss. It raises GameInfo.OnBossAppeared when it starts; when its last active part
- * (BossPartDamageHandler) is destroyed it raises GameInfo.OnBossDestoryed and is removed.
+ * A boss of the given stage, name and level (shown by BossAppearUI). It raises GameInfo.OnBossAppeared
+ * when it starts; when its last active part (BossPartDamageHandler) is destroyed it raises
+ * GameInfo.OnBossDestoryed and is removed.
  */
 using UnityEngine;
 
 public class BossAttackBehavior : MonoBehaviour
 {
+    public string stage;
+    public string bossName;
+    public int bossLevel;
+
     void Start()
     {
         if (Global.PlayerInfo.GameInfo.OnBossAppeared != null)

@@ -2,7 +2,7 @@
  * A buff on a ship. AddBuff gives the target its buff of that type, or a new one. A duration set in
  * seconds counts down and the buff goes when it runs out; a buff whose duration is never set lasts. A
  * double-score buff turns on GameInfo's DoubleScore loot item while it lasts; a shield buff keeps the
- * ship's HP (DamageInfo).
+ * ship's HP (DamageInfo), and a save shield (CrisisManagement) takes one hit in the ship's place.
  */
 using UnityEngine;
 
@@ -43,7 +43,7 @@ public class BuffInfo : MonoBehaviour
         return FindBuff(target, type) != null;
     }
 
-    static BuffInfo FindBuff(GameObject target, Buff_Type type)
+    public static BuffInfo FindBuff(GameObject target, Buff_Type type)
     {
         foreach (BuffInfo buff in target.GetComponents<BuffInfo>())
         {

@@ -1,8 +1,9 @@
 /*
  * HP and hit damage of a ship, part or bullet. A hit comes as a trigger from an object with a DamageInfo
  * whose tag is in attackerTags, or through OnDamage. The object's handlers get "OnDamaged" with the
- * DamageResult, the HP drops by the attacker's damage (not while the object has a shield buff), and at
- * 0 HP they get "OnHitDestroy" with the attacker. ChangeHPHandler hears every HP change.
+ * DamageResult, the HP drops by the attacker's damage (not while the object has a shield buff; a save
+ * shield buff takes one hit in its place and goes), and at 0 HP they get "OnHitDestroy" with the
+ * attacker. The HP stays within 0 and maxHp. ChangeHPHandler hears every HP change.
  */
 using System;
 using UnityEngine;
@@ -28,7 +29,7 @@ public class DamageInfo : MonoBehaviour
         get { return maxHp - lostHp; }
         set
         {
-            lostHp = maxHp - Mathf.Max(0, value);
+            lostHp = maxHp - Mathf.Clamp(value, 0, maxHp);
             if (ChangeHPHandler != null)
             {
                 ChangeHPHandler(CurrentHp);
@@ -58,6 +59,14 @@ public class DamageInfo : MonoBehaviour
     {
         if (CurrentHp <= 0 || BuffInfo.HasBuff(gameObject, BuffInfo.Buff_Type.ItemShield))
             return;
+
+        BuffInfo saveShield = BuffInfo.FindBuff(gameObject, BuffInfo.Buff_Type.CrisisManagement);
+        if (saveShield != null)
+        {
+            Destroy(saveShield);
+            Global.PlayerInfo.GameInfo.ActiveItem(STOREITEM_VALUETYPE.SaveShield, false);
+            return;
+        }
 
         CurrentHp -= (int)result.damage;
         if (CurrentHp <= 0)

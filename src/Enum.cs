@@ -416,6 +416,7 @@ public enum LootItemType
     CallBombard = 4,
     LifeUp = 5,
     PowerUp = 6,
+    SuperShot = 7,
 }
 
 public enum KAKAO_SEND_MESSAGE

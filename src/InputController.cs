@@ -4,7 +4,7 @@
  * after EnableInput(true). Outside the lobby scene, Start subscribes OnPlay and OnPause to the
  * game-info events; in the lobby updatable stays false. Taps feed a double-tap check and are also
  * forwarded to every boss. While the ship is stunned, roll still updates but the ship does not
- * move.
+ * move; while a slow zone slows it, it makes the player's SlowRate of each move.
  */
 using UnityEngine;
 
@@ -116,8 +116,9 @@ public class InputController : MonoBehaviour
         float playerRadius = playerBoxCollider.size.x * 2;
         float wBound = Camera.mainCamera.transform.position.z;
         Vector3 newSite = oldSite;
-        newSite.x = Mathf.Clamp(oldSite.x + inputResult.deltaPos.x, -ScreenSize.x / 2 + playerRadius, ScreenSize.x / 2 - playerRadius);
-        newSite.z = Mathf.Clamp(oldSite.z + inputResult.deltaPos.y, -(ScreenSize.y / 2) + playerRadius * 2 + wBound, ScreenSize.y / 2 - playerRadius * 2 + wBound);
+        Vector2 move = playerBehavior && playerBehavior.IsSlow ? inputResult.deltaPos * playerBehavior.SlowRate : inputResult.deltaPos;
+        newSite.x = Mathf.Clamp(oldSite.x + move.x, -ScreenSize.x / 2 + playerRadius, ScreenSize.x / 2 - playerRadius);
+        newSite.z = Mathf.Clamp(oldSite.z + move.y, -(ScreenSize.y / 2) + playerRadius * 2 + wBound, ScreenSize.y / 2 - playerRadius * 2 + wBound);
 
         // Roll leans against the direction of movement: moving toward +x lowers it. At rollSpeed
         // 10 and a 0.016 s frame each step is 0.16, so a full lean of 1 takes about 7 frames. An

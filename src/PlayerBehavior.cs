@@ -3,7 +3,8 @@
  * plane change (another type than GameInfo.CurrentMainShip) only starts its own input. At 0 HP it raises
  * OnPlayerDied and is removed. Messages: OnImotal (bomb) makes it invincible for imotalTime through a
  * shield buff, OnPowerUp raises powerLevel, OnAirBombing calls in airBombing, OnRiskShot turns riskShot
- * on while something dangerous is close.
+ * on while something dangerous is close. While a slow zone slows it (SetSlow), it makes SlowRate of each
+ * move (InputController).
  */
 using UnityEngine;
 
@@ -17,6 +18,7 @@ public class PlayerBehavior : MonoBehaviour
     public float imotalTime = 3f;
     public int powerLevel;
     public bool IsSlow { get; private set; }
+    public float SlowRate { get; private set; }
 
     void Start()
     {
@@ -42,9 +44,10 @@ public class PlayerBehavior : MonoBehaviour
         return streamModeColider;
     }
 
-    public void SetSlow(bool slow)
+    public void SetSlow(bool slow, float rate = 1f)
     {
         IsSlow = slow;
+        SlowRate = rate;
     }
 
     void OnImotal()

@@ -167,6 +167,14 @@ public class QUseNetworkHelper : MonoBehaviour
         Global.PlayerInfo.Inventory.SetStoreItem(type, quantity);
     }
 
+    void UseHeldItem(STOREITEM_VALUETYPE type, string key)
+    {
+        bool held = DataSerializeMgr.GetInt(key, 0) > 0;
+        Global.PlayerInfo.GameInfo.ActiveItem(type, held);
+        if (held)
+            AddItem(type, key, -1);
+    }
+
     public void SendStart(REQ_START req)
     {
         Global.PlayerInfo.GameInfo = GameInfoFactory.Create();
@@ -176,6 +184,9 @@ public class QUseNetworkHelper : MonoBehaviour
         // the items that the game spends itself (HyperBoosterPanel, ItemSlotHandler) are on while the player holds them
         Global.PlayerInfo.GameInfo.ActiveItem(STOREITEM_VALUETYPE.HyperBooster, DataSerializeMgr.GetInt("ItemHyperBooster", 0) > 0);
         Global.PlayerInfo.GameInfo.ActiveItem(STOREITEM_VALUETYPE.BossStunner, DataSerializeMgr.GetInt("ItemBossBomb", 0) > 0);
+        // a held score bonus and save shield are on in the new game, and one of each is spent
+        UseHeldItem(STOREITEM_VALUETYPE.ScoreBonus, "ItemScoreBonus");
+        UseHeldItem(STOREITEM_VALUETYPE.SaveShield, "ItemRiskControl");
 
         GameObject loadingObject = GameObject.Find("UILoadingView");
         UILoadingView loading = loadingObject != null ? loadingObject.GetComponent<UILoadingView>() : null;

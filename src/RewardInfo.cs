@@ -159,7 +159,7 @@ public class RewardInfo : MonoBehaviour
     {
         DropItemData[] itemDatas = new DropItemData[]
         {
-            new DropItemData() { itemData = FindIngameItemData(INGAME_ITEM_ID.SuperShot) },
+            new DropItemData() { itemType = LootItemType.SuperShot, itemData = FindIngameItemData(INGAME_ITEM_ID.SuperShot) },
             new DropItemData() { itemType = LootItemType.DoubleCore, itemData = FindIngameItemData(INGAME_ITEM_ID.DoubleCore), },
             new DropItemData() { itemType = LootItemType.DoubleScore, itemData = FindIngameItemData(INGAME_ITEM_ID.DoubleScore), },
             new DropItemData() { itemType = LootItemType.Shield, itemData = FindIngameItemData(INGAME_ITEM_ID.Shield), },                      

@@ -35,6 +35,7 @@ public class SlowZone : MonoBehaviour {
         }
 
         SetChildActive(false);
+        SlowRate = 0.5f;    // a slowed ship makes half of each move
 
 	}
 
@@ -47,7 +48,7 @@ public class SlowZone : MonoBehaviour {
     {
         if (playerBehavior)
         {
-            playerBehavior.SetSlow(true);
+            playerBehavior.SetSlow(true, SlowRate);
         }
 
         SetChildActive(false);

@@ -66,6 +66,17 @@ public class GameTests : TestBase
 
 	static GameObject Player() { return GameObject.FindWithTag("Player"); }
 
+	// how far a 64-pixel drag to the right moves the ship
+	static float Drag(GameObject ship)
+	{
+		float x = ship.transform.position.x;
+		Input.mousePosition = new Vector3(100, 100, 0);
+		UnityHost.SetAxis("Fire1", 1); UnityHost.Frame();
+		Input.mousePosition = new Vector3(164, 100, 0); UnityHost.Frame();
+		UnityHost.SetAxis("Fire1", 0); UnityHost.Frame();
+		return ship.transform.position.x - x;
+	}
+
 	static void Tap()
 	{
 		UnityHost.SetAxis("Fire1", 1); UnityHost.Frame();
@@ -123,9 +134,14 @@ public class GameTests : TestBase
 		QUseNetworkHelper.IsMagneticRange = true;	// a magnet spent on the start
 		PlayerPrefs.SetString("ItemHyperBooster", "2");	// held items that the game spends itself are on from the start
 		PlayerPrefs.SetString("ItemBossBomb", "1");
+		PlayerPrefs.SetString("ItemScoreBonus", "1");	// held items that the start spends
+		PlayerPrefs.SetString("ItemRiskControl", "2");
 		LoadGame(true, 3);
 		info = Global.PlayerInfo.GameInfo;
-		info.ActiveItem(STOREITEM_VALUETYPE.SaveShield, true);	// nothing in the game turns this one on yet
+		Assert.Equal("0", PlayerPrefs.GetString("ItemScoreBonus"));
+		Assert.Equal("1", PlayerPrefs.GetString("ItemRiskControl"));
+		info.CurrentScore = 1000;
+		Assert.Equal(1100, info.CalculateTotalScore());
 		HyperBoosterPanel booster = Make("HyperBoosterPanel", null, typeof(HyperBoosterPanel)).GetComponent<HyperBoosterPanel>();
 		booster.infoMsg = Label<UILabel>("Info", booster.gameObject);
 		GameObject slots = Make("ItemSlots");
@@ -163,6 +179,12 @@ public class GameTests : TestBase
 		Assert.Equal(new Vector3(50, 0, -200), next.transform.position);
 		Assert.True(BuffInfo.HasBuff(next, BuffInfo.Buff_Type.CrisisManagement));
 		Assert.Equal(5, next.GetComponent<SubWeaponEquip>().mainShipInfo.Idx);
+		Hit(next, Enemy(10, 50, 0, 0));	// the save shield takes one hit
+		UnityHost.Frame();
+		Assert.Equal(3, next.GetComponent<DamageInfo>().CurrentHp);
+		Assert.False(slots.transform.Find("Slot SaveShield").gameObject.activeSelf);
+		Hit(next, Enemy(10, 50, 0, 0));
+		Assert.Equal(2, next.GetComponent<DamageInfo>().CurrentHp);
 		NoExceptions();
 	}
 
@@ -359,6 +381,18 @@ public class GameTests : TestBase
 		rich.GetComponent<RewardInfo>().LootZemId = 1;
 		Hit(rich, big);
 		Assert.Contains(Object.FindObjectsOfType<ItemBehavior>(), c => c.name.StartsWith("Zem") && c.InGameDataId > 1 && c.IngameItemData.Category == INGAME_ITEM_CATEGORY.Core);
+
+		Random.seed = 1;
+		for (int i = 0; i < 30; i++)	// item drops from loot table 1
+		{
+			RewardInfo loot = Enemy(10, 50, 0, 0).GetComponent<RewardInfo>();
+			loot.lootItemRate = 100;
+			loot.LootItemId = 1;
+			Hit(loot.gameObject, big);
+		}
+		ItemBehavior[] drops = Object.FindObjectsOfType<ItemBehavior>();
+		Assert.Contains(drops, d => d.IngameItemData.Category == INGAME_ITEM_CATEGORY.DoubleCore);
+		Assert.Contains(drops, d => d.IngameItemData.Category == INGAME_ITEM_CATEGORY.SuperShot);
 		NoExceptions();
 	}
 
@@ -382,6 +416,8 @@ public class GameTests : TestBase
 		Assert.Equal(1 + 10 + 2, info.TakeCore);
 		Hit(Item(pre.DoubleScore, 8, at), ship);
 		Assert.True(info.IsActive(LootItemType.DoubleScore));
+		Hit(Item(pre.RecoveryHp, 12, at), ship);	// at full HP
+		Assert.Equal(3, hp.CurrentHp);
 		Hit(ship, Enemy(10, 50, 0, 0));
 		Hit(Item(pre.RecoveryHp, 12, at), ship);
 		Assert.Equal(3, hp.CurrentHp);
@@ -445,6 +481,7 @@ public class GameTests : TestBase
 		UnityHost.Frame();
 		slow.SetActive(2.5f);	// as the boss skill calls it
 		PlayerBehavior player = ship.GetComponent<PlayerBehavior>();
+		Assert.Equal(36, Drag(ship), 3);	// half of what the same drag moves it outside
 		for (int i = 0; i < 2; i++)
 		{
 			ParticleSystem[] lanes = zone.GetComponentsInChildren<ParticleSystem>();
@@ -456,6 +493,7 @@ public class GameTests : TestBase
 		UnityHost.Advance(0.5f);
 		Assert.Empty(zone.GetComponentsInChildren<ParticleSystem>());
 		Assert.False(player.IsSlow);
+		Assert.Equal(72, Drag(ship), 3);
 
 		BossSkillSlowZone skill = Make("BossSkillSlowZone", null, typeof(BossSkillSlowZone)).GetComponent<BossSkillSlowZone>();
 		skill.leftZone = Make("L", skill.gameObject); skill.midZone = Make("M", skill.gameObject); skill.rightZone = Make("R", skill.gameObject);

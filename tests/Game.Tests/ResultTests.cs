@@ -67,6 +67,9 @@ public class ResultTests : TestBase
 		player.tag = "Player";
 		DamageInfo dmg = player.AddComponent<DamageInfo>();
 		dmg.maxHp = 6;
+		GameObject banner = Make("BossAppear", hud);
+		UILabel stage = Label<UILabel>("StageLabel", banner), bossName = Label<UILabel>("BossLabel", banner);
+		banner.AddComponent<BossAppearUI>();
 		UnityHost.Frames(2);
 
 		game.CurrentScore = 1234; game.TakeCore = 7; game.ShootingDown = 1;
@@ -84,6 +87,13 @@ public class ResultTests : TestBase
 		UnityHost.Frame();
 		Assert.True(combo.GetComponent<UIPanel>().enabled);
 		Assert.Equal("2", comboNum.text);
+
+		BossAttackBehavior boss = Make("Boss", null, typeof(BossAttackBehavior)).GetComponent<BossAttackBehavior>();
+		boss.stage = "Stage 3"; boss.bossName = "Kraken"; boss.bossLevel = 12;
+		UnityHost.Advance(1.1f);
+		Assert.Equal("Stage 3", stage.text);
+		Assert.Equal("Kraken Lv.12", bossName.text);
+		Assert.Equal(500, banner.transform.localPosition.x, 3);	// slid in
 		NoExceptions();
 	}
 
