@@ -179,6 +179,7 @@ public class BuyItemManager
         proInfo.IsLocked = false;
         proInfo.LevelId = info.LevelId;
         info.IsLocked = false;
+        Global.PlayerInfo.CurrentSub = info;
 
         int index = proInfo.Idx - 1;
         byte[] playerInfoByte = ProtoManager.Instance.ToBytes<proSubShipInfo>(proInfo);
@@ -201,6 +202,7 @@ public class BuyItemManager
 		proInfo.AbilityId = info.Ability.Id;
 		proInfo.BombId = info.Bomb.Id;
 		info.IsLocked = false;
+		Global.PlayerInfo.CurrentMainShip = info;
 
 		int index = proInfo.Idx - 1;
 		byte[] playerInfoByte = ProtoManager.Instance.ToBytes<proShipInfo>(proInfo);

@@ -30,6 +30,15 @@ public class FightBuyItemClick : MonoBehaviour {
         return;
     }
 
+    // the carrier pay's answer: a paid core or star pack is granted
+    void buyBack(bool isSuccess, REQ_BUY_ITEM buyItem, STORE_UITYPE type)
+    {
+        if (isSuccess && type == STORE_UITYPE.CoreBuy)
+            QUseNetworkHelper.Get.SendBuyCoreItem(buyItem);
+        else if (isSuccess)
+            QUseNetworkHelper.Get.SendBuyStarItem(buyItem);
+    }
+
     void BuyItem(GameObject obj)
     {
         ItemShopBtn btn = obj.GetComponent<ItemShopBtn>();
@@ -110,13 +119,13 @@ public class FightBuyItemClick : MonoBehaviour {
                             Destroy(GameObject.Find("XinShou"));
                         }
 
-                        QUseNetworkHelper.Get.SendBuyCoreItem(buyItem);
+                        MoneyUtils.buyShop(item.Price, buyBack, buyItem, btn.ItemType, item.StoreID, item.GoodsName + "xRMB" + item.Price);
                         Debug.Log("BuyItem::" + btn.RealIndex.ToString());
                         break;
                     }
                 case STORE_UITYPE.StarBuy: // 购买五角形
                     {
-                        QUseNetworkHelper.Get.SendBuyStarItem(buyItem);
+                        MoneyUtils.buyShop(item.Price, buyBack, buyItem, btn.ItemType, item.StoreID, item.GoodsName + "xRMB" + item.Price);
                         Debug.Log("BuyItem::" + btn.RealIndex.ToString());
                         break;
                     }

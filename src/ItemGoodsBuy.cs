@@ -156,7 +156,11 @@ public class ItemGoodsBuy : MonoBehaviour {
 			string sGoodsName = temp_Goods.GoodsName + "xRMB" + temp_Goods.Price;
 			buyItemMsg.store_item = goods_storeID.ToString ();
 
-			MoneyUtils.buyFightItem(temp_Goods.StoreID, temp_Goods.Price, buyBack, buyItemMsg, sGoodsName);
+			// money goes to the carrier pay; core and crystals are paid in the buy itself
+			if(temp_Goods.PriceType == BUY_TYPE.Money)
+				MoneyUtils.buyFightItem(temp_Goods.StoreID, temp_Goods.Price, buyBack, buyItemMsg, sGoodsName);
+			else
+				buyBack(true, buyItemMsg);
 		}
 	}
 }

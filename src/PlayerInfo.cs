@@ -403,7 +403,7 @@ public class PlayerInfo
             mainShipIdx = value.Idx;
             if (!value.IsLocked)
                 lastmainShipIdx = mainShipIdx;
-            PlayerPrefs.SetString("mainShipIdx", mainShipIdx.ToString());
+            PlayerPrefs.SetString("mainShipIdx", lastmainShipIdx.ToString());
         }
     }
 
@@ -452,7 +452,7 @@ public class PlayerInfo
             }
             if (value == null || !value.IsLocked)
                 lastsubShipIdx = subShipIdx;
-            PlayerPrefs.SetString("subShipIdx", subShipIdx.ToString());
+            PlayerPrefs.SetString("subShipIdx", lastsubShipIdx.ToString());
         }
     }
 

@@ -94,9 +94,12 @@ public class HangarTests : TestBase
 		Tap(m, "MainGrid/4");
 		Assert.Equal("PLANE_1101", m.m_PlaneShow.MainPlaneTextureSprite.spriteName);
 		Assert.True(Enabled(m.m_BuyAndUpgrade.PanelMainButton_Buy));
+		// the locked choice is not saved: a new run starts on the last owned ship
+		PlayerInfo q = new PlayerInfo();
+		q.OnInit(new RES_INIT());
+		Assert.Equal(3, q.CurrentMainShip.Idx);
 		Tap(m, "Back");
 		Assert.Equal(3, p.CurrentMainShip.Idx);
-		Assert.Equal("3", PlayerPrefs.GetString("mainShipIdx"));
 		Assert.Equal("PLANE_1011", m.m_PlaneShow.MainPlaneTextureSprite.spriteName);
 		Assert.True(m.m_MainPlaneArea.activeSelf && m.m_Texture.activeSelf);
 		Assert.False(m.m_MainPlaneGrid.activeSelf || m.m_PlaneAreaSmall.activeSelf);
@@ -105,9 +108,9 @@ public class HangarTests : TestBase
 		Assert.True(m.m_SubPlaneGrid.activeSelf && !m.m_MainPlaneGrid.activeSelf);
 		Tap(m, "SubGrid/2");
 		Assert.Equal(2, p.CurrentSub.Idx);
+		Assert.Equal("0", PlayerPrefs.GetString("subShipIdx"));
 		Tap(m, "Back");
 		Assert.Null(p.CurrentSub);
-		Assert.Equal("0", PlayerPrefs.GetString("subShipIdx"));
 		NoExceptions();
 	}
 
@@ -153,6 +156,7 @@ public class HangarTests : TestBase
 		q.OnInit(new RES_INIT());
 		Assert.Equal(100102, q.Inventory.FindMainShip(1).Weapon.Id);
 		Assert.False(q.Inventory.FindMainShip(2).IsLocked);
+		Assert.Equal(2, q.CurrentMainShip.Idx);
 		Assert.True(q.Inventory.FindMainShip(4).IsLocked);
 
 		// a messageFade popup over the upgrade panel hides its mask while open

@@ -120,6 +120,18 @@ public class ShopTests : TestBase
 		Buy(crystals, shop.BuyButton);
 		Assert.Equal(new[] { "PAY_CODE_SHOP_1", "PAY_CODE_SHOP_3", "PAY_CODE_CRYSTAL" }, asked);
 		Assert.Equal(new[] { 500, 5, 1000 }, new[] { p.Core, p.GameTicket.Quantity, p.Crystal });
+
+		// whatever the store sells for core or crystals is still held by a new run
+		p.Core = p.Crystal = 100000;
+		List<QDataStore> sold = new List<QDataStore>();
+		foreach (QDataStore row in QGameDataMgr.Get.GetDataTable(GAME_DATA_TYPE.eStore).Values)
+			if (row.PriceType != BUY_TYPE.Money) { sold.Add(row); Buy(Entry(shop.CrystalGrid, row.StoreID, STORE_UITYPE.StoreItem), shop.BuyButton); }
+		PlayerPrefs.Save();
+		UnityHost.ReloadPlayerPrefs();
+		PlayerInfo q = new PlayerInfo();
+		q.OnInit(new RES_INIT());
+		foreach (QDataStore row in sold)
+			Assert.True(q.Inventory.FindStoreItem(row.StoreItemID).Quantity > 0, row.GoodsName);
 		NoExceptions();
 	}
 
@@ -133,7 +145,7 @@ public class ShopTests : TestBase
 		CommonMessageBox box;
 		ItemShopPanel shop = Shop(UiRoot(out box));
 		GameObject item = Entry(shop.CoreGrid, 11, STORE_UITYPE.StoreItem);
-		GameObject crystalItem = Entry(shop.CoreGrid, 14, STORE_UITYPE.StoreItem);
+		GameObject crystalItem = Entry(shop.CoreGrid, 15, STORE_UITYPE.StoreItem);
 		UnityHost.Frame();
 		Kind(CommonBottomMenu.EventType.Event_CoreBuy);
 
@@ -181,17 +193,20 @@ public class ShopTests : TestBase
 		ctx.GetComponent<ItemShopContext>().SetItem(1);
 		Assert.Equal(new[] { "500", "Score Bonus", "Score +10% for one flight." }, new[] { ctxPrice.text, ctxName.text, ctxText.text });
 
-		// the confirm (86), then the carrier pay (set paid here) and the purchase
-		CarrierPay.Answer = code => code == "PAY_CODE_ITEM_1";
+		// the confirm (86), then the core that the cell shows, paid once: the carrier pay (set paid here) is not asked
+		List<string> asked = new List<string>();
+		CarrierPay.Answer = code => { asked.Add(code); return true; };
 		UICamera.Click(buy);
 		Assert.Equal(Msg(86), Shown(box));
 		Assert.Equal(1000, p.Core);
 		TapOk(box);
 		Assert.Equal(new[] { 500, 1 }, new[] { p.Core, p.Inventory.FindStoreItem(1).Quantity });
+		Assert.Empty(asked);
 
 		// the battle shop: nothing checked is message 91; a checked item is bought
 		GameObject fight = Make("FightShop", root);
 		GameObject bomb = Entry(fight, 17, STORE_UITYPE.StoreItem);
+		GameObject corePack = Entry(fight, 1, STORE_UITYPE.CoreBuy), starPack = Entry(fight, 3, STORE_UITYPE.StarBuy);
 		GameObject fightBuy = Make("Buy", fight, typeof(FightBuyItemClick));
 		fightBuy.GetComponent<FightBuyItemClick>().MessageBox = box;
 		UICamera.Click(fightBuy);
@@ -204,6 +219,12 @@ public class ShopTests : TestBase
 		UICamera.Click(fightBuy);
 		Assert.Equal(string.Format(Msg(19), "Bomb"), Shown(box));
 		Assert.Equal(new[] { 1000, 99 }, new[] { p.Core, p.Inventory.FindStoreItem(7).Quantity });
+		// core and star packs go to the pay stand-in, which answers unpaid: nothing is granted
+		CarrierPay.Answer = code => { asked.Add(code); return false; };
+		Buy(corePack, fightBuy);
+		Buy(starPack, fightBuy);
+		Assert.Equal(new[] { "PAY_CODE_SHOP_1", "PAY_CODE_SHOP_3" }, asked);
+		Assert.Equal(new[] { 1000, 5 }, new[] { p.Core, p.GameTicket.Quantity });
 		p.Core = 0;
 
 		// too little core: message 12, and its OK opens the core shop
