@@ -379,7 +379,7 @@ public enum PRODUCTID
     PRODUCTID_CASH1_A = 4,
 }
 
-// store ids (QDataStore.StoreID) of the battle items sold for real money
+// store ids (QDataStore.StoreID) of the battle items, with carrier pay codes for a money-priced row (MoneyUtils.buyFightItem)
 public enum ITEMTYPE
 {
     ITEMTYPE_ATTACKLUCKY = 11,
