@@ -1094,7 +1094,8 @@ public class PlayerInfo
             PlayerPrefs.SetString("m_LastLoginDataForLong", "0");
         }
         LastLoginDataForLong = long.Parse(PlayerPrefs.GetString("m_LastLoginDataForLong"));
-        CheckInReward = new DateTime(LastLoginDataForLong).Date != DateTime.Today;
+        // the day's check-in is due until SendCheckIn grants it
+        CheckInReward = new DateTime(long.Parse(PlayerPrefs.GetString("LastCheckIn", "0"))).Date != DateTime.Today;
         // the login's event notices are shown at the first lobby entry (EventNoticeChecker)
         EventNotice = true;
         if (string.IsNullOrEmpty(PlayerPrefs.GetString("TimeToUpdateGameTicket")))

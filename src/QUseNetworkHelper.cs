@@ -71,6 +71,19 @@ public class QUseNetworkHelper : MonoBehaviour
     public void SendInit(REQ_INIT req)
     {
         Global.PlayerInfo.OnInit(new RES_INIT());
+
+        // the week's scores: the player's own as saved, zero for each friend, whose scores nothing here keeps
+        System.Collections.Generic.List<ScoreData> scores = new System.Collections.Generic.List<ScoreData>();
+        ScoreData own = new ScoreData();
+        own.UpdatePlayerInfo();
+        scores.Add(own);
+        foreach (FriendData friend in Global.PlayerInfo.FriendInfo.FriendDataList)
+        {
+            ScoreData score = new ScoreData();
+            score.Id = friend.FriendID;
+            scores.Add(score);
+        }
+        Global.PlayerInfo.UpdateScoreData(scores);
         Application.LoadLevel("RenewalLobbyScene");
     }
 
@@ -111,7 +124,7 @@ public class QUseNetworkHelper : MonoBehaviour
     {
         PlayerInfo player = Global.PlayerInfo;
         player.CheckInReward = false;
-        player.LastLoginDataForLong = DateTime.Now.Ticks;
+        PlayerPrefs.SetString("LastCheckIn", DateTime.Now.Ticks.ToString());
 
         RES_CHECKIN res = new RES_CHECKIN();
         res.GiftID = player.CheckInCount;

@@ -249,7 +249,8 @@ public class LobbyTests : TestBase
 	public void J10_AttendanceCardGrantsRewardOnceAndCloses()
 	{
 		PlayerPrefs.SetString("XinShouStep", "13");
-		// the first login of the day
+		// the first login of the day, the card not tapped, and a second login the same day
+		Global.PlayerInfo.OnInit(new RES_INIT());
 		Global.PlayerInfo.OnInit(new RES_INIT());
 		Application.LoadLevel("RenewalLobbyScene");
 		GameObject ui = Ui();
@@ -293,6 +294,12 @@ public class LobbyTests : TestBase
 		checker.OnLastweekClose();
 		Assert.False(panel.activeSelf);
 		Assert.Equal(core + gift.Core, Global.PlayerInfo.Core);
+		// nor at a later login the same day; the next day's check-in is due again
+		Global.PlayerInfo.OnInit(new RES_INIT());
+		Assert.False(Global.PlayerInfo.CheckInReward);
+		PlayerPrefs.SetString("LastCheckIn", DateTime.Today.AddDays(-1).Ticks.ToString());
+		Global.PlayerInfo.OnInit(new RES_INIT());
+		Assert.True(Global.PlayerInfo.CheckInReward);
 		NoExceptions();
 	}
 

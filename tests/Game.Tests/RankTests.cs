@@ -73,13 +73,6 @@ public class RankTests : TestBase
 		return panel;
 	}
 
-	static ScoreData Score(string id, long recent)
-	{
-		ScoreData s = new ScoreData();
-		s.Id = id; s.RecentScore = recent; s.SendMgs = true;
-		return s;
-	}
-
 	// a [SerializeField] private field, as the scene sets it
 	static void Set(object o, string field, object value)
 	{
@@ -91,25 +84,47 @@ public class RankTests : TestBase
 		return row.transform.FindChild(name).GetComponent<UILabel>().text;
 	}
 
+	// the this-week tab opened: its rows top first, as "rank name score"
+	static List<GameObject> Thisweek(RankPanel panel)
+	{
+		UICamera.Click(GameObject.Find("Checkbox_ThisweekRank"));
+		UnityHost.Frame();
+		return panel.m_infoThisweekList.m_objGrid.GetComponentsInChildren<ThisweekRankItemScript>()
+			.Select(r => r.gameObject).OrderByDescending(r => r.transform.localPosition.y).ToList();
+	}
+
+	static string Line(GameObject row)
+	{
+		return Text(row, "Label_Rank") + " " + Text(row, "Label_Name") + " " + Text(row, "Label_Score");
+	}
+
 	[Fact]
 	public void J23_ThisweekTabListsFriendsAndStarCoolsDown()
 	{
+		// a PC login as Alice, whose friends are the rest of the friend table
+		PlayerPrefs.SetString("RecentScore", "500");
+		GameObject cam = Make("UICamera", null, typeof(UICamera));
+		LoginSendEventHandler login = Make("LoginBtn", cam, typeof(UIButton), typeof(LoginSendEventHandler)).GetComponent<LoginSendEventHandler>();
+		login.InputObj = Make("Input", cam);
+		login.infoMsg = Label<UILabel>("Info", cam);
+		UILabel id = Label<UILabel>("UILabel", login.InputObj);
+		UnityHost.Frame();
+		id.text = "10001";
+		UICamera.Click(login.gameObject);
+		UnityHost.Advance(0.3f);
+		Assert.Equal("RenewalLobbyScene", Application.loadedLevelName);
 		PlayerInfo player = Global.PlayerInfo;
-		player.OnInit(new RES_INIT());
-		player.UserID = "10001";
-		Make("Kakao", null, typeof(QKakaoDummyMgr)).GetComponent<QKakaoDummyMgr>().SendFriendInfo();
-		player.RecentScore = 500;
-		player.UpdateScoreData(new List<ScoreData> { Score("10002", 900), Score("10003", 100), Score("10004", 700) });
+		// what a server would tell of the friends' week: their scores, and that Bob takes stars
+		player.GetScoreData("10002").RecentScore = 900;
+		player.GetScoreData("10002").SendMgs = true;
+		player.GetScoreData("10003").RecentScore = 100;
+		player.GetScoreData("10004").RecentScore = 700;
 		player.GetScoreData("10004").HighScore = 1200;
 		CommonMessageBox box = MessageBox(Make("UI", null, typeof(UICamera)));
 		RankPanel panel = Panel();
 
-		UICamera.Click(GameObject.Find("Checkbox_ThisweekRank"));
-		UnityHost.Frame();
-		List<GameObject> rows = panel.m_infoThisweekList.m_objGrid.GetComponentsInChildren<ThisweekRankItemScript>()
-			.Select(r => r.gameObject).OrderByDescending(r => r.transform.localPosition.y).ToList();
-		Assert.Equal(new[] { "1 Bob 900", "2 Dave 700", "3 Alice 500", "4 Carol 100" },
-			rows.Select(r => Text(r, "Label_Rank") + " " + Text(r, "Label_Name") + " " + Text(r, "Label_Score")));
+		List<GameObject> rows = Thisweek(panel);
+		Assert.Equal(new[] { "1 Bob 900", "2 Dave 700", "3 Alice 500", "4 Carol 100", "5 Eve 0" }, rows.Select(Line));
 		Assert.Equal("self", rows[2].transform.FindChild("Sprite_Background").GetComponent<UISprite>().spriteName);
 
 		UICamera.Click(rows[1].transform.FindChild("Sprite_KakaoBG").gameObject);
@@ -130,6 +145,22 @@ public class RankTests : TestBase
 		TapOk(box);
 		Assert.True(player.AcceptableMsg);
 		Assert.Equal("on", rows[2].transform.FindChild("Button_Star_BG").GetComponent<UISprite>().spriteName);
+
+		// logged out, then a Kakao login: the player and the app friends, not the PC friends nor the invitable ones
+		KakaoManager.Get.Logout();
+		KakaoSignIn.Reset();
+		KakaoSignIn.User = "k1|Kim|http://img/k1";
+		KakaoSignIn.Tokens = "acc|ref";
+		foreach (string f in new[] { "k2|Lee|u2|false", "k3|Park|u3|false", "k4|Choi|u4|false" })
+			KakaoSignIn.Friends.Add(f);
+		KakaoSignIn.AppFriends.Add("k2|Lee|u2|false");
+		KakaoSignIn.AppFriends.Add("k3|Park|u3|false");
+		KakaoManager.Get.Init();
+		KakaoManager.Get.ConnectServer();
+		UnityHost.Frame();
+		player.GetScoreData("k3").RecentScore = 800;
+		rows = Thisweek(Panel());
+		Assert.Equal(new[] { "1 Park 800", "2 Kim 500", "3 Lee 0" }, rows.Select(Line));
 		NoExceptions();
 	}
 
