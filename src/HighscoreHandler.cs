@@ -75,8 +75,8 @@ public class HighScoreHandler : MonoBehaviour {
 
         if(rph != null)
         {
-            rph.ResultWindowPop();
             rph.ResultButtonEnable(true);
+            rph.ResultWindowPop();
         }
     }
 }

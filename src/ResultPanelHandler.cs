@@ -53,6 +53,13 @@ public class ResultPanelHandler : MonoBehaviour
 		SetLabelData ();
 
 		this.gameObject.SetActiveRecursively (true);
+
+		// a friend passed this week: the buttons wait for the rank-change window, whose OK gives them back
+		RankChangeHandler rankChange = FindObjectOfType (typeof(RankChangeHandler)) as RankChangeHandler;
+		if (rankChange != null && rankChange.IsRankChange ()) {
+			ResultButtonEnable (false);
+			rankChange.RankChangeWindowPop ();
+		}
 	}
 	void SetUITextMsg (eUIText msg, UILabel label)
 	{

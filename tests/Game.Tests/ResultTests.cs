@@ -187,6 +187,10 @@ public class ResultTests : TestBase
 	public void J40_ResultAppliesTitleBonusRanksNameAndRestarts()
 	{
 		GameInfo game = StartGame();
+		// logged in with the friend table's friends, Bob ahead this week
+		Make("Kakao", null, typeof(QKakaoDummyMgr)).GetComponent<QKakaoDummyMgr>().SendFriendInfo();
+		QUseNetworkHelper.Get.SendInit(new REQ_INIT());
+		Global.PlayerInfo.GetScoreData("10002").RecentScore = 5000;
 		Global.PlayerInfo.exp = 350;
 		ResultPanelHandler result = ResultPanel();
 		GameObject rp = result.gameObject;
@@ -196,6 +200,15 @@ public class ResultTests : TestBase
 		GameObject restart = Button("Restart", rp, rp, "OnReStart");
 		HighScoreHandler high = HighScorePanel();
 		GameObject ok = high.transform.FindChild("OK").gameObject;
+		GameObject rc = Make("IngameRankChangePanel");
+		RankChangeHandler change = rc.AddComponent<RankChangeHandler>();
+		change.MyRankWindow = Make("Mine", rc); change.FriendRankWindow = Make("Friend", rc);
+		change.RankChangeLabel = Label<UILabel>("Title", rc);
+		change.MyNameLabel = Label<UILabel>("Name", change.MyRankWindow); change.FriendNameLabel = Label<UILabel>("Name", change.FriendRankWindow);
+		change.MyScoreLabel = Label<UILabel>("Score", change.MyRankWindow); change.FriendScoreLabel = Label<UILabel>("Score", change.FriendRankWindow);
+		change.MyRankLabel = Label<UILabel>("Rank", change.MyRankWindow); change.FriendRankLabel = Label<UILabel>("Rank", change.FriendRankWindow);
+		change.MyPicture = Label<UITexture>("Picture", change.MyRankWindow); change.FriendPicture = Label<UITexture>("Picture", change.FriendRankWindow);
+		GameObject changeOk = Button("OK", rc, rc, "OnOK");
 		GameObject finish = FinishButton(game, 10000);
 
 		UICamera.Click(finish);
@@ -208,6 +221,14 @@ public class ResultTests : TestBase
 		Assert.Equal("Pilot+2%", result.ChenghaoJiacheng.text);
 		Assert.Equal(10200, RankDataManager.Get.worldRanks[0].jifen);
 		Assert.Equal(1001, RankDataManager.Get.worldRanks[0].role_id);
+		// Bob passed: the rank-change window holds the buttons until its OK
+		Assert.True(changeOk.activeSelf);
+		Assert.Equal("me 10000 1 / Bob 5000 2", change.MyNameLabel.text + " " + change.MyScoreLabel.text + " " + change.MyRankLabel.text
+			+ " / " + change.FriendNameLabel.text + " " + change.FriendScoreLabel.text + " " + change.FriendRankLabel.text);
+		Assert.False(result.GoRankButton.isEnabled);
+		UICamera.Click(changeOk);
+		Assert.False(changeOk.activeSelf);
+		Assert.True(result.GoRankButton.isEnabled);
 
 		input.text = "ACE";
 		input.Submit();
