@@ -8,10 +8,11 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		UnityHost.LogToConsole = false;
-		string userId = args.Length > 0 ? args[0] : "player1";
+		string userId = args.Length > 0 ? args[0] : "10001";
 		UnityHost.OnSceneLoad = delegate(string scene) { Console.WriteLine("scene loaded: " + scene); };
 
 		Application.LoadLevel("LoginScene");
+		new GameObject("QKakaoDummyMgr").AddComponent<QKakaoDummyMgr>();
 		GameObject cam = new GameObject("Camera");
 		cam.AddComponent<UICamera>();
 		GameObject input = new GameObject("Input");
@@ -32,12 +33,13 @@ public static class Program
 		PlayerInfo player = Global.PlayerInfo;
 		Console.WriteLine("scene:    " + Application.loadedLevelName);
 		Console.WriteLine("user:     " + player.UserID);
+		Console.WriteLine("token:    " + player.KakaoToken);
 		Console.WriteLine("core:     " + player.Core);
 		Console.WriteLine("crystal:  " + player.Crystal);
 		Console.WriteLine("tickets:  " + player.GameTicket.Quantity);
 		Console.WriteLine("ship:     " + player.CurrentMainShip.Id + " (" + player.CurrentMainShip.Detail.PlaneType + ")");
 		foreach (Exception e in UnityHost.Exceptions) Console.WriteLine("error: " + e.Message);
 		PlayerPrefs.Save();
-		return UnityHost.Exceptions.Count == 0 && Application.loadedLevelName == "RenewalLobbyScene" ? 0 : 1;
+		return UnityHost.Exceptions.Count == 0 && !string.IsNullOrEmpty(player.KakaoToken) && Application.loadedLevelName == "RenewalLobbyScene" ? 0 : 1;
 	}
 }

@@ -42,6 +42,8 @@ public class ClientInfo
 
     // version of this client, sent with the login and payment requests
     public string Version { get { return "1.0.0"; } }
+    // this game's code on the web portal
+    public string GameCode { get { return "G001"; } }
     public string GameOption { get; set; }
 }
 

@@ -274,17 +274,22 @@ public class KakaoManager
     {
         if (string.Compare(result, "SUCCESS") == 0)
         {
-            Global.PlayerInfo.FriendInfo.InviteFriendDataList.Clear();
-            Global.PlayerInfo.FriendInfo.FriendDataList.RemoveRange(0, Global.PlayerInfo.FriendInfo.FriendDataList.Count);
-            Global.PlayerInfo.MsgList.RemoveRange(0, Global.PlayerInfo.MsgList.Count);
-
-
-            Global.PlayerInfo.Reset();
-            Global.GroupInfo.SetGroupData(null);
-            RankScoreMgr.Get.Clear();
-
+            ResetPlayer();
             Application.LoadLevel("LoginScene");
         }
+    }
+
+    // the signed-out player: no friends, messages, party, ranks or access token
+    public void ResetPlayer()
+    {
+        Global.PlayerInfo.FriendInfo.InviteFriendDataList.Clear();
+        Global.PlayerInfo.FriendInfo.FriendDataList.RemoveRange(0, Global.PlayerInfo.FriendInfo.FriendDataList.Count);
+        Global.PlayerInfo.MsgList.RemoveRange(0, Global.PlayerInfo.MsgList.Count);
+
+        Global.PlayerInfo.Reset();
+        Global.GroupInfo.SetGroupData(null);
+        RankScoreMgr.Get.Clear();
+        Global.AccountInfo.AccessToken = null;
     }
     
     public void kakaoSendMessageResult(string result)
@@ -346,7 +351,11 @@ public class KakaoManager
         if (string.Compare(result, "SUCCESS") == 0)
         {
            UpdatePlayerInfo(); 
-          
+           // a returning user has agreed to the terms already
+           if (DataSerializeMgr.GetBool("TermsAndConditions", false))
+               ConnectServer();
+           else
+               Global.UtilFunction.GetChild_AtLogin("TermsAndConditionsPanel").GetComponent<TermsAndConditionsPanel>().Open();
         }
         else
         {

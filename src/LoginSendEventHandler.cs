@@ -22,6 +22,8 @@ public class LoginSendEventHandler : MonoBehaviour {
                 label.text = str ;
 			}
 		}
+		if (Application.platform == RuntimePlatform.Android)
+			KakaoManager.Get.Init();
 	}
 	
 	// Update is called once per frame

@@ -1,5 +1,7 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
+using LitJson;
 
 /// <summary>
 /// The game's requests. There is no game server: each Send* does the request's work locally through
@@ -33,6 +35,8 @@ public class QUseNetworkHelper : MonoBehaviour
 
     public GameObject m_objNoticeHelper;
     public ClientVersionUpdatePopup m_ClientVersionPopup;
+    public ServerVersionUpdatePopup m_ServerVersionPopup;
+    public ServerCheckNotice m_ServerCheckNotice;
 
     void Awake()
     {
@@ -44,15 +48,34 @@ public class QUseNetworkHelper : MonoBehaviour
     }
 
     #region login
+    // the game server stand-in's login answer (RES_AUTH)
     public void SendAuth(REQ_AUTH req)
     {
         Global.AccountInfo.AccessToken = Guid.NewGuid().ToString("N");
+        Global.AccountInfo.Gamecode = Global.ClientInfo.GameCode;
+        Global.AccountInfo.WMGuid = req.userid;
+        Global.AccountInfo.WMAuth = Guid.NewGuid().ToString("N");
+        Global.AccountInfo.NormalNotice = JsonMapper.ToObject<List<NoticeInfo>>(GameServer.NormalNotice);
+        Global.AccountInfo.EventNotice = JsonMapper.ToObject<List<NoticeInfo>>(GameServer.EventNotice);
+        Global.AccountInfo.LineNotice = JsonMapper.ToObject<List<NoticeInfo>>(GameServer.LineNotice);
         WaitNetworkMgr.Get.HideForce();
 
+        if (!string.IsNullOrEmpty(GameServer.MaintenanceMessage))
+        {
+            m_ServerCheckNotice.ShowPopup();
+            return;
+        }
+
         // an older client is asked to update first; closing the popup goes on with the login
-        if (req.clientversion != Global.ClientInfo.Version && null != m_ClientVersionPopup)
+        if (!string.IsNullOrEmpty(GameServer.ClientVersion) && new Version(req.clientversion) < new Version(GameServer.ClientVersion) && null != m_ClientVersionPopup)
         {
             m_ClientVersionPopup.ShowPopup();
+            return;
+        }
+
+        if (!string.IsNullOrEmpty(GameServer.ServerVersionMessage))
+        {
+            m_ServerVersionPopup.SendMsg(GameServer.ServerVersionMessage);
             return;
         }
 
@@ -185,11 +208,12 @@ public class QUseNetworkHelper : MonoBehaviour
             Application.LoadLevel("MainGameScene");
     }
 
-    // leaving drops the local save, then unlinks the Kakao account, whose answer returns to the login
+    // leaving drops the local save, then unlinks the Kakao account, whose answer returns to the login; the dropped player goes too
     public void SendLeave(REQ_LEAVE req)
     {
         PlayerPrefs.DeleteAll();
         KakaoManager.Get.Unregister();
+        KakaoManager.Get.ResetPlayer();
     }
     #endregion
 

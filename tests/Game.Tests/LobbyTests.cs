@@ -46,17 +46,14 @@ public class LobbyTests : TestBase
 	public void J06_EventNoticesShowInTurnAndLineNoticesScroll()
 	{
 		PlayerPrefs.SetString("XinShouStep", "13");
-		Global.PlayerInfo.OnInit(new RES_INIT());
 		DateTime today = DateTime.Today;
 		Func<int, NoticeShowType, int, int, NoticeInfo> notice = (id, show, from, to) =>
 			new NoticeInfo { ID = id, Show = show, StartTime = today.AddDays(from), EndTime = today.AddDays(to), Message = "Event " + id };
 		// from the login answer: every time, once a day, once (already shown), and an expired one
-		Global.AccountInfo.EventNotice.Add(notice(1, NoticeShowType.EveryTime, -1, 1));
-		Global.AccountInfo.EventNotice.Add(notice(2, NoticeShowType.OnceADay, 0, 3));
-		Global.AccountInfo.EventNotice.Add(notice(3, NoticeShowType.OnlyOne, -2, 2));
-		Global.AccountInfo.EventNotice.Add(notice(4, NoticeShowType.EveryTime, -5, -2));
-		Global.AccountInfo.LineNotice.Add(notice(5, NoticeShowType.EveryTime, -1, 1));
-		Global.AccountInfo.LineNotice.Add(notice(6, NoticeShowType.EveryTime, 0, 1));
+		GameServer.EventNotice = LitJson.JsonMapper.ToJson(new[] { notice(1, NoticeShowType.EveryTime, -1, 1),
+			notice(2, NoticeShowType.OnceADay, 0, 3), notice(3, NoticeShowType.OnlyOne, -2, 2), notice(4, NoticeShowType.EveryTime, -5, -2) });
+		GameServer.LineNotice = LitJson.JsonMapper.ToJson(new[] { notice(5, NoticeShowType.EveryTime, -1, 1), notice(6, NoticeShowType.EveryTime, 0, 1) });
+		KakaoManager.Get.ConnectServer();
 		DataSerializeMgr.SetString("NoticePopup3", string.Format("{0:d}", today.AddDays(-1)));
 		GameObject ui = Ui();
 		GameObject checker = Make("EventNoticeChecker", ui, typeof(EventNoticeChecker));
@@ -356,8 +353,9 @@ public class LobbyTests : TestBase
 	[Fact]
 	public void J12_SettingsSaveSwitchesAndLogOut()
 	{
-		Global.PlayerInfo.OnInit(new RES_INIT());
-		Application.LoadLevel("RenewalLobbyScene");
+		KakaoSignIn.Reset();
+		KakaoSignIn.AppFriends.Add("k2|Lee|u2|false");
+		SignIn("k1");
 		AudioClip clip = new AudioClip();
 		QBgmMgr.Get.Play(clip);
 		GameObject ui = Ui();
@@ -399,6 +397,19 @@ public class LobbyTests : TestBase
 		TapOk(setup.m_MessageBox);
 		Assert.Equal("LoginScene", Application.loadedLevelName);
 		Assert.Empty(Global.PlayerInfo.Inventory.MainShipList);
+
+		// drop, signed in again: asked first, then the save, the Kakao link and the player go; the next sign-in lists each friend once
+		SignIn("k1");
+		GameObject lobby = Ui();
+		SetupPanel drop = Make("SetupPanel", lobby, typeof(SetupPanel)).GetComponent<SetupPanel>();
+		drop.m_MessageBox = MessageBox(lobby);
+		UICamera.Click(Make("Drop_Button", drop.gameObject, typeof(ButtonClickEventHelper)));
+		Assert.Equal(QGameDataMgr.Get.FindMessage((int)eMessage.MSG_GameQuit).Context, Shown(drop.m_MessageBox, "MBMessageBox"));
+		TapOk(drop.m_MessageBox);
+		Assert.Equal("LoginScene", Application.loadedLevelName);
+		Assert.False(PlayerPrefs.HasKey("Speed"));
+		SignIn("k1");
+		Assert.Single(Global.PlayerInfo.FriendInfo.FriendDataList);
 		NoExceptions();
 	}
 

@@ -9,6 +9,15 @@ public class LoginTests : TestBase
 		Assert.True(UICamera.Click(Global.UtilFunction.GetChild(parent, child)));
 	}
 
+	// The login scene's own script on Android, which signs in through Kakao when it starts.
+	static void AndroidLogin(GameObject cam)
+	{
+		Application.platform = RuntimePlatform.Android;
+		KakaoSignIn.User = "k1|Kim|http://img/k1";
+		KakaoSignIn.Tokens = "acc|ref";
+		Make("LoginBtn", cam, typeof(UIButton), typeof(LoginSendEventHandler)).GetComponent<LoginSendEventHandler>().InputObj = Make("Input", cam);
+	}
+
 	[Fact]
 	public void J01_TermsTickedBothClosesAndConnects()
 	{
@@ -17,15 +26,15 @@ public class LoginTests : TestBase
 		TermsAndConditionsLabel text = Make("Text", cam, typeof(UILabel), typeof(TermsAndConditionsLabel)).GetComponent<TermsAndConditionsLabel>();
 		text.textAsset = (TextAsset)Resources.Load("Data/Message", typeof(TextAsset));
 		GameObject panel = Make("TermsAndConditionsPanel", cam);
-		TermsAndConditionsPanel terms = panel.AddComponent<TermsAndConditionsPanel>();
+		panel.AddComponent<TermsAndConditionsPanel>();
 		for (int i = 0; i < 2; i++)
 			Button("Checkbox" + i, panel, panel, "OnEventCheck", typeof(UICheckbox));
 		Button("CloseBtn", panel, panel, "OnEventClose");
 		panel.SetActive(false);
+		// a new user: once the Kakao friend list has arrived, the terms open
+		AndroidLogin(cam);
 		UnityHost.Frame();
 		Assert.Equal(text.textAsset.text, text.GetComponent<UILabel>().text);
-
-		terms.Open();
 		Assert.True(panel.activeSelf);
 		Tap(panel, "CloseBtn");
 		Assert.Equal(QGameDataMgr.Get.FindMessage(36).Context, Shown(box));
@@ -74,12 +83,13 @@ public class LoginTests : TestBase
 	public void J03_KakaoLoginFillsFriendAndInviteLists()
 	{
 		KakaoSignIn.Reset();
-		KakaoSignIn.User = "k1|Kim|http://img/k1";
-		KakaoSignIn.Tokens = "acc|ref";
 		KakaoSignIn.Friends.Add("k2|Lee|u2|false");
 		KakaoSignIn.Friends.Add("k3|Park|u3|false");
 		KakaoSignIn.AppFriends.Add("k2|Lee|u2|false");
-		KakaoManager.Get.Init();
+		DataSerializeMgr.SetBool("TermsAndConditions", true);
+		AndroidLogin(Make("UICamera", null, typeof(UICamera)));
+		UnityHost.Frame();
+		Assert.Equal("RenewalLobbyScene", Application.loadedLevelName);
 		PlayerInfo p = Global.PlayerInfo;
 		Assert.Equal("k1", p.UserID);
 		Assert.Equal("Kim", p.UserName);
@@ -92,10 +102,12 @@ public class LoginTests : TestBase
 		NoExceptions();
 	}
 
-	// Stored from an earlier day at the limit: today counts afresh, five plays, the sixth refused.
+	// After a sign-in and a logout; stored from an earlier day at the limit: today counts afresh, five plays, the sixth refused.
 	[Fact]
 	public void J04_GuestLoginCountsPlaysPerDay()
 	{
+		SignIn("k1");
+		KakaoManager.Get.Logout();
 		DataSerializeMgr.SetString("GuestGameData", "{\"lastPlayed\":\"" + DateTime.Today.AddDays(-1).ToString("s") + "\",\"countPlayed\":5}");
 		UnityHost.OnSceneLoad = name => Make("GameController", null, typeof(GameController));
 		CommonMessageBox box = null;
@@ -106,7 +118,7 @@ public class LoginTests : TestBase
 			GameObject btn = Make("GuestBtn", cam);
 			btn.AddComponent<GuestLoginEventHandler>().sysMsg = box;
 			UICamera.Click(btn);
-			Assert.Equal(Math.Min(i, 5), Application.loadedLevel);
+			Assert.Equal(Math.Min(i, 5) + 2, Application.loadedLevel);
 			// each guest game starts from a new score
 			Assert.Equal(i <= 5 ? 0 : 100, Global.PlayerInfo.GameInfo.CurrentScore);
 			Global.PlayerInfo.GameInfo.CurrentScore = 100;
@@ -141,40 +153,47 @@ public class LoginTests : TestBase
 		string title = QGameDataMgr.Get.FindUIText(eUIText.MSG_NoticeText2).Context;
 		GameObject cam = Make("UICamera", null, typeof(UICamera));
 		CommonMessageBox box = MessageBox(cam);
+		GameObject check = Popup("ServerCheck", cam, typeof(ServerCheckNotice), typeof(ServerCheckPopupCloser));
 		GameObject server = Popup("ServerVersion", cam, typeof(ServerVersionUpdatePopup), typeof(ServerVersionUpdatePopupCloser));
-		server.GetComponent<ServerVersionUpdatePopup>().SendMsg("update the server");
+		GameObject client = Popup("ClientVersion", cam, typeof(ClientVersionUpdatePopup), typeof(ClientVersionUpdatePopupOk), typeof(ClientVersionUpdatePopupCancel));
+		QUseNetworkHelper net = Make("QUseNetworkHelper", null, typeof(QUseNetworkHelper)).GetComponent<QUseNetworkHelper>();
+		net.m_ServerCheckNotice = check.GetComponent<ServerCheckNotice>();
+		net.m_ServerVersionPopup = server.GetComponent<ServerVersionUpdatePopup>();
+		net.m_ClientVersionPopup = client.GetComponent<ClientVersionUpdatePopup>();
+
+		// each answer of the game server stops the login at its popup
+		GameServer.MaintenanceMessage = "maintenance at noon";
+		KakaoManager.Get.ConnectServer();
+		Assert.True(check.activeSelf);
+		Tap(check, "ServerCheckPopupCloser");
+		Assert.False(check.activeSelf);
+
+		GameServer.MaintenanceMessage = "";
+		GameServer.ServerVersionMessage = "update the server";
+		KakaoManager.Get.ConnectServer();
 		Assert.True(server.activeSelf);
 		Assert.Equal(title, Text(server, "LabelTitle"));
 		Assert.Equal("update the server", Text(server, "LabelMessage"));
 		Tap(server, "ServerVersionUpdatePopupCloser");
 		Assert.False(server.activeSelf);
 
-		GameObject check = Popup("ServerCheck", cam, typeof(ServerCheckNotice), typeof(ServerCheckPopupCloser));
-		check.GetComponent<ServerCheckNotice>().ShowPopup();
-		Assert.True(check.activeSelf);
-		Tap(check, "ServerCheckPopupCloser");
-		Assert.False(check.activeSelf);
-
-		// an older client: the login answer shows the update popup; Ok only hides it, Cancel goes on
-		GameObject client = Popup("ClientVersion", cam, typeof(ClientVersionUpdatePopup), typeof(ClientVersionUpdatePopupOk), typeof(ClientVersionUpdatePopupCancel));
-		Make("QUseNetworkHelper", null, typeof(QUseNetworkHelper)).GetComponent<QUseNetworkHelper>().m_ClientVersionPopup = client.GetComponent<ClientVersionUpdatePopup>();
-		REQ_AUTH req = new REQ_AUTH();
-		req.userid = "10001";
-		req.clientversion = "0.9";
-		QUseNetworkHelper.Get.SendAuth(req);
+		// an older client: Ok only hides the update popup, Cancel goes on with the notices one after another
+		GameServer.ServerVersionMessage = "";
+		GameServer.ClientVersion = "1.0.10";
+		GameServer.NormalNotice = "[{\"Message\":\"first\"},{\"Message\":\"second\"}]";
+		KakaoManager.Get.ConnectServer();
 		Assert.True(client.activeSelf);
 		Assert.Equal(title, Text(client, "LabelTitle"));
 		Tap(client, "ClientVersionUpdatePopupOk");
 		Assert.False(client.activeSelf);
 		Assert.Equal("", Application.loadedLevelName);
 
-		NoticeInfo notice = new NoticeInfo();
-		notice.Message = "maintenance at noon";
-		Global.AccountInfo.NormalNotice.Add(notice);
-		QUseNetworkHelper.Get.SendAuth(req);
+		KakaoManager.Get.ConnectServer();
 		Tap(client, "ClientVersionUpdatePopupCancel");
 		Assert.False(client.activeSelf);
-		Assert.Equal("maintenance at noon", Shown(box));
+		Assert.Equal("first", Shown(box));
+		Tap(box.gameObject, "OkButton");
+		Assert.Equal("second", Shown(box));
 		Tap(box.gameObject, "OkButton");
 		Assert.Equal("RenewalLobbyScene", Application.loadedLevelName);
 		NoExceptions();
@@ -183,11 +202,8 @@ public class LoginTests : TestBase
 	[Fact]
 	public void J16_WebPagesOpenBuiltUrls()
 	{
-		Global.PlayerInfo.KakaoToken = "tok";
-		Global.PlayerInfo.UserID = "u1";
-		Global.AccountInfo.Gamecode = "G7";
-		Global.AccountInfo.WMAuth = "auth";
-		Global.AccountInfo.WMGuid = "guid";
+		SignIn("u1");
+		Assert.Equal(32, Global.AccountInfo.WMAuth.Length);
 		GameObject cam = Make("UICamera", null, typeof(UICamera), typeof(Camera));
 		cam.tag = "UICamera";
 		GameObject browser = Make("CouponWebBrowser", cam, typeof(CouponBrowser));
@@ -217,7 +233,7 @@ public class LoginTests : TestBase
 
 		Tap(cam, "CyronexBtn");
 		Assert.True(popup.activeSelf);
-		Assert.Equal("http://m.gameportal.example/?gameCode=G7&requestType=1&authToken=auth&userNo=guid&appID=u1&deviceID="
+		Assert.Equal("http://m.gameportal.example/?gameCode=G001&requestType=1&authToken=" + Global.AccountInfo.WMAuth + "&userNo=u1&appID=u1&deviceID="
 			+ AOSSubSystemManager.Get.GetMacAddress() + "&osID=20&platformCode=7&nick=u1", WebMediator.Url);
 		Assert.True(WebMediator.IsVisible());
 		Assert.True(WebMediator.Left > 0 && WebMediator.Left == WebMediator.Right);

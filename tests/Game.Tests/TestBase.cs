@@ -66,6 +66,15 @@ public abstract class TestBase
 		return go;
 	}
 
+	// A returning user's Kakao sign-in (terms saved): the login answer, then the lobby.
+	protected static void SignIn(string user)
+	{
+		KakaoSignIn.User = user + "|" + user + "|http://img/" + user;
+		KakaoSignIn.Tokens = "tok|ref";
+		DataSerializeMgr.SetBool("TermsAndConditions", true);
+		KakaoManager.Get.Init();
+	}
+
 	// The shared message box as the scene holds it: under a "CommonPanel" tagged object, each button answering the box.
 	protected static CommonMessageBox MessageBox(GameObject parent)
 	{
