@@ -96,7 +96,7 @@ public class QUseNetworkHelper : MonoBehaviour
         Global.PlayerInfo.OnInit(new RES_INIT());
 
         // the week's scores: the player's own as saved, zero for each friend, whose scores nothing here keeps
-        System.Collections.Generic.List<ScoreData> scores = new System.Collections.Generic.List<ScoreData>();
+        List<ScoreData> scores = new List<ScoreData>();
         ScoreData own = new ScoreData();
         own.UpdatePlayerInfo();
         scores.Add(own);

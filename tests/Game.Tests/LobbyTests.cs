@@ -360,7 +360,6 @@ public class LobbyTests : TestBase
 	[Fact]
 	public void J12_SettingsSaveSwitchesAndLogOut()
 	{
-		KakaoSignIn.Reset();
 		KakaoSignIn.AppFriends.Add("k2|Lee|u2|false");
 		SignIn("k1");
 		AudioClip clip = new AudioClip();

@@ -149,14 +149,11 @@ public class RankTests : TestBase
 		// logged out, then a Kakao login: the player and the app friends, not the PC friends nor the invitable ones
 		KakaoManager.Get.Logout();
 		KakaoSignIn.Reset();
-		KakaoSignIn.User = "k1|Kim|http://img/k1";
-		KakaoSignIn.Tokens = "acc|ref";
 		foreach (string f in new[] { "k2|Lee|u2|false", "k3|Park|u3|false", "k4|Choi|u4|false" })
 			KakaoSignIn.Friends.Add(f);
 		KakaoSignIn.AppFriends.Add("k2|Lee|u2|false");
 		KakaoSignIn.AppFriends.Add("k3|Park|u3|false");
-		KakaoManager.Get.Init();
-		KakaoManager.Get.ConnectServer();
+		SignIn("Kim");
 		UnityHost.Frame();
 		player.GetScoreData("k3").RecentScore = 800;
 		rows = Thisweek(Panel());

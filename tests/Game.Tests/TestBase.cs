@@ -12,6 +12,8 @@ using Xunit;
 public abstract class TestBase
 {
 	static Dictionary<FieldInfo, object> initial;
+	// the collections that were empty at first, to be emptied again so that what a test added does not stay
+	static HashSet<FieldInfo> emptyAtFirst = new HashSet<FieldInfo>();
 
 	protected TestBase()
 	{
@@ -27,14 +29,18 @@ public abstract class TestBase
 				if (t.ContainsGenericParameters || t.Namespace == "UnityEngine" || typeof(TestBase).IsAssignableFrom(t)) continue;
 				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsLiteral) initial[f] = f.GetValue(null);
+				{
+					if (f.IsLiteral) continue;
+					object v = f.GetValue(null);
+					initial[f] = v;
+					if (v is ICollection && ((ICollection)v).Count == 0 && !(v is Array)) emptyAtFirst.Add(f);
+				}
 			}
 		}
 		foreach (KeyValuePair<FieldInfo, object> kv in initial)
 		{
 			object v = kv.Value;
-			// a collection that was empty at first is emptied again, so what a test added does not stay
-			bool empty = v is ICollection && ((ICollection)v).Count == 0 && !(v is Array);
+			bool empty = emptyAtFirst.Contains(kv.Key);
 			if (kv.Key.IsInitOnly) { if (empty && v is IList) ((IList)v).Clear(); else if (empty && v is IDictionary) ((IDictionary)v).Clear(); continue; }
 			kv.Key.SetValue(null, empty ? Activator.CreateInstance(v.GetType()) : v);
 		}
