@@ -282,8 +282,7 @@ public class EventNoticeChecker : MonoBehaviour {
 				LineMessage += "     ";
 			}
 		}
-		// the bottom menu's AnnouncementPanel runs them as one line
-		if (LineMessage.Length > 0)
-			AnnouncementPanel.messages = new SystemNoticeInfo[] { new SystemNoticeInfo { message = LineMessage } };
+		// the bottom menu's AnnouncementPanel runs them as one line; no line notices, no ticker
+		AnnouncementPanel.messages = LineMessage.Length > 0 ? new SystemNoticeInfo[] { new SystemNoticeInfo { message = LineMessage } } : null;
 	}
 }

@@ -32,6 +32,7 @@ public class GuestLoginEventHandler : MonoBehaviour {
 		data.countPlayed ++;
 		DataSerializeMgr.SetString ("GuestGameData", JsonMapper.ToJson (data) );
 		Global.PlayerInfo.GameInfo = null;	// the game scene makes a new guest game
+		Global.AccountInfo.AccessToken = null;	// a login the server's answer stopped leaves no player behind it
 		Application.LoadLevel ("MainGameScene");
 	}
 }

@@ -316,25 +316,16 @@ public class QUseNetworkHelper : MonoBehaviour
 
         KakaoManager.Get.SendMessage(req.friendid, Global.PlayerInfo.GetFriendName(req.friendid),
             req.proud ? KAKAO_SEND_MESSAGE.Boast : KAKAO_SEND_MESSAGE.SendStar);
-        UpdateRankRows(req.friendid);
+        RankUiUpdateMgr.Get.UpdateThisweekInfo(req.friendid);
     }
 
     public void SendOption(REQ_OPTION req)
     {
         Global.PlayerInfo.AcceptableMsg = req.acceptmsg;
         Global.PlayerInfo.AcceptableGroup = req.acceptgroup;
-        UpdateRankRows(Global.PlayerInfo.UserID);
+        RankUiUpdateMgr.Get.UpdateThisweekInfo(Global.PlayerInfo.UserID);
     }
 
-    void UpdateRankRows(string userID)
-    {
-        RankUiUpdateMgr.Get.UpdateThisweekInfo(userID);
-        foreach (ThisweekRankItemScript row in FindObjectsOfType(typeof(ThisweekRankItemScript)))
-        {
-            if (null != row.GetInfo() && row.GetInfo().score.Id == userID)
-                row.Refresh();
-        }
-    }
     #endregion
 
     #region community

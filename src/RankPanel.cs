@@ -157,6 +157,11 @@ public class RankPanel : MonoBehaviour
 
     public void UpdateThisweekInfo(string friendID)
     {
+        // 이번 주 탭이 열려 있으면 다시 정렬해서 갱신.
+        if (m_activeTabInfo != null && m_activeTabInfo == m_infoThisweekList)
+        {
+            m_activeTabInfo.Show();
+        }
     }//UpdateThisweekInfo()
     
 }//RankPanel class

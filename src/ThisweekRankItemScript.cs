@@ -173,6 +173,10 @@ public class ThisweekRankItemScript : MonoBehaviour
             {
                 ChangeStarButtonImage(m_selfStarRecvOff);
             }
+            if (m_buttonObj)
+            {
+                m_buttonObj.SendMessage("SetEnable", true);
+            }
 
             // 카카오 이미지.
             if (Global.PlayerInfo.DownloadPhoto)

@@ -42,6 +42,17 @@ public class LobbyTests : TestBase
 		return menu;
 	}
 
+	// the bottom menu with its closed ticker
+	static CommonBottomMenu Ticker(GameObject ui, out UILabel ticker)
+	{
+		CommonBottomMenu bottom = Bottom(ui);
+		bottom.announdPanel = Make("AnnouncementPanel", ui, typeof(AnnouncementPanel)).GetComponent<AnnouncementPanel>();
+		ticker = Label<UILabel>("Message", bottom.announdPanel.gameObject);
+		typeof(AnnouncementPanel).GetField("message", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(bottom.announdPanel, ticker);
+		bottom.announdPanel.gameObject.SetActive(false);
+		return bottom;
+	}
+
 	[Fact]
 	public void J06_EventNoticesShowInTurnAndLineNoticesScroll()
 	{
@@ -64,11 +75,8 @@ public class LobbyTests : TestBase
 		GameObject close = Make("CloseButton", popup, typeof(EventNoticePopupCloser));
 		close.GetComponent<EventNoticePopupCloser>().EventNoticeChecker = checker;
 		popup.SetActive(false);
-		CommonBottomMenu bottom = Bottom(ui);
-		bottom.announdPanel = Make("AnnouncementPanel", ui, typeof(AnnouncementPanel)).GetComponent<AnnouncementPanel>();
-		UILabel ticker = Label<UILabel>("Message", bottom.announdPanel.gameObject);
-		typeof(AnnouncementPanel).GetField("message", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(bottom.announdPanel, ticker);
-		bottom.announdPanel.gameObject.SetActive(false);
+		UILabel ticker;
+		CommonBottomMenu bottom = Ticker(ui, out ticker);
 		UnityHost.Frame();
 		Assert.True(popup.activeSelf);
 		Assert.Equal("Event 1", message.text);
@@ -88,6 +96,16 @@ public class LobbyTests : TestBase
 		Assert.True(bottom.announdPanel.gameObject.activeSelf);
 		Assert.Equal("Event 5     Event 6", ticker.text);
 		UnityHost.Frames(400);
+		Assert.False(bottom.announdPanel.gameObject.activeSelf);
+
+		// logged out, then a new login whose answer has no line notices: no ticker
+		KakaoManager.Get.Logout();
+		GameServer.LineNotice = "[]";
+		KakaoManager.Get.ConnectServer();
+		ui = Ui();
+		Make("EventNoticeChecker", ui, typeof(EventNoticeChecker));
+		bottom = Ticker(ui, out ticker);
+		UnityHost.Frame();
 		Assert.False(bottom.announdPanel.gameObject.activeSelf);
 		NoExceptions();
 	}

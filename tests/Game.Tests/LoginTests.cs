@@ -102,7 +102,7 @@ public class LoginTests : TestBase
 		NoExceptions();
 	}
 
-	// After a sign-in and a logout; stored from an earlier day at the limit: today counts afresh, five plays, the sixth refused.
+	// After a sign-in and a logout, and after logins the server's answer stopped; stored from an earlier day at the limit: today counts afresh, five plays, the sixth refused.
 	[Fact]
 	public void J04_GuestLoginCountsPlaysPerDay()
 	{
@@ -117,6 +117,22 @@ public class LoginTests : TestBase
 			box = MessageBox(cam);
 			GameObject btn = Make("GuestBtn", cam);
 			btn.AddComponent<GuestLoginEventHandler>().sysMsg = box;
+			if (i <= 3)
+			{
+				// the first three taps follow a login the server's answer stopped: maintenance, the server version, the newer client's Ok
+				QUseNetworkHelper net = Make("QUseNetworkHelper", null, typeof(QUseNetworkHelper)).GetComponent<QUseNetworkHelper>();
+				GameObject[] stops = { Popup("ServerCheck", cam, typeof(ServerCheckNotice), typeof(ServerCheckPopupCloser)),
+					Popup("ServerVersion", cam, typeof(ServerVersionUpdatePopup), typeof(ServerVersionUpdatePopupCloser)),
+					Popup("ClientVersion", cam, typeof(ClientVersionUpdatePopup), typeof(ClientVersionUpdatePopupOk)) };
+				net.m_ServerCheckNotice = stops[0].GetComponent<ServerCheckNotice>();
+				net.m_ServerVersionPopup = stops[1].GetComponent<ServerVersionUpdatePopup>();
+				net.m_ClientVersionPopup = stops[2].GetComponent<ClientVersionUpdatePopup>();
+				GameServer.MaintenanceMessage = i == 1 ? "maintenance at noon" : "";
+				GameServer.ServerVersionMessage = i == 2 ? "update the server" : "";
+				GameServer.ClientVersion = i == 3 ? "1.0.10" : "";
+				KakaoManager.Get.ConnectServer();
+				Tap(stops[i - 1], new[] { "ServerCheckPopupCloser", "ServerVersionUpdatePopupCloser", "ClientVersionUpdatePopupOk" }[i - 1]);
+			}
 			UICamera.Click(btn);
 			Assert.Equal(Math.Min(i, 5) + 2, Application.loadedLevel);
 			// each guest game starts from a new score

@@ -41,6 +41,7 @@ public class RankTests : TestBase
 	{
 		ChengJiuPrefab();
 		GameObject go = Make("RankPanel");
+		go.tag = "RankPanel";
 		go.SetActive(false);
 		RankPanel panel = go.AddComponent<RankPanel>();
 		panel.m_infoThisweekRank = Make("Thisweek", go);
@@ -89,6 +90,11 @@ public class RankTests : TestBase
 	{
 		UICamera.Click(GameObject.Find("Checkbox_ThisweekRank"));
 		UnityHost.Frame();
+		return Rows(panel);
+	}
+
+	static List<GameObject> Rows(RankPanel panel)
+	{
 		return panel.m_infoThisweekList.m_objGrid.GetComponentsInChildren<ThisweekRankItemScript>()
 			.Select(r => r.gameObject).OrderByDescending(r => r.transform.localPosition.y).ToList();
 	}
@@ -140,11 +146,18 @@ public class RankTests : TestBase
 		UICamera.Click(star);
 		Assert.False(box.gameObject.activeSelf);
 
-		// the player's own star button switches receiving stars
-		UICamera.Click(rows[2].transform.FindChild("Button_StarSend").gameObject);
+		// the week's rows drop Dave, who takes no stars, below the player, whose row is then the one that showed Dave;
+		// the player's own star button switches receiving stars, and the row keeps its rank
+		player.GetScoreData("10004").RecentScore = 300;
+		UICamera.Click(GameObject.Find("Checkbox_PlayerRecord"));
+		rows = Thisweek(panel);
+		Assert.Equal("2 Alice 500", Line(rows[1]));
+		UICamera.Click(rows[1].transform.FindChild("Button_StarSend").gameObject);
 		TapOk(box);
 		Assert.True(player.AcceptableMsg);
-		Assert.Equal("on", rows[2].transform.FindChild("Button_Star_BG").GetComponent<UISprite>().spriteName);
+		rows = Rows(panel);
+		Assert.Equal("2 Alice 500", Line(rows[1]));
+		Assert.Equal("on", rows[1].transform.FindChild("Button_Star_BG").GetComponent<UISprite>().spriteName);
 
 		// logged out, then a Kakao login: the player and the app friends, not the PC friends nor the invitable ones
 		KakaoManager.Get.Logout();
