@@ -9,6 +9,12 @@ public class BossAppearUI : MonoBehaviour
         Global.PlayerInfo.GameInfo.OnBossAppeared += OnBossAppeared;
     }
 
+    void OnDestroy()
+    {
+        if (null != Global.PlayerInfo.GameInfo)
+            Global.PlayerInfo.GameInfo.OnBossAppeared -= OnBossAppeared;
+    }
+
     void OnBossAppeared()
     {
         BossAttackBehavior boss = (BossAttackBehavior)FindObjectOfType(typeof(BossAttackBehavior));

@@ -23,12 +23,18 @@ public class BossStunnerPanel : MonoBehaviour
 
     private void Update()
     {
-        if (Convert.ToInt32(PlayerPrefs.GetString("ItemBossBomb")) <= 0)
+        if (Convert.ToInt32(PlayerPrefs.GetString("ItemBossBomb", "0")) <= 0)
         {
             stunnerButton.SetActiveRecursively(false);
             stunnerGauge.SetActiveRecursively(false);
             Global.PlayerInfo.GameInfo.OnBossAppeared -= OnBossAppeared;
         }
+    }
+
+    void OnDestroy()
+    {
+        if (null != Global.PlayerInfo.GameInfo)
+            Global.PlayerInfo.GameInfo.OnBossAppeared -= OnBossAppeared;
     }
 
     private void OnBossAppeared()

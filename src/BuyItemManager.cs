@@ -234,6 +234,12 @@ public class BuyItemManager
         else if (item.ReturnType == STORE_RETURN_TYPE.PeriodItem)
         {
             ItemInfo inv = Global.PlayerInfo.Inventory.FindStoreItem(item.StoreItemID);
+            if (inv == null)
+            {
+                inv = new ItemInfo();
+                inv.Id = item.StoreItemID;
+                inv.Quantity = 0;
+            }
             inv.Quantity += item.TotalCount;
 
             Global.PlayerInfo.Inventory.SetStoreItem(inv.Detail.ValueType, inv.Quantity);

@@ -120,7 +120,8 @@ public class CardAnimation : MonoBehaviour
 	{
 		EffectPlay(EffectCardAniObj, false);
 		EffectPlay(EffectShadowObj, false);
-		EffectPlay(EffectflareObj, false);
+		if(null != EffectflareObj)
+			EffectPlay(EffectflareObj, false);
 		
 		if(null != Button)
 			 Button._State = CardButton.CardButtonState.eClose;

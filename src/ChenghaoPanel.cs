@@ -66,7 +66,7 @@ public class ChenghaoPanel : MonoBehaviour {
                 break;
             default:
                 {
-                    Debug.Log("not find res name : " + gameObject.name);
+                    Debug.Log("not find res name : " + sendObj.name);
                 }
                 break;
 

@@ -198,9 +198,8 @@ public class CommonBottomMenu : MonoBehaviour
 	
 	void DeActiveOthers (EventType exceptType)
 	{
-		// The loop covers only the values below Event_Chenghao, that is CoreBuy, CrystalBuy,
-		// StarBuy and Option. The Chenghao and Rank panels are left as they are.
-		for (int i=0; i<(int)EventType.Event_Chenghao; ++i) {
+		// The loop covers the values below Event_Level, that is every event with a panel.
+		for (int i=0; i<(int)EventType.Event_Level; ++i) {
 			if ((int)exceptType == i) {
 				continue;
 			}

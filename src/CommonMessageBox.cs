@@ -91,8 +91,8 @@ public class CommonMessageBox : MonoBehaviour
 			return;			
 		}
 		
-		// A MaxTime of zero keeps a button-less box open. RunTime is set only in OnEnable, so the
-		// timer restarts only when the box was hidden before SendMsg.
+		// A MaxTime of zero keeps a button-less box open. RunTime is set by OnEnable and by each
+		// SendMsg, so every message gets its full MaxTime.
 		if( MaxTime == 0 )
 			return;
 		// MaxTime 초 동안 버튼을 눌리지 않으면 꺼진다.
@@ -121,6 +121,7 @@ public class CommonMessageBox : MonoBehaviour
 		// layout stays visible whatever the earlier state was. Activating the object runs
 		// OnEnable, and the MsgType assignment below then sets the buttons for the new type.
 		NGUITools.SetActive (gameObject, true);	
+		RunTime = Time.time;
 		NGUITools.SetActive (MBMessageBox, true);
 		NGUITools.SetActive (EmptyMessageBox, true);
 

@@ -75,10 +75,9 @@ public class CommunityEventHandler : MonoBehaviour {
 			commonMessageBox.SetActiveRecursively(true);
 			CommonMessageBox comBox = commonMessageBox.GetComponent<CommonMessageBox>();
 			QDataMessage msg = Global.GameDataMgr.FindMessage(75);
-			// If group data is already present, the player only gets message 75 with an OK button.
-			// Its reply goes to OnAcceptInvite, which sends a friend invite only when OK is
-			// pressed and friendData is set.
-			comBox.SendMsg(msg.Context, CommonMessageBox.MessageType.Message_OK, OnAcceptInvite);
+			// If group data is already present, the player only gets message 75 with an OK button,
+			// whose reply sends nothing.
+			comBox.SendMsg(msg.Context, CommonMessageBox.MessageType.Message_OK, null);
 		}else{
 			REQ_ACCEPT_MSG requestData = new REQ_ACCEPT_MSG();
 			requestData.msgid = msgData.MsgID;

@@ -23,6 +23,12 @@ public class ContinueMarkerHandler : MonoBehaviour
         Global.PlayerInfo.GameInfo.OnPlayerPlay += OnContinueGame;
   }
 
+    void OnDestroy()
+    {
+        if (null != Global.PlayerInfo.GameInfo)
+            Global.PlayerInfo.GameInfo.OnPlayerPlay -= OnContinueGame;
+    }
+
     private void OnContinueGame()
     {
         int myChance = Global.PlayerInfo.GameInfo.ContinueChance;

@@ -35,7 +35,7 @@ public class CouponBrowser : MonoBehaviour
 		byte[] sourceBytes = enc.GetBytes (Global.PlayerInfo.KakaoToken);
 		string key = System.Convert.ToBase64String (sourceBytes);
 
-		string url = "http://m.coupon.example:8088/m/coupon/airhunter/form?key="+key;
+		string url = "https://m.coupon.example:8088/m/coupon/airhunter/form?key="+key;
 		WebMediator.LoadUrl(url);
 
 		Camera mainCamera = GameObject.FindWithTag("UICamera").GetComponent<Camera>();

@@ -90,7 +90,7 @@ public class FollowObject : MonoBehaviour {
 			}
 		}
 		
-		transform.rotation.SetLookRotation (new UnityEngine.Vector3(0, 0, 1), new UnityEngine.Vector3(0, 1, 0) );
+		transform.rotation = UnityEngine.Quaternion.LookRotation (new UnityEngine.Vector3(0, 0, 1), new UnityEngine.Vector3(0, 1, 0) );
 		
 		if ( inverse ) {
 			transform.Rotate(UnityEngine.Vector3.forward * 180);
@@ -148,7 +148,7 @@ public class FollowObject : MonoBehaviour {
 			}
 			
 			transform.rotation = GetInitRot();
-			followTransform.rotation.SetLookRotation (new UnityEngine.Vector3(0, 0, 1), new UnityEngine.Vector3(0, 1, 0) );
+			followTransform.rotation = UnityEngine.Quaternion.LookRotation (new UnityEngine.Vector3(0, 0, 1), new UnityEngine.Vector3(0, 1, 0) );
 			transform.Rotate(new UnityEngine.Vector3(1, 0, 0) * 270);
 			
 			if ( diff.magnitude < 30  ) {
@@ -191,7 +191,7 @@ public class FollowObject : MonoBehaviour {
 			transform.position = followTransform.position + position;
 			transform.rotation = followTransform.rotation;
 			
-			followTransform.rotation.SetLookRotation (new UnityEngine.Vector3(0, 0, 1), new UnityEngine.Vector3(0, 1, 0) );
+			followTransform.rotation = UnityEngine.Quaternion.LookRotation (new UnityEngine.Vector3(0, 0, 1), new UnityEngine.Vector3(0, 1, 0) );
 			transform.Rotate(new UnityEngine.Vector3(1, 0, 0) * 270);
 			
 			transform.Rotate(new UnityEngine.Vector3(0, 0, 1) * 180);
@@ -249,7 +249,7 @@ public class FollowObject : MonoBehaviour {
 			UnityEngine.GameObject bone = GuidedBullet.GetEnemyBone ( go );
 			
 			if ( null != bone ) {
-				sub = go;
+				sub = bone;
 			}
 			
 			if ( false == IsIn ( sub ) ) {

@@ -66,6 +66,12 @@ public class GameController : MonoBehaviour
         Global.PlayerInfo.GameInfo.UsedMainShip.Add(Global.PlayerInfo.GameInfo.CurrentMainShip.Detail.PlaneType);
         Debug.Log(string.Format("Used ship: {0}",Global.PlayerInfo.GameInfo.CurrentMainShip.Detail.PlaneType));
     }
+
+    void OnDestroy()
+    {
+        if (null != Global.PlayerInfo.GameInfo)
+            Global.PlayerInfo.GameInfo.OnPlayerPlay -= OnPlayerPlay;
+    }
     
     void OnBossDestroy(GameObject boss)
     {

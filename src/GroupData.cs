@@ -39,7 +39,7 @@ public class GroupData
 
     public bool IsBattle()
     {
-        return !string.IsNullOrEmpty(Global.GroupInfo.groupData.EnemyName);
+        return !string.IsNullOrEmpty(EnemyName);
     }
 
     public bool IsCaptain()

@@ -64,8 +64,8 @@ public class HangarPlaneShow : MonoBehaviour {
             SubPlaneTextureSpriteR.GetComponent<UISprite>().enabled = false;
             SubPlaneTextureSpriteL.GetComponent<UISprite>().enabled = false;
         }
-        NGUITools.SetActive(MainPlaneTextureSprite.gameObject, false);
-        NGUITools.SetActive(SubPlaneTextureSpriteL.gameObject, false);
-        NGUITools.SetActive(SubPlaneTextureSpriteR.gameObject, false);
+        NGUITools.SetActive(MainPlaneTextureSprite.gameObject, true);
+        NGUITools.SetActive(SubPlaneTextureSpriteL.gameObject, true);
+        NGUITools.SetActive(SubPlaneTextureSpriteR.gameObject, true);
     }
 }

@@ -72,6 +72,15 @@ public class InputController : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        if (null != Global.PlayerInfo.GameInfo)
+        {
+            Global.PlayerInfo.GameInfo.OnPlayerPlay -= OnPlay;
+            Global.PlayerInfo.GameInfo.OnPause -= OnPause;
+        }
+    }
+
     void OnPlay()
     {
         EnableInput(true);

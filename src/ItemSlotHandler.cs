@@ -38,9 +38,15 @@ public class ItemSlotHandler : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        if (null != Global.PlayerInfo.GameInfo)
+            Global.PlayerInfo.GameInfo.OnEndBossStun -= OnEndBossStun;
+    }
+
     private void OnEndBossStun()
     {
-        if (Convert.ToInt32(PlayerPrefs.GetString("ItemBossBomb")) <= 0)
+        if (Convert.ToInt32(PlayerPrefs.GetString("ItemBossBomb", "0")) <= 0)
         {
             Global.PlayerInfo.GameInfo.ActiveItem(STOREITEM_VALUETYPE.BossStunner, false);
         }

@@ -105,6 +105,8 @@ public class PlayerControlMgr : MonoBehaviour {
 		{
 			planes =plane6;
 		}
+		if (planes == null)
+			return false;
 		Vector3 pos = PlayerShip.transform.position;
 		DestroyObject(PlayerShip);
 		

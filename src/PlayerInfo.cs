@@ -1126,18 +1126,19 @@ public class PlayerInfo
                 {
                     temp++;
                     diffSec -= TimeToUpdateGameTicket;
-                    GameTicket.NextUpdate = DateTime.Now.AddSeconds(TimeToUpdateGameTicket - diffSec);
+                    GameTicket.NextUpdate = DateTime.Now.AddSeconds(3600 - diffSec);
                 }
             }
             else
             {
-
+                temp++;
+                diffSec -= TimeToUpdateGameTicket;
                 while (diffSec >= 3600)
                 {
                     diffSec -= 3600;
                     temp++;
                 }
-                GameTicket.NextUpdate = DateTime.Now.AddSeconds(TimeToUpdateGameTicket - diffSec);
+                GameTicket.NextUpdate = DateTime.Now.AddSeconds(3600 - diffSec);
             }
 
             if (temp > 5)
@@ -1149,6 +1150,8 @@ public class PlayerInfo
             else if (GameTicket.Quantity <= 5)
                 GameTicket.Quantity = 5;
         }
+        // the wait left now, counted from this login at the next one
+        TimeToUpdateGameTicket = (int)(GameTicket.NextUpdate - DateTime.Now).TotalSeconds;
         LastLoginDataForLong = DateTime.Now.Ticks;
 
         if (string.IsNullOrEmpty(PlayerPrefs.GetString("ItemScoreBonus")))

@@ -41,6 +41,8 @@ public class QSoundObj
         if (audioClip == GetAudioClip())
             return true;
 
+        if (null != m_gameObj)
+            GameObject.Destroy(m_gameObj);
         m_gameObj = new GameObject("Audio: " + audioClip.ToString());
 
         AudioSource source = m_gameObj.AddComponent<AudioSource>();

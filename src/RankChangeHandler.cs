@@ -50,6 +50,11 @@ public class RankChangeHandler : MonoBehaviour
     {
         RankScoreMgr.Get.SortByThisweek();
         UserScoreInfo mymyinfo = RankScoreMgr.Get.Find(myID);
+        if (null == mymyinfo)
+        {
+            SuccessRankChange = false;
+            return SuccessRankChange;
+        }
         int recentrank = mymyinfo.friend.nRanking;
 
         myscore = mymyinfo.score.RecentScore;

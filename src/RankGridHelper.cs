@@ -139,6 +139,7 @@ public class RankGridHelper
             if (m_funcUpdateItem != null && !m_funcUpdateItem(index, objItem))
             {
                 m_poolItemObj.FreeItem(objItem);
+                m_drawObj.Remove(index);
                 continue;
             }
             objItem.transform.localPosition = new Vector3(0, -m_itemHeight * index, 0);

@@ -93,7 +93,8 @@ public class RankWorldPanel : MonoBehaviour
         }
         else if (id > 0)
         {
-            BuyItemManager.Instance.GetItem(id);
+            for (int i = 0; i < num; i++)
+                BuyItemManager.Instance.GetItem(id);
         }
     }
 

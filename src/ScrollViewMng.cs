@@ -1,7 +1,7 @@
 /*
  * Manages an NGUI grid inside a draggable clipped panel. It adds prefab rows, repositions or
- * clears them, and in Update keeps only the rows near the visible area active. m_oldPos is reset
- * to zero after repositioning or clearing, so the next frame recomputes which rows are shown.
+ * clears them, and in Update keeps only the rows near the visible area active. After repositioning
+ * m_oldPos is set to a value that no position equals, so the next frame recomputes which rows are shown.
  */
 using UnityEngine;
 using System.Collections;
@@ -35,7 +35,7 @@ public class ScrollViewMng : MonoBehaviour
 		NGUITools.FindInParents<UIPanel>(gameObject).Refresh();
 		// Expects the UIDraggablePanel on the parent of RootGrid.
 		RootGrid.transform.parent.GetComponent<UIDraggablePanel> ().ResetPosition ();
-		m_oldPos = Vector3.zero;
+		m_oldPos = new Vector3 (float.NaN, float.NaN, float.NaN);
 	}
 	
 	public void ResetScrollView ()

@@ -119,7 +119,7 @@ public class SubTargetFollowObject : MonoBehaviour {
 			GameObject enemyBone = GuidedBullet.GetEnemyBone(enemy);
 			if(null != enemyBone)
 			{				
-				targetObj = enemy;
+				targetObj = enemyBone;
 			}
 			
 			if(IsIn(targetObj) == false)

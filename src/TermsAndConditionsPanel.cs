@@ -46,6 +46,7 @@ public class TermsAndConditionsPanel : MonoBehaviour {
 		KakaoManager.Get.ConnectServer();
 		
 		CheckBoxDic.Clear();
+		_init = false;
 	}
 	
 	void OnEventCheck(GameObject target)

@@ -28,19 +28,19 @@ public class TodayMissionPanelHandler : MonoBehaviour {
                 SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_SCORE;
                 break;
             case "EnemyKill":
-                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_SCORE;
+                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_ENEMYKILL;
                 break;
             case "BossKill":
-                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_SCORE;
+                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_BOSSKILL;
                 break;
             case "MaxCombo":
-                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_SCORE;
+                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_MAXCOMBO;
                 break;
             case "GetCore":
-                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_SCORE;
+                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_GETCORE;
                 break;
             case "UseBomb":
-                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_SCORE;
+                SubjectType = SUBJECT_TYPE.SUBJECT_TYPE_USEBOMB;
                 break;
         }
     }
@@ -64,7 +64,7 @@ public class TodayMissionPanelHandler : MonoBehaviour {
         TodayMissionLabel.color = c;
 
         QDataTodayMission todaymission = QGameDataMgr.Get.FindTodayMission(TodayMissionID);
-        TodayMissionMessage.text = string.Format(todaymission.Script);
+        TodayMissionMessage.text = todaymission.Script;
         c = new Color32(255, 205, 35, 255);
         TodayMissionMessage.color = c;
     }

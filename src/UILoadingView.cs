@@ -28,7 +28,7 @@ public class UILoadingView : MonoBehaviour
         if (tip == null)
 	       TipMessageLabel.text = string.Format( string.Empty );
         else
-		TipMessageLabel.text = string.Format( tip.Context );
+		TipMessageLabel.text = tip.Context;
 		
 		ChangeLoadingLabel();
 	}

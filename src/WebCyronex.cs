@@ -24,7 +24,7 @@ public class WebCyronex : MonoBehaviour
         string tmpReqType = "1"; //웹투게더 연동시 ‘1’로 정의
         string tmpPlatformCode = "7";  //웹투게더 연동시 ‘7’로 정의        
 
-        string url = string.Format("http://m.gameportal.example/?gameCode={0}&requestType={1}&authToken={2}&userNo={3}&appID={4}&deviceID={5}&osID={6}&platformCode={7}&nick={8}",
+        string url = string.Format("https://m.gameportal.example/?gameCode={0}&requestType={1}&authToken={2}&userNo={3}&appID={4}&deviceID={5}&osID={6}&platformCode={7}&nick={8}",
                Global.AccountInfo.Gamecode, tmpReqType, Global.AccountInfo.WMAuth, Global.AccountInfo.WMGuid, Global.PlayerInfo.UserID, tmpDevice, tmpOSID, tmpPlatformCode, Global.PlayerInfo.UserID);
 
         WebMediator.LoadUrl(url);

@@ -10,6 +10,11 @@ public class newContinuePanel : MonoBehaviour {
 	void Start () {
 		Global.PlayerInfo.GameInfo.OnPlayerDied += Show;
 	}
+
+	void OnDestroy () {
+		if (null != Global.PlayerInfo.GameInfo)
+			Global.PlayerInfo.GameInfo.OnPlayerDied -= Show;
+	}
 	
 	// Update is called once per frame
 	void Update () {

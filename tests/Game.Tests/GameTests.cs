@@ -12,9 +12,12 @@ public class GameTests : TestBase
 	// a logged-in game starts from the lobby's start request.
 	void LoadGame(bool loggedIn, int shipIdx)
 	{
-		Global.PlayerInfo.OnInit(new RES_INIT());
 		Global.AccountInfo.AccessToken = loggedIn ? "token" : null;
-		Global.PlayerInfo.CurrentMainShip = Global.PlayerInfo.Inventory.FindMainShip(shipIdx);
+		if (loggedIn)
+		{
+			Global.PlayerInfo.OnInit(new RES_INIT());
+			Global.PlayerInfo.CurrentMainShip = Global.PlayerInfo.Inventory.FindMainShip(shipIdx);
+		}
 		UnityHost.OnSceneLoad = name =>
 		{
 			Make("Main Camera", null, typeof(Camera)).tag = "MainCamera";
@@ -65,6 +68,14 @@ public class GameTests : TestBase
 	}
 
 	static GameObject Player() { return GameObject.FindWithTag("Player"); }
+
+	static GameObject StunnerPanel()
+	{
+		GameObject stunner = Make("BossStunnerPanel");
+		Make("BossStunnerButton", stunner); Make("BossStunnerGauge", stunner);
+		stunner.AddComponent<BossStunnerPanel>();
+		return stunner;
+	}
 
 	// how far a 64-pixel drag to the right moves the ship
 	static float Drag(GameObject ship)
@@ -124,7 +135,8 @@ public class GameTests : TestBase
 	[Fact]
 	public void J30_GameSetUpSpawnsShipGivesStoreBuffsAndPowerUpChangesShip()
 	{
-		LoadGame(false, 3);
+		LoadGame(false, 3);	// a guest who never logged in: nothing is saved yet
+		StunnerPanel();
 		UnityHost.Frames(3);
 		GameInfo info = Global.PlayerInfo.GameInfo;
 		Assert.Equal(MAIN_PLANE_TYPE.Saver1, Player().GetComponent<PlayerBehavior>().planeType);
@@ -147,9 +159,7 @@ public class GameTests : TestBase
 		GameObject slots = Make("ItemSlots");
 		foreach (string s in new[] { "BossStunner", "HyperBooster", "Magnetic", "SaveShield", "Bomb" }) Make("Slot " + s, slots);
 		slots.AddComponent<ItemSlotHandler>();
-		GameObject stunner = Make("BossStunnerPanel");
-		Make("BossStunnerButton", stunner); Make("BossStunnerGauge", stunner);
-		stunner.AddComponent<BossStunnerPanel>();
+		GameObject stunner = StunnerPanel();
 		UnityHost.Frames(3);
 		GameObject ship = Player();
 		Assert.Equal(MAIN_PLANE_TYPE.Shooter1, ship.GetComponent<PlayerBehavior>().planeType);
@@ -185,6 +195,20 @@ public class GameTests : TestBase
 		Assert.False(slots.transform.Find("Slot SaveShield").gameObject.activeSelf);
 		Hit(next, Enemy(10, 50, 0, 0));
 		Assert.Equal(2, next.GetComponent<DamageInfo>().CurrentHp);
+
+		// the result's restart reloads the game on the same game info: only the new scene's objects hear it
+		GameObject marker = Make("ContinueMarker");
+		for (int i = 1; i <= 3; i++) Label<UISprite>("ICO_PLANE" + i, marker);
+		marker.AddComponent<ContinueMarkerHandler>();
+		GameObject restart = Make("Restart", null, typeof(BoxCollider), typeof(ResultEventHandler));
+		restart.GetComponent<ResultEventHandler>().eventType = ResultEventHandler.EventType.RESTART;
+		UnityHost.Frame();
+		UICamera.Click(restart);
+		UnityHost.Frames(3);
+		Assert.Same(info, Global.PlayerInfo.GameInfo);
+		Assert.Equal(new[] { MAIN_PLANE_TYPE.Shooter1 }, info.UsedMainShip);
+		foreach (System.Delegate d in new System.Delegate[] { info.OnPlayerPlay, info.OnPause, info.OnBossAppeared, info.OnEndBossStun, info.OnPlayerDied })
+			if (d != null) Assert.All(d.GetInvocationList(), h => Assert.True((Object)h.Target));
 		NoExceptions();
 	}
 

@@ -66,6 +66,7 @@ public class HangarTests : TestBase
 		HangarPlaneShow show = m.m_PlaneShow;
 		Assert.Equal(new[] { "PLANE_1001", "SUB_102", "SUB_102" }, new[] { show.MainPlaneTextureSprite.spriteName, show.SubPlaneTextureSpriteL.spriteName, show.SubPlaneTextureSpriteR.spriteName });
 		Assert.True(show.SubPlaneTextureSpriteL.enabled && show.SubPlaneTextureSpriteR.enabled);
+		Assert.True(show.MainPlaneTextureSprite.gameObject.activeSelf && show.SubPlaneTextureSpriteL.gameObject.activeSelf && show.SubPlaneTextureSpriteR.gameObject.activeSelf);
 		Assert.False(m.m_MainPlaneGrid.activeSelf || m.m_SubPlaneGrid.activeSelf);
 		Assert.False(m.UpgradePanel.GetComponent<PartsUpgradePanel>().m_UpgradeList.activeSelf);
 		// the main ship shown is owned: upgrade, not buy

@@ -211,6 +211,15 @@ public class LobbyTests : TestBase
 		UnityHost.Frames(2);
 		Assert.Equal(5, Global.PlayerInfo.GameTicket.Quantity);
 		Assert.Equal(CommonBottomStarText.StarTextType.Text_Max, menu.StarText._TextType);
+
+		// a login 1000 s into an interval, and a relaunch 1000 s after it: the next ticket is 1600 s away
+		PlayerPrefs.SetString("TimeToUpdateGameTicket", "3600");
+		for (int i = 0; i < 2; i++)
+		{
+			PlayerPrefs.SetString("m_LastLoginDataForLong", DateTime.Now.AddSeconds(-1000).Ticks.ToString());
+			Global.PlayerInfo.OnInit(new RES_INIT());
+		}
+		Assert.InRange((Global.PlayerInfo.GameTicket.NextUpdate - DateTime.Now).TotalSeconds, 1590, 1600);
 		NoExceptions();
 	}
 
@@ -280,7 +289,7 @@ public class LobbyTests : TestBase
 		face.ScriptLabel = Label<UILabel>("Script", face.gameObject);
 		card.EffectShadowObj = Make("Shadow", card.gameObject);
 		card.EffectCardAniObj = Make("CardAni", card.gameObject);
-		card.EffectflareObj = Make("Flare", card.gameObject);
+		// this card has no flare effect (RotationFunc allows none)
 		GameObject button = Make("CardButton", panel, typeof(BoxCollider), typeof(UISprite), typeof(UIButton), typeof(CardButton));
 		card.Button = button.GetComponent<CardButton>();
 		panel.GetComponent<AttendancePanel>().Card = card;

@@ -239,7 +239,7 @@ public class LoginTests : TestBase
 
 		Tap(cam, "CouponBtn");
 		Assert.True(browser.activeSelf);
-		Assert.Equal("http://m.coupon.example:8088/m/coupon/airhunter/form?key=dG9r", WebMediator.Url);
+		Assert.Equal("https://m.coupon.example:8088/m/coupon/airhunter/form?key=dG9r", WebMediator.Url);
 		Assert.True(WebMediator.IsVisible());
 		UnityHost.Frame();
 		Tap(browser, "CouponClose");
@@ -249,7 +249,7 @@ public class LoginTests : TestBase
 
 		Tap(cam, "CyronexBtn");
 		Assert.True(popup.activeSelf);
-		Assert.Equal("http://m.gameportal.example/?gameCode=G001&requestType=1&authToken=" + Global.AccountInfo.WMAuth + "&userNo=u1&appID=u1&deviceID="
+		Assert.Equal("https://m.gameportal.example/?gameCode=G001&requestType=1&authToken=" + Global.AccountInfo.WMAuth + "&userNo=u1&appID=u1&deviceID="
 			+ AOSSubSystemManager.Get.GetMacAddress() + "&osID=20&platformCode=7&nick=u1", WebMediator.Url);
 		Assert.True(WebMediator.IsVisible());
 		Assert.True(WebMediator.Left > 0 && WebMediator.Left == WebMediator.Right);

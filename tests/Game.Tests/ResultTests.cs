@@ -270,6 +270,8 @@ public class ResultTests : TestBase
 		GameObject rank = Button("Ranking", rp, rp, "OnRank");
 		GameObject ok = HighScorePanel().transform.FindChild("OK").gameObject;
 		long best = RankDataManager.Get.worldRanks[0].jifen;
+		// no rank answer yet, so the player has no row this week: the rank-change window stays shut
+		Make("IngameRankChangePanel", null, typeof(RankChangeHandler));
 		GameObject finish = FinishButton(game, 10000);
 
 		UICamera.Click(finish);
@@ -277,6 +279,7 @@ public class ResultTests : TestBase
 		Assert.Equal("10000", result.ResultScore.text);
 		Assert.Equal(20000, Global.PlayerInfo.MaxHighScore);
 		Assert.Equal(best, RankDataManager.Get.worldRanks[0].jifen);
+		Assert.True(result.GoRankButton.isEnabled);
 
 		UICamera.Click(rank);
 		UnityHost.Frame();
