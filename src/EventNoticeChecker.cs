@@ -88,9 +88,9 @@ public class EventNoticeChecker : MonoBehaviour {
 				{
 					global::AttendancePanel attendancePanel = AttendancePanel.GetComponent<global::AttendancePanel>();
 
-					// The card type is 1 only when CheckInCount is exactly 7; for example, a count
-					// of 6 gives 0.
-					CardAnimation.CARD_TYPE type = (CardAnimation.CARD_TYPE)(( Global.PlayerInfo.CheckInCount == 7 )?1:0);
+					// The card type is eLucky only when CheckInCount is exactly 7; for example, a
+					// count of 6 gives eNormal.
+					CardAnimation.CARD_TYPE type = ( Global.PlayerInfo.CheckInCount == 7 )?CardAnimation.CARD_TYPE.eLucky:CardAnimation.CARD_TYPE.eNormal;
 					attendancePanel.SetCard( type);
 					
 					attendancePanel.Open( global::AttendancePanel.EventType.eAttendance, 0);

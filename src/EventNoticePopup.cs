@@ -26,8 +26,7 @@ public class EventNoticePopup : MonoBehaviour {
 			{
 				Title = child.GetComponent<UILabel>();
 
-				string content = QGameDataMgr.Get.FindUIText( eUIText.MSG_NoticeText1).Context;
-				Title.text = content;
+				Title.text = QGameDataMgr.Get.FindUIText( eUIText.MSG_NoticeText1).Context;
 			}
 		}
 		

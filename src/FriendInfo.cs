@@ -16,10 +16,8 @@ public class FriendInfo
 	
 	public FriendData FindFriend(string id)
 	{
-		FriendData f = FriendDataList.Find((FriendData d)=>{
+		return FriendDataList.Find((FriendData d)=>{
 			return d.FriendID == id;
 		});
-		
-		return f;
 	}
 }

@@ -408,9 +408,7 @@ public class KakaoManager
 
     public string GetAccountEmail()
     {
-        string emailInfo = string.Empty;
-        emailInfo =KakaoByAndroid.Get.GetAccountEmail();
-        return emailInfo;
+        return KakaoByAndroid.Get.GetAccountEmail();
     }
     void UpdatePlayerInfo()
     {

@@ -12,14 +12,13 @@ public class LoginSendEventHandler : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		Transform temp = InputObj.transform.FindChild("UILabel");
-		if(temp!=null)
+		Transform labelTransform = InputObj.transform.FindChild("UILabel");
+		if(labelTransform!=null)
 		{
-			UILabel label = temp.GetComponent<UILabel>();
+			UILabel label = labelTransform.GetComponent<UILabel>();
 			if(label!=null)
 			{
-				string str = LocalUserID.Get.m_szUserID;
-                label.text = str ;
+				label.text = LocalUserID.Get.m_szUserID;
 			}
 		}
 		if (Application.platform == RuntimePlatform.Android)
@@ -33,10 +32,10 @@ public class LoginSendEventHandler : MonoBehaviour {
 
     void LoginPC() {
 
-        Transform temp = InputObj.transform.FindChild("UILabel");
-        if (temp != null) {
+        Transform labelTransform = InputObj.transform.FindChild("UILabel");
+        if (labelTransform != null) {
 			KakaoManager.Get.InfoMSG(4);
-            UILabel label = temp.GetComponent<UILabel>();
+            UILabel label = labelTransform.GetComponent<UILabel>();
             if (label != null) {
                 REQ_AUTH req_auth = new REQ_AUTH();
                 req_auth.userid = LocalUserID.Get.m_szUserID = Global.PlayerInfo.UserID = label.text;

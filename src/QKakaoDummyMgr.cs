@@ -98,14 +98,14 @@ public class QKakaoDummyMgr : MonoBehaviour
             }
             else
             {
-                FriendData temp = new FriendData();
-                temp.FriendID = data.AccountID;
-                temp.szName = data.FriendProfile;
-                temp.nRanking = 0;
-                temp.bSendInvite = false;
-                temp.KakaoImage = KakaoManager.Get.GetKakaoNoneImage();
+                FriendData friend = new FriendData();
+                friend.FriendID = data.AccountID;
+                friend.szName = data.FriendProfile;
+                friend.nRanking = 0;
+                friend.bSendInvite = false;
+                friend.KakaoImage = KakaoManager.Get.GetKakaoNoneImage();
 
-                Global.PlayerInfo.FriendInfo.FriendDataList.Add(temp);
+                Global.PlayerInfo.FriendInfo.FriendDataList.Add(friend);
             }
         }
     }

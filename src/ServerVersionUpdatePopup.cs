@@ -29,8 +29,7 @@ public class ServerVersionUpdatePopup : MonoBehaviour {
 			{
 				Title = child.GetComponent<UILabel>();
 
-				string content = QGameDataMgr.Get.FindUIText( eUIText.MSG_NoticeText2).Context;
-				Title.text = content;
+				Title.text = QGameDataMgr.Get.FindUIText( eUIText.MSG_NoticeText2).Context;
 			}
 		}
 		

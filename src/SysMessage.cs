@@ -7,11 +7,11 @@ public class SysMessage : MonoBehaviour {
 	{
 		if(labelMsg == null)
 		{
-	        Transform TLB = this.gameObject.transform.FindChild("LabelMsg");
+	        Transform child = this.gameObject.transform.FindChild("LabelMsg");
 			
-			if(null != TLB)
+			if(null != child)
 			{			
-				labelMsg = TLB.GetComponent<UILabel>();
+				labelMsg = child.GetComponent<UILabel>();
 			}
 		}
 	}
@@ -39,10 +39,10 @@ public class SysMessage : MonoBehaviour {
 		
 		if(labelMsg == null)
 		{
-			Transform TLB = this.gameObject.transform.FindChild("LabelMsg");
+			Transform child = this.gameObject.transform.FindChild("LabelMsg");
 
-			if(null != TLB)			
-				labelMsg = TLB.GetComponent<UILabel>();
+			if(null != child)			
+				labelMsg = child.GetComponent<UILabel>();
 		}
 	
 		if(null != labelMsg)

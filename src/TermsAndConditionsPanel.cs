@@ -64,17 +64,17 @@ public class TermsAndConditionsPanel : MonoBehaviour {
 	
 	private bool IsAllChecked()
 	{
-		int num = 0;
+		int checkedCount = 0;
 		
 		foreach(UICheckbox checkbox in CheckBoxDic.Values)
 		{
 			if(checkbox.isChecked)
 			{
-				num++;
+				checkedCount++;
 			}
 		}
 		
-		return CheckBoxDic.Count == num;
+		return CheckBoxDic.Count == checkedCount;
 	}
 	
 	void OnEventClose()
