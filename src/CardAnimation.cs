@@ -127,9 +127,9 @@ public class CardAnimation : MonoBehaviour
 			 Button._State = CardButton.CardButtonState.eClose;
 	}
 	
-	float EffectPlay(GameObject gameObject, bool isPlay)
+	float EffectPlay(GameObject effectObj, bool isPlay)
 	{
-		ParticleSystem particle = gameObject.GetComponentInChildren<ParticleSystem>();
+		ParticleSystem particle = effectObj.GetComponentInChildren<ParticleSystem>();
 		if (particle != null)
 		{
 			if (isPlay == true)

@@ -133,8 +133,7 @@ public class CardButton : MonoBehaviour
 
     void SendPacketCheckIn()
     {
-		bool CheckInState = Global.PlayerInfo.CheckInReward;
-		if(CheckInState)
+		if(Global.PlayerInfo.CheckInReward)
 		{
 			// 네트워크 
 			REQ_CHECKIN data = new REQ_CHECKIN();

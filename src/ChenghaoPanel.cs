@@ -19,26 +19,26 @@ public class ChenghaoPanel : MonoBehaviour {
         m_jiacheng.text = leveldata.Addition.ToString() + "%";
         m_dengji.text = leve.ToString();
 
-        QDataGaodaLevel leveldata2 = null;
+        QDataGaodaLevel nextLevelData = null;
         int next = leve+1;
         while (true)
         {
-            leveldata2 = QGameDataMgr.Get.FindLevelChenghao(next);
-            if (leveldata2 == null)
+            nextLevelData = QGameDataMgr.Get.FindLevelChenghao(next);
+            if (nextLevelData == null)
             {
                 break;
             }
-            if (leveldata2.name != leveldata.name)
+            if (nextLevelData.name != leveldata.name)
             {
                 break;
             }
             next++;
         }
-        if (leveldata2!=null)
+        if (nextLevelData!=null)
         {
-            m_dangqian1.text = leveldata2.name.ToString();
-            m_jiacheng1.text = leveldata2.Addition.ToString() + "%";
-            m_dengji1.text = leveldata2.LV.ToString();
+            m_dangqian1.text = nextLevelData.name.ToString();
+            m_jiacheng1.text = nextLevelData.Addition.ToString() + "%";
+            m_dengji1.text = nextLevelData.LV.ToString();
         }
         else
         {

@@ -79,15 +79,15 @@ public class CommonBottomStarText : MonoBehaviour
 		}
 
 		
-		TimeSpan tempTime = updateTime - DateTime.Now;
-		int tempMin = tempTime.Minutes;
-		int tempSec = tempTime.Seconds; 
-		string tempString;
+		TimeSpan timeLeft = updateTime - DateTime.Now;
+		int minutesLeft = timeLeft.Minutes;
+		int secondsLeft = timeLeft.Seconds; 
+		string timeText;
 
-		if (tempSec < 10){
-			tempString = "" + tempMin + ":0" + tempSec + mixLetter ;
+		if (secondsLeft < 10){
+			timeText = "" + minutesLeft + ":0" + secondsLeft + mixLetter ;
 		}else{
-			tempString = tempMin + ":" + tempSec + mixLetter ;
+			timeText = minutesLeft + ":" + secondsLeft + mixLetter ;
 		}
 		
 		
@@ -106,11 +106,11 @@ public class CommonBottomStarText : MonoBehaviour
 				remainTime = (int)remainDate.TotalSeconds - updateCount*3600;
 			}
 
-			int tempVAle = Mathf.Min(CurrentCount + updateCount+1, 5);
+			int ticketCount = Mathf.Min(CurrentCount + updateCount+1, 5);
 
 			//서버 업뎃
-			Global.PlayerInfo.GameTicket.Quantity = tempVAle;
-			SetStar(tempVAle);
+			Global.PlayerInfo.GameTicket.Quantity = ticketCount;
+			SetStar(ticketCount);
 			//아래의 이벤트를 처리 할 곳에서 추가
 			if (AddStarEvent != null) { 
 				AddStarEvent(); 

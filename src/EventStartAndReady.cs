@@ -130,16 +130,16 @@ public class EventStartAndReady : MonoBehaviour
 
 
             // 자석 아이템 판별 코드
-            int tempMagneticShield;
-            tempMagneticShield = int.Parse(PlayerPrefs.GetString("ItemMagneticShield"));
-            if (tempMagneticShield > 0)
+            int magneticShieldCount;
+            magneticShieldCount = int.Parse(PlayerPrefs.GetString("ItemMagneticShield"));
+            if (magneticShieldCount > 0)
             {
-                tempMagneticShield--;
+                magneticShieldCount--;
                 QUseNetworkHelper.IsMagneticRange = true;
             }
             // 남은 개수 저장
-            PlayerPrefs.SetString("ItemMagneticShield", tempMagneticShield.ToString());
-            Global.PlayerInfo.Inventory.SetStoreItem(STOREITEM_VALUETYPE.MagneticRange, tempMagneticShield);
+            PlayerPrefs.SetString("ItemMagneticShield", magneticShieldCount.ToString());
+            Global.PlayerInfo.Inventory.SetStoreItem(STOREITEM_VALUETYPE.MagneticRange, magneticShieldCount);
             // -- end
         }
         QUseNetworkHelper.Get.SendStart(req);

@@ -15,14 +15,14 @@ public class Event_ClassUpgrade : MonoBehaviour {
         get { return Type; }
         set {
             Type = value;
-            UISprite Test = this.gameObject.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>();
+            UISprite ButtonSprite = this.gameObject.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>();
             switch (Type)
             {
                 case ButtonType.eMainUp:
-                    Test.spriteName = "FIT_BTN_CHANGE";
+                    ButtonSprite.spriteName = "FIT_BTN_CHANGE";
                     break;
                 case ButtonType.eSubUp:
-                    Test.spriteName = "FIT_BTN_REMODEL";
+                    ButtonSprite.spriteName = "FIT_BTN_REMODEL";
                     break;
             }
         }

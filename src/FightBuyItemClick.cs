@@ -25,7 +25,7 @@ public class FightBuyItemClick : MonoBehaviour {
             }
         }
 
-        QDataMessage dm = QGameDataMgr.Get.FindMessage(91);
+        QDataMessage dm = QGameDataMgr.Get.FindMessage((int)MessageKeyValue.no_select_item_to_buy);
         MessageBox.SendMsg(dm.Context, CommonMessageBox.MessageType.Message_NON, null);
         return;
     }
@@ -93,7 +93,7 @@ public class FightBuyItemClick : MonoBehaviour {
                             ItemInfo inv = playInfo.Inventory.FindStoreItem(item.StoreItemID);
                             if (inv != null && inv.Quantity >= 99)
                             {
-                                dm = QGameDataMgr.Get.FindMessage(19);
+                                dm = QGameDataMgr.Get.FindMessage((int)MessageKeyValue.buy_item_max_count_count);
                                 tem = string.Format(dm.Context, item.GoodsName);
                                 MessageBox.SendMsg(tem, CommonMessageBox.MessageType.Message_NON, null);
                                 return;

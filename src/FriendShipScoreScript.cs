@@ -38,9 +38,7 @@ public class FriendShipScoreScript : MonoBehaviour
             return;
         }
 
-        var randomStr = string.Format(uiText.Context, Global.PlayerInfo.FriendInfo.FriendlyPoint);
-
-        m_labelText.text = randomStr;
+        m_labelText.text = string.Format(uiText.Context, Global.PlayerInfo.FriendInfo.FriendlyPoint);
 
     }
 }

@@ -14,9 +14,9 @@ public class ItemGoods : MonoBehaviour {
 
 	public void SetGoods( int storeID )
 	{
-		QDataStore temp = QGameDataMgr.Get.FindStoreData (storeID);
+		QDataStore storeData = QGameDataMgr.Get.FindStoreData (storeID);
 
-		if (temp != null) {
+		if (storeData != null) {
 			#region [PriceLabel]
 			GameObject PriceLabel = Global.UtilFunction.GetChild (this.gameObject, "PriceLabel");
 			if(null != PriceLabel)
@@ -25,7 +25,7 @@ public class ItemGoods : MonoBehaviour {
 				UILabel oLabel = PriceLabel.GetComponent<UILabel>();
 				if( null != oLabel )
 				{
-					oLabel.text = temp.Price.ToString();
+					oLabel.text = storeData.Price.ToString();
 				}
 				#endregion
 			}
@@ -38,11 +38,11 @@ public class ItemGoods : MonoBehaviour {
 				UISlicedSprite oPriceIcon = PriceIcon.GetComponent<UISlicedSprite>();
 				if( null != oPriceIcon )
 				{
-					if(temp.PriceType == BUY_TYPE.Core){
+					if(storeData.PriceType == BUY_TYPE.Core){
 						oPriceIcon.spriteName = "Gold";
-					}else if(temp.PriceType == BUY_TYPE.Crystal){
+					}else if(storeData.PriceType == BUY_TYPE.Crystal){
 						oPriceIcon.spriteName = "Crystal";
-					}else if(temp.PriceType == BUY_TYPE.Money){
+					}else if(storeData.PriceType == BUY_TYPE.Money){
 						oPriceIcon.spriteName = "pic1_qbf";
 					}
 				}
@@ -57,9 +57,9 @@ public class ItemGoods : MonoBehaviour {
 				UISlicedSprite oCountSprite = CountSprite.GetComponent<UISlicedSprite>();
 				if( null != oCountSprite )
 				{
-					if(temp.TotalCount == 1){
+					if(storeData.TotalCount == 1){
 						oCountSprite.spriteName = "SHOP_ICO_X1";
-					}else if(temp.TotalCount == 10){
+					}else if(storeData.TotalCount == 10){
 						oCountSprite.spriteName = "SHOP_ICO_X10";
 					}
 				}
@@ -74,7 +74,7 @@ public class ItemGoods : MonoBehaviour {
 				UISlicedSprite oItemIcon = ItemIcon.GetComponent<UISlicedSprite>();
 				if( null != oItemIcon )
 				{
-					oItemIcon.spriteName = temp.Icon_Resource;
+					oItemIcon.spriteName = storeData.Icon_Resource;
 				}
 				#endregion
 			}

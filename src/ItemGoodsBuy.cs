@@ -39,7 +39,7 @@ public class ItemGoodsBuy : MonoBehaviour {
 	void OnClick()
 	{
 		PlayerInfo userInfo = Global.PlayerInfo;
-		string temp = string.Empty;
+		string buyMsg = string.Empty;
 		QDataMessage data = null;
 		CommonMessageBox oCallBackMsgBox = null;
 
@@ -89,10 +89,10 @@ public class ItemGoodsBuy : MonoBehaviour {
 			{
 				if(temp_storeItem.Quantity + temp_Goods.TotalCount >= 99)
 				{
-					data = QGameDataMgr.Get.FindMessage(19);//개수가 99이상 구매 불가
-					temp = string.Format( data.Context, temp_Goods.GoodsName);
+					data = QGameDataMgr.Get.FindMessage((int)MessageKeyValue.buy_item_max_count_count);//개수가 99이상 구매 불가
+					buyMsg = string.Format( data.Context, temp_Goods.GoodsName);
 
-					oCallBackMsgBox.SendMsg( temp ,CommonMessageBox.MessageType.Message_NON, null);
+					oCallBackMsgBox.SendMsg( buyMsg ,CommonMessageBox.MessageType.Message_NON, null);
 					return;
 				}
 			}

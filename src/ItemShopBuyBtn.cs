@@ -10,9 +10,9 @@ public class ItemShopBuyBtn : MonoBehaviour {
 	
     void Start() 
 	{
-		GameObject CMap = Global.UtilFunction.GetChild_AtLobby("CommonMessageBox");
-		if(null != CMap) {
-			MessageBox = CMap.GetComponent<CommonMessageBox>();
+		GameObject MsgBoxObject = Global.UtilFunction.GetChild_AtLobby("CommonMessageBox");
+		if(null != MsgBoxObject) {
+			MessageBox = MsgBoxObject.GetComponent<CommonMessageBox>();
 		}
     }
 	

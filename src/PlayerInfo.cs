@@ -1115,7 +1115,7 @@ public class PlayerInfo
             TimeSpan tsOld = new TimeSpan(LastLoginDataForLong);
 
             int diffSec = (int)(tsNow.TotalSeconds - tsOld.TotalSeconds);
-            int temp = 0;
+            int ticketsGained = 0;
             if (diffSec < 3600)
             {
                 if (diffSec < TimeToUpdateGameTicket)
@@ -1124,29 +1124,29 @@ public class PlayerInfo
                 }
                 else
                 {
-                    temp++;
+                    ticketsGained++;
                     diffSec -= TimeToUpdateGameTicket;
                     GameTicket.NextUpdate = DateTime.Now.AddSeconds(3600 - diffSec);
                 }
             }
             else
             {
-                temp++;
+                ticketsGained++;
                 diffSec -= TimeToUpdateGameTicket;
                 while (diffSec >= 3600)
                 {
                     diffSec -= 3600;
-                    temp++;
+                    ticketsGained++;
                 }
                 GameTicket.NextUpdate = DateTime.Now.AddSeconds(3600 - diffSec);
             }
 
-            if (temp > 5)
-                temp = 5;
+            if (ticketsGained > 5)
+                ticketsGained = 5;
 
             //티켓을 5개이상 확보하진 못한다. 
-            if (GameTicket.Quantity <= 5 && GameTicket.Quantity + temp <= 5)
-                GameTicket.Quantity += temp;
+            if (GameTicket.Quantity <= 5 && GameTicket.Quantity + ticketsGained <= 5)
+                GameTicket.Quantity += ticketsGained;
             else if (GameTicket.Quantity <= 5)
                 GameTicket.Quantity = 5;
         }

@@ -72,7 +72,7 @@ public class QBgmMgr : MonoBehaviour
                 return true;
         }
 
-        QSoundObj tempSoundObj = m_soundObj;
+        QSoundObj prevSoundObj = m_soundObj;
         m_soundObj = new QSoundObj();
 
         if (SetupDataInfo.Get.IsBgmEnable())
@@ -80,10 +80,10 @@ public class QBgmMgr : MonoBehaviour
             m_soundObj.Play(audioClip, true, true);
         }
 
-        if (tempSoundObj != null)
+        if (prevSoundObj != null)
         {
-            tempSoundObj.Stop(true);
-            m_fadeOutObj = tempSoundObj;
+            prevSoundObj.Stop(true);
+            m_fadeOutObj = prevSoundObj;
         }
 
         return true;

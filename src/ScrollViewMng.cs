@@ -25,8 +25,7 @@ public class ScrollViewMng : MonoBehaviour
 	
 	public GameObject AddPrefab (GameObject prefab)
 	{
-		GameObject obj = NGUITools.AddChild (RootGrid, prefab);
-		return obj;
+		return NGUITools.AddChild (RootGrid, prefab);
 	}
 	
 	public void ResetPosition ()

@@ -35,7 +35,7 @@ public class UILoadingView : MonoBehaviour
 	
 	void ChangeLoadingLabel()
 	{
-		QDataUIText txt = QGameDataMgr.Get.FindUIText( (eUIText)(eUIText.UI_TXT_LOADING_VIEW_1 + count) );
+		QDataUIText txt = QGameDataMgr.Get.FindUIText( eUIText.UI_TXT_LOADING_VIEW_1 + count );
         if (txt == null)
             LoadingLabel.text = string.Format(string.Empty);
         else
