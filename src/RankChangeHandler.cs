@@ -49,29 +49,29 @@ public class RankChangeHandler : MonoBehaviour
     public bool IsRankChange()
     {
         RankScoreMgr.Get.SortByThisweek();
-        UserScoreInfo mymyinfo = RankScoreMgr.Get.Find(myID);
-        if (null == mymyinfo)
+        UserScoreInfo myinfo = RankScoreMgr.Get.Find(myID);
+        if (null == myinfo)
         {
             SuccessRankChange = false;
             return SuccessRankChange;
         }
-        int recentrank = mymyinfo.friend.nRanking;
+        int recentrank = myinfo.friend.nRanking;
 
-        myscore = mymyinfo.score.RecentScore;
+        myscore = myinfo.score.RecentScore;
 
         if (myrank > recentrank)
         {
-            myscore = mymyinfo.score.RecentScore;
-            myrank = mymyinfo.friend.nRanking;
-            myImage = mymyinfo.friend.KakaoImage;
+            myscore = myinfo.score.RecentScore;
+            myrank = myinfo.friend.nRanking;
+            myImage = myinfo.friend.KakaoImage;
 
             //3.내 인덱스 +1 값 구하기
-            UserScoreInfo nextmyinfo = RankScoreMgr.Get.GetAt(recentrank);
-            friendscore = nextmyinfo.score.RecentScore;
-            friendrank = nextmyinfo.friend.nRanking;
-            friendID = nextmyinfo.friend.FriendID;
-            friendname = nextmyinfo.friend.szName;
-            friendImage = nextmyinfo.friend.KakaoImage;
+            UserScoreInfo friendinfo = RankScoreMgr.Get.GetAt(recentrank);
+            friendscore = friendinfo.score.RecentScore;
+            friendrank = friendinfo.friend.nRanking;
+            friendID = friendinfo.friend.FriendID;
+            friendname = friendinfo.friend.szName;
+            friendImage = friendinfo.friend.KakaoImage;
 
             SuccessRankChange = true;
         }
@@ -145,10 +145,10 @@ public class RankChangeHandler : MonoBehaviour
         KakaoManager.Get.SendMessage(friendID, friendname, KAKAO_SEND_MESSAGE.Boast);
 
         GameObject BoastMessageWindow = GameObject.Find("IngameBoastMessagePanel");
-        BoastMessageHandler FBoastMessageWindow = BoastMessageWindow.GetComponent<BoastMessageHandler>();
-        if (FBoastMessageWindow != null)
+        BoastMessageHandler boastHandler = BoastMessageWindow.GetComponent<BoastMessageHandler>();
+        if (boastHandler != null)
         {
-            FBoastMessageWindow.BoastMessagePop(friendname);
+            boastHandler.BoastMessagePop(friendname);
         }
 
         Invoke("OnOK", 1f);
@@ -160,10 +160,10 @@ public class RankChangeHandler : MonoBehaviour
         this.gameObject.active = true;
 
         GameObject FResultWindow = GameObject.Find("IngameResultPanel");
-        ResultPanelHandler FrankResultnameWindowScript = FResultWindow.GetComponent<ResultPanelHandler>();
-        if (FrankResultnameWindowScript != null)
+        ResultPanelHandler resultHandler = FResultWindow.GetComponent<ResultPanelHandler>();
+        if (resultHandler != null)
         {
-            FrankResultnameWindowScript.ResultButtonEnable(true);
+            resultHandler.ResultButtonEnable(true);
         }
     }
 }

@@ -62,8 +62,7 @@ public class RankChangeUI : MonoBehaviour {
     public void SetTk2dText(string HierarchyName, string textValue)
     {
         GameObject textObject = GameObject.Find(HierarchyName);
-        string value = string.Format("{0}", textValue);
-        textObject.GetComponent<tk2dTextMesh>().text = value;
+        textObject.GetComponent<tk2dTextMesh>().text = string.Format("{0}", textValue);
         textObject.GetComponent<tk2dTextMesh>().Commit();
 
     }

@@ -41,8 +41,8 @@ public class RankDataManager : JsonSerialization
             initRankItem(local + i.ToString());
             string data = PlayerPrefs.GetString(local + i.ToString());
 
-            JsonData storeItem = JsonMapper.ToObject(data);
-            localRanks[i] = new RankInfo(getInt(storeItem["role_id"]), storeItem["name"].ToString(), getInt(storeItem["ranking"]), getLong(storeItem["jifen"]),getLong(storeItem["time"]));
+            JsonData rankItem = JsonMapper.ToObject(data);
+            localRanks[i] = new RankInfo(getInt(rankItem["role_id"]), rankItem["name"].ToString(), getInt(rankItem["ranking"]), getLong(rankItem["jifen"]),getLong(rankItem["time"]));
             Debug.LogWarning(data);
         }
 
@@ -51,8 +51,8 @@ public class RankDataManager : JsonSerialization
             initRankItem(region + i.ToString());
             string data = PlayerPrefs.GetString(region + i.ToString());
 
-            JsonData storeItem = JsonMapper.ToObject(data);
-            regionRanks[i] = new RankInfo(getInt(storeItem["role_id"]), storeItem["name"].ToString(), getInt(storeItem["ranking"]), getLong(storeItem["jifen"]), getLong(storeItem["time"]));
+            JsonData rankItem = JsonMapper.ToObject(data);
+            regionRanks[i] = new RankInfo(getInt(rankItem["role_id"]), rankItem["name"].ToString(), getInt(rankItem["ranking"]), getLong(rankItem["jifen"]), getLong(rankItem["time"]));
             Debug.LogWarning(data);
         }
 
@@ -61,8 +61,8 @@ public class RankDataManager : JsonSerialization
             initRankItem(world + i.ToString());
             string data = PlayerPrefs.GetString(world + i.ToString());
 
-            JsonData storeItem = JsonMapper.ToObject(data);
-            worldRanks[i] = new RankInfo(getInt(storeItem["role_id"]), storeItem["name"].ToString(), getInt(storeItem["ranking"]), getLong(storeItem["jifen"]), getLong(storeItem["time"]));
+            JsonData rankItem = JsonMapper.ToObject(data);
+            worldRanks[i] = new RankInfo(getInt(rankItem["role_id"]), rankItem["name"].ToString(), getInt(rankItem["ranking"]), getLong(rankItem["jifen"]), getLong(rankItem["time"]));
             Debug.LogWarning(data);
         }
     }
@@ -75,12 +75,12 @@ public class RankDataManager : JsonSerialization
         }
     }
 
-    public void addLocalRank(string nickname, long store)
+    public void addLocalRank(string nickname, long score)
     {
-        RankInfo info = new RankInfo(0, nickname, 1, store,Server.time);
+        RankInfo info = new RankInfo(0, nickname, 1, score,Server.time);
         for (int i = 0; i < 10; i++)
         {
-            if (localRanks[i] == null || (i == 9 && localRanks[i].jifen < store))
+            if (localRanks[i] == null || (i == 9 && localRanks[i].jifen < score))
             {
                 localRanks[i] = info;
             }
@@ -93,28 +93,28 @@ public class RankDataManager : JsonSerialization
         }
     }
 
-    public void addRegion(string nickname, long store)
+    public void addRegion(string nickname, long score)
     {
         for (int i = 0; i < 10; i++)
         {
             if (regionRanks[i].role_id == Convert.ToInt32(Global.PlayerInfo.UserID))
             {
                 regionRanks[i].name = nickname;
-                regionRanks[i].jifen = store;
+                regionRanks[i].jifen = score;
                 break;
             }
         }
         Sort(regionRanks, "jifen");
     }
 
-    public void addWorld(string nickname, long store)
+    public void addWorld(string nickname, long score)
     {
         for (int i = 0; i < 10; i++)
         {
             if (worldRanks[i].role_id == Convert.ToInt32(Global.PlayerInfo.UserID))
             {
                 worldRanks[i].name = nickname;
-                worldRanks[i].jifen = store;
+                worldRanks[i].jifen = score;
                 break;
             }
         }

@@ -43,8 +43,7 @@ public class RankPanel : MonoBehaviour
             obj.GetComponent<ChengJiuItem>().ItemType = i + 1;
         }
 
-        int lv = Global.PlayerInfo.level;
-        QDataGaodaLevel designationData = QGameDataMgr.Get.FindLevelChenghao(lv);
+        QDataGaodaLevel designationData = QGameDataMgr.Get.FindLevelChenghao(Global.PlayerInfo.level);
         level.text = levelZifu + designationData.LV.ToString();
         chenghao.text = chenghaoZifu + designationData.name;
     }//Start()

@@ -89,7 +89,7 @@ public class RankWorldPanel : MonoBehaviour
     {
         if (id == 116)//绝地水晶
         {
-            Global.PlayerInfo.Core += (int)num;
+            Global.PlayerInfo.Core += num;
         }
         else if (id > 0)
         {

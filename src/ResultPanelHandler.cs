@@ -79,11 +79,11 @@ public class ResultPanelHandler : MonoBehaviour
 		
 		float chenghaojiacheng = (float)(levelCost.Addition+100)/100;
 		
-		int temp = (int)(chenghaojiacheng * (float)Global.PlayerInfo.GameInfo.CurrentScore);
-		if(temp>Global.PlayerInfo.MaxHighScore)
+		int finalScore = (int)(chenghaojiacheng * Global.PlayerInfo.GameInfo.CurrentScore);
+		if(finalScore>Global.PlayerInfo.MaxHighScore)
 		{
 			isHigh=true;
-			Global.PlayerInfo.MaxHighScore=temp;
+			Global.PlayerInfo.MaxHighScore=finalScore;
 			Server.Get.UpJifen(Convert.ToInt32(Global.PlayerInfo.UserID),
 							   Global.PlayerInfo.MaxHighScore,
 							   Global.PlayerInfo.TokenLocal);
@@ -92,7 +92,7 @@ public class ResultPanelHandler : MonoBehaviour
 		{
 			isHigh=false;
 		}
-		Global.PlayerInfo.GameInfo.CurrentScore=temp;
+		Global.PlayerInfo.GameInfo.CurrentScore=finalScore;
 		ResultScore.text = string.Format ("{0}",  Global.PlayerInfo.GameInfo.CurrentScore);
 		ChenghaoJiacheng.text = levelCost.name+ "+" + levelCost.Addition+"%";
 		

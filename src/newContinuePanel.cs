@@ -46,11 +46,11 @@ public class newContinuePanel : MonoBehaviour {
 		
 		//成就 币数量  改变	
 		string str = PlayerPrefs.GetString("ChengJiuInfo");
-		byte[] btTem1 = ProtoManager.Instance.StringToBytes(str);
-		proChengJiuInfo info = ProtoManager.Instance.ToObj<proChengJiuInfo>(btTem1);
+		byte[] bytes = ProtoManager.Instance.StringToBytes(str);
+		proChengJiuInfo info = ProtoManager.Instance.ToObj<proChengJiuInfo>(bytes);
 		info.CurrentTotalCore+=Global.PlayerInfo.GameInfo.TakeCore;
-		btTem1 = ProtoManager.Instance.ToBytes(info);
-		str = ProtoManager.Instance.BytesToString(btTem1);
+		bytes = ProtoManager.Instance.ToBytes(info);
+		str = ProtoManager.Instance.BytesToString(bytes);
 		PlayerPrefs.SetString("ChengJiuInfo",str);
 		
 		req_finish.score = Global.PlayerInfo.GameInfo.CalculateTotalScore();
@@ -130,12 +130,12 @@ public class newContinuePanel : MonoBehaviour {
 		
 		RankScoreMgr.Get.UpdatePlayerInfo ();
 		
-		HighScoreHandler highScoreHandle = GameObject.Find ("IngameHighScorePanel").GetComponent<HighScoreHandler>() as HighScoreHandler;
+		HighScoreHandler highScoreHandle = GameObject.Find ("IngameHighScorePanel").GetComponent<HighScoreHandler>();
 		
 		if ( highScoreHandle != null ) {
 			if (highScoreHandle.renewHighScore) highScoreHandle.HighScoreWindowPop();
 			else {
-				ResultPanelHandler resultPanel = GameObject.Find ( "IngameResultPanel" ).GetComponent<ResultPanelHandler>() as ResultPanelHandler;
+				ResultPanelHandler resultPanel = GameObject.Find ( "IngameResultPanel" ).GetComponent<ResultPanelHandler>();
 				if ( resultPanel != null ) {
 					resultPanel.ResultWindowPop();
 				}
