@@ -36,8 +36,7 @@ public class ContinueMarkerHandler : MonoBehaviour
         {
             if (myChance <= i)
             {
-                UISprite uis = chanceIcon[i];
-                uis.spriteName = "INGAME_PLANE_BG";
+                chanceIcon[i].spriteName = "INGAME_PLANE_BG";
             }
         }
     }

@@ -41,49 +41,45 @@ public class EnemyMissileLevelingBehavior : EnemyMissileBehavior
 
     void TargetSetDistance(float dir, GameObject target)
     {
-        int a = 1;
+        int offsetScale = 1;
         if (dir == -1 || dir == 1)
-            a = 2;
+            offsetScale = 2;
 
         Vector3 firstTargetPos = new Vector3();
-        Vector3 playerPos = gameObject.transform.position;
+        Vector3 missilePos = gameObject.transform.position;
         Vector3 targetPlayerPos = target.transform.position;
 
         float playeroffx = 0;
         float playeroffy = 0;
 
 
-        if (playerPos.x < targetPlayerPos.x)
+        if (missilePos.x < targetPlayerPos.x)
         {
-            float offx = Mathf.Abs(playerPos.x);
-            playeroffx = targetPlayerPos.x - playerPos.x;
+            playeroffx = targetPlayerPos.x - missilePos.x;
         }
         else
         {
-            float offx = Mathf.Abs(targetPlayerPos.x);
-            playeroffx = playerPos.x - targetPlayerPos.x;
+            playeroffx = missilePos.x - targetPlayerPos.x;
         }
 
 
-        if (playerPos.z < targetPlayerPos.z)
+        if (missilePos.z < targetPlayerPos.z)
         {
-            float offy = Mathf.Abs(playerPos.z);
-            playeroffy = targetPlayerPos.z - playerPos.z;
+            playeroffy = targetPlayerPos.z - missilePos.z;
         }
         else
         {
-            float offy = Mathf.Abs(targetPlayerPos.z);
-            playeroffy = playerPos.z - targetPlayerPos.z;
+            playeroffy = missilePos.z - targetPlayerPos.z;
         }
         
         if (playeroffy > 300)
         {
             if (dir < 0) {
-                firstTargetPos = new Vector3(target.transform.position.x - 200 * a, target.transform.position.y,
+                firstTargetPos = new Vector3(target.transform.position.x - 200 * offsetScale, target.transform.position.y,
                                              target.transform.position.z);
             }
             else {
-                firstTargetPos = new Vector3(target.transform.position.x + 200 * a, target.transform.position.y,
+                firstTargetPos = new Vector3(target.transform.position.x + 200 * offsetScale, target.transform.position.y,
                                              target.transform.position.z);
             }
         }
@@ -94,25 +90,25 @@ public class EnemyMissileLevelingBehavior : EnemyMissileBehavior
                 if ((playeroffy < 100) && (playeroffx < 100))
                 {
                     if (dir < 0)
-                        firstTargetPos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z + 75 * a);
+                        firstTargetPos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z + 75 * offsetScale);
                     else
-                        firstTargetPos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z - 75 * a);
+                        firstTargetPos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z - 75 * offsetScale);
                 }
                 else
                 {
                     if (dir < 0)
-                        firstTargetPos = new Vector3(target.transform.position.x - 75 * a, target.transform.position.y, target.transform.position.z);
+                        firstTargetPos = new Vector3(target.transform.position.x - 75 * offsetScale, target.transform.position.y, target.transform.position.z);
                     else
-                        firstTargetPos = new Vector3(target.transform.position.x + 75 * a, target.transform.position.y, target.transform.position.z);
+                        firstTargetPos = new Vector3(target.transform.position.x + 75 * offsetScale, target.transform.position.y, target.transform.position.z);
                 }
 
             }
             else
             {
                 if (dir < 0)
-                    firstTargetPos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z + 75 * a);
+                    firstTargetPos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z + 75 * offsetScale);
                 else
-                    firstTargetPos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z - 75 * a);
+                    firstTargetPos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z - 75 * offsetScale);
 
             }
         }

@@ -54,10 +54,10 @@ public class FollowObject : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		followObject =transform.parent.gameObject as GameObject;
+		followObject =transform.parent.gameObject;
 		
 		if ( followObject ) {
-			followTransform = followObject.GetComponent<UnityEngine.Transform>() as Transform;
+			followTransform = followObject.GetComponent<UnityEngine.Transform>();
 		}
 		
 		if ( followTransform ) {
@@ -154,11 +154,9 @@ public class FollowObject : MonoBehaviour {
 			if ( diff.magnitude < 30  ) {
 				transform.position = new UnityEngine.Vector3 ( targetObject.transform.position.x, targetObject.transform.position.y, targetObject.transform.position.z + offsetTargetPosZ );
 			} else {
-				float val = speed;
-				
 				diff.Normalize();
 				
-				transform.position = oldPos + diff * Time.smoothDeltaTime * val;
+				transform.position = oldPos + diff * Time.smoothDeltaTime * speed;
 			}
 			
 			oldPos = transform.position;
@@ -208,9 +206,7 @@ public class FollowObject : MonoBehaviour {
 		
 		
 		
-		UnityEngine.Vector3 dest = playerTransform.position + offset;
-		
-		transform.position = dest;
+		transform.position = playerTransform.position + offset;
 		oldPos = transform.position;
 	}
 	
@@ -241,7 +237,7 @@ public class FollowObject : MonoBehaviour {
 	UnityEngine.GameObject SeekTarget () {
 		UnityEngine.GameObject [] gos = GameObject.FindGameObjectsWithTag("Enemy");
 		
-		System.Collections.Generic.List<UnityEngine.GameObject> gos2 = new System.Collections.Generic.List<UnityEngine.GameObject>();
+		System.Collections.Generic.List<UnityEngine.GameObject> targets = new System.Collections.Generic.List<UnityEngine.GameObject>();
 		
 		foreach (UnityEngine.GameObject go in gos) {
 			if ( false == go.active ) continue;
@@ -257,16 +253,16 @@ public class FollowObject : MonoBehaviour {
 			}
 			
 			
-			gos2.Add ( sub );
+			targets.Add ( sub );
 		}
 		
-		if ( 0 == gos2.Count ) {
+		if ( 0 == targets.Count ) {
 			return returnObject;
 		}
 		
-		int i = Random.Range ( 0, gos2.Count );
+		int i = Random.Range ( 0, targets.Count );
 		
-		return gos2 [i];
+		return targets [i];
 	}
 	
 	private bool IsIn ( UnityEngine.GameObject target ) {

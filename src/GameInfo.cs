@@ -33,7 +33,7 @@ public class GameInfo
 			BoxCollider boxColider = player.GetComponent<BoxCollider>();
 			if (boxColider != null)
 			{
-                boxColider.enabled = _streamMode ? false : true;
+                boxColider.enabled = !_streamMode;
 	        }
 			
 			GameObject streamModeColiderObj = playerBehav.GetStreamModeColiderObject();

@@ -115,7 +115,7 @@ public class GuidedBullet : BulletBase
 
             // Converts degrees to radians. With sin on x and cos on z, 0 degrees points along +z
             // and 90 along +x, which matches the rotation about y applied below.
-            var realAngle = 0.0174532925f * currentAngle;
+            var realAngle = Mathf.Deg2Rad * currentAngle;
             dir.x = Mathf.Sin(realAngle);
             dir.y = 0;
             dir.z = Mathf.Cos(realAngle);

@@ -25,7 +25,7 @@ public class InputController : MonoBehaviour
     private bool stun = false;
 
     private bool updatable = false;
-    Quaternion defaultion;
+    Quaternion defaultRotation;
 
     private float lastTap = 0;
 
@@ -59,7 +59,7 @@ public class InputController : MonoBehaviour
 
         ShipTransform = GetComponent<Transform>();
         var rotation = ShipTransform.rotation;
-        this.defaultion = new Quaternion(rotation.x, rotation.y, rotation.z, rotation.w);
+        this.defaultRotation = new Quaternion(rotation.x, rotation.y, rotation.z, rotation.w);
 
         updatable = false;
         if (Application.loadedLevelName == "RenewalLobbyScene")

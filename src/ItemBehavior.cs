@@ -69,7 +69,7 @@ public class ItemBehavior : MonoBehaviour
             UnityEngine.Random.Range(9, velocity.y)
             );
 
-        curVelocity.x -= (float)velocityMin + velocity.x / 2f;
+        curVelocity.x -= velocityMin + velocity.x / 2f;
           
         direction = UnityEngine.Random.Range(0, 1f) > 0.5f ? 1 : -1;
 
@@ -371,11 +371,11 @@ public class ItemBehavior : MonoBehaviour
 
     void ChargeBp(GameObject target)
     {
-        PlayerBombInfo playerBuff = target.GetComponent<PlayerBombInfo>();
+        PlayerBombInfo bombInfo = target.GetComponent<PlayerBombInfo>();
 
-        int increseBuff = playerBuff.maxBombPoint * IngameItemData.PercentValue / 100;
+        int increaseBp = bombInfo.maxBombPoint * IngameItemData.PercentValue / 100;
 
-        playerBuff.Increase(increseBuff);
+        bombInfo.Increase(increaseBp);
 
         Global.PrefabMgr.ParticleSpawn(Global.PrefabMgr.preloader.BombChargeTextEffect.transform,
                         gameObject.transform.position,

@@ -79,7 +79,7 @@ public class RewardInfo : MonoBehaviour
                 for (int j = 0; j < 3; ++j)
                 {
                     GameObject core = Global.PrefabMgr.EnemySpawn(Global.PrefabMgr.preloader.Core.transform);
-                    core.GetComponent<ItemBehavior>().InGameDataId = 1;
+                    core.GetComponent<ItemBehavior>().InGameDataId = (int)INGAME_ITEM_ID.Core;
                     core.transform.position = pos;
                     core.transform.localRotation = Quaternion.identity;
                 }
