@@ -728,16 +728,16 @@ public class PlayerInfo
                         Bomb = new BombInfo() { Id = 100101 }
                     };
 
-                    proShipInfo protogtc = new proShipInfo();
-                    protogtc.Idx = main.Idx;
-                    protogtc.Id = main.Id;
-                    protogtc.IsLocked = main.IsLocked;
-                    protogtc.WeaponId = main.Weapon.Id;
-                    protogtc.AbilityId = main.Ability.Id;
-                    protogtc.BombId = main.Bomb.Id;
+                    proShipInfo proto = new proShipInfo();
+                    proto.Idx = main.Idx;
+                    proto.Id = main.Id;
+                    proto.IsLocked = main.IsLocked;
+                    proto.WeaponId = main.Weapon.Id;
+                    proto.AbilityId = main.Ability.Id;
+                    proto.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
 
                     Inventory.Add(main);
@@ -753,16 +753,16 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 100201 },
                         Bomb = new BombInfo() { Id = 100201 }
                     };
-                    proShipInfo protogtc = new proShipInfo();
-                    protogtc.Idx = main.Idx;
-                    protogtc.Id = main.Id;
-                    protogtc.IsLocked = main.IsLocked;
-                    protogtc.WeaponId = main.Weapon.Id;
-                    protogtc.AbilityId = main.Ability.Id;
-                    protogtc.BombId = main.Bomb.Id;
+                    proShipInfo proto = new proShipInfo();
+                    proto.Idx = main.Idx;
+                    proto.Id = main.Id;
+                    proto.IsLocked = main.IsLocked;
+                    proto.WeaponId = main.Weapon.Id;
+                    proto.AbilityId = main.Ability.Id;
+                    proto.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
                 }
@@ -777,16 +777,16 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 101101 },
                         Bomb = new BombInfo() { Id = 101101 }
                     };
-                    proShipInfo protogtc = new proShipInfo();
-                    protogtc.Idx = main.Idx;
-                    protogtc.Id = main.Id;
-                    protogtc.IsLocked = main.IsLocked;
-                    protogtc.WeaponId = main.Weapon.Id;
-                    protogtc.AbilityId = main.Ability.Id;
-                    protogtc.BombId = main.Bomb.Id;
+                    proShipInfo proto = new proShipInfo();
+                    proto.Idx = main.Idx;
+                    proto.Id = main.Id;
+                    proto.IsLocked = main.IsLocked;
+                    proto.WeaponId = main.Weapon.Id;
+                    proto.AbilityId = main.Ability.Id;
+                    proto.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
                 }
@@ -801,16 +801,16 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 110101 },
                         Bomb = new BombInfo() { Id = 110101 }
                     };
-                    proShipInfo protogtc = new proShipInfo();
-                    protogtc.Idx = main.Idx;
-                    protogtc.Id = main.Id;
-                    protogtc.IsLocked = main.IsLocked;
-                    protogtc.WeaponId = main.Weapon.Id;
-                    protogtc.AbilityId = main.Ability.Id;
-                    protogtc.BombId = main.Bomb.Id;
+                    proShipInfo proto = new proShipInfo();
+                    proto.Idx = main.Idx;
+                    proto.Id = main.Id;
+                    proto.IsLocked = main.IsLocked;
+                    proto.WeaponId = main.Weapon.Id;
+                    proto.AbilityId = main.Ability.Id;
+                    proto.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
 
@@ -826,16 +826,16 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 110201 },
                         Bomb = new BombInfo() { Id = 110201 }
                     };
-                    proShipInfo protogtc = new proShipInfo();
-                    protogtc.Idx = main.Idx;
-                    protogtc.Id = main.Id;
-                    protogtc.IsLocked = main.IsLocked;
-                    protogtc.WeaponId = main.Weapon.Id;
-                    protogtc.AbilityId = main.Ability.Id;
-                    protogtc.BombId = main.Bomb.Id;
+                    proShipInfo proto = new proShipInfo();
+                    proto.Idx = main.Idx;
+                    proto.Id = main.Id;
+                    proto.IsLocked = main.IsLocked;
+                    proto.WeaponId = main.Weapon.Id;
+                    proto.AbilityId = main.Ability.Id;
+                    proto.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
                 }
@@ -850,16 +850,16 @@ public class PlayerInfo
                         Ability = new AbilityInfo() { Id = 111101 },
                         Bomb = new BombInfo() { Id = 111101 }
                     };
-                    proShipInfo protogtc = new proShipInfo();
-                    protogtc.Idx = main.Idx;
-                    protogtc.Id = main.Id;
-                    protogtc.IsLocked = main.IsLocked;
-                    protogtc.WeaponId = main.Weapon.Id;
-                    protogtc.AbilityId = main.Ability.Id;
-                    protogtc.BombId = main.Bomb.Id;
+                    proShipInfo proto = new proShipInfo();
+                    proto.Idx = main.Idx;
+                    proto.Id = main.Id;
+                    proto.IsLocked = main.IsLocked;
+                    proto.WeaponId = main.Weapon.Id;
+                    proto.AbilityId = main.Ability.Id;
+                    proto.BombId = main.Bomb.Id;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("MainShipInfo" + i, str);
                     Inventory.Add(main);
                 }
@@ -898,14 +898,14 @@ public class PlayerInfo
                         LevelId = 10101,
                         IsLocked = true,
                     };
-                    proSubShipInfo protogtc = new proSubShipInfo();
-                    protogtc.Idx = sub.Idx;
-                    protogtc.Id = sub.Id;
-                    protogtc.LevelId = sub.LevelId;
-                    protogtc.IsLocked = sub.IsLocked;
+                    proSubShipInfo proto = new proSubShipInfo();
+                    proto.Idx = sub.Idx;
+                    proto.Id = sub.Id;
+                    proto.LevelId = sub.LevelId;
+                    proto.IsLocked = sub.IsLocked;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("SubShipInfo" + i, str);
                     Inventory.Add(sub);
                 }
@@ -918,14 +918,14 @@ public class PlayerInfo
                         LevelId = 10201,
                         IsLocked = true,
                     };
-                    proSubShipInfo protogtc = new proSubShipInfo();
-                    protogtc.Idx = sub.Idx;
-                    protogtc.Id = sub.Id;
-                    protogtc.LevelId = sub.LevelId;
-                    protogtc.IsLocked = sub.IsLocked;
+                    proSubShipInfo proto = new proSubShipInfo();
+                    proto.Idx = sub.Idx;
+                    proto.Id = sub.Id;
+                    proto.LevelId = sub.LevelId;
+                    proto.IsLocked = sub.IsLocked;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("SubShipInfo" + i, str);
                     Inventory.Add(sub);
                 }
@@ -938,14 +938,14 @@ public class PlayerInfo
                         LevelId = 12101,
                         IsLocked = true,
                     };
-                    proSubShipInfo protogtc = new proSubShipInfo();
-                    protogtc.Idx = sub.Idx;
-                    protogtc.Id = sub.Id;
-                    protogtc.LevelId = sub.LevelId;
-                    protogtc.IsLocked = sub.IsLocked;
+                    proSubShipInfo proto = new proSubShipInfo();
+                    proto.Idx = sub.Idx;
+                    proto.Id = sub.Id;
+                    proto.LevelId = sub.LevelId;
+                    proto.IsLocked = sub.IsLocked;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("SubShipInfo" + i, str);
                     Inventory.Add(sub);
                 }
@@ -958,14 +958,14 @@ public class PlayerInfo
                         LevelId = 12201,
                         IsLocked = true,
                     };
-                    proSubShipInfo protogtc = new proSubShipInfo();
-                    protogtc.Idx = sub.Idx;
-                    protogtc.Id = sub.Id;
-                    protogtc.LevelId = sub.LevelId;
-                    protogtc.IsLocked = sub.IsLocked;
+                    proSubShipInfo proto = new proSubShipInfo();
+                    proto.Idx = sub.Idx;
+                    proto.Id = sub.Id;
+                    proto.LevelId = sub.LevelId;
+                    proto.IsLocked = sub.IsLocked;
 
-                    byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(protogtc);
-                    string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+                    byte[] protoBytes = ProtoManager.Instance.ToBytes<proSubShipInfo>(proto);
+                    string str = ProtoManager.Instance.BytesToString(protoBytes);
                     PlayerPrefs.SetString("SubShipInfo" + i, str);
                     Inventory.Add(sub);
                 }
@@ -1202,9 +1202,9 @@ public class PlayerInfo
     {
         if (string.IsNullOrEmpty(PlayerPrefs.GetString("ChengJiuInfo")) == true)
         {
-            proChengJiuInfo protogtc = new proChengJiuInfo();
-            byte[] protogtcBytes = ProtoManager.Instance.ToBytes<proChengJiuInfo>(protogtc);
-            string str = ProtoManager.Instance.BytesToString(protogtcBytes);
+            proChengJiuInfo proto = new proChengJiuInfo();
+            byte[] protoBytes = ProtoManager.Instance.ToBytes<proChengJiuInfo>(proto);
+            string str = ProtoManager.Instance.BytesToString(protoBytes);
             PlayerPrefs.SetString("ChengJiuInfo", str);
         }
     }
